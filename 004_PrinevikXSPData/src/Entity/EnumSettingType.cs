@@ -1,0 +1,24 @@
+namespace Prinevik.XSPData.Entity
+{
+	public enum EnumSettingType
+	{
+		/// <summary>
+		/// Members start at 1, so a zero value matches no setting.
+		/// </summary>
+		TITLE_KEYWORD_COUNT = 1,
+		DESCRIPTION_KEYWORD_COUNT = 2,
+		KEYWORDS_KEYWORD_COUNT = 3,
+		HEADER_KEYWORD_COUNT = 4,
+		LINK_KEYWORD_COUNT = 5,
+		ALT_TAG_KEYWORD_COUNT = 6,
+		BODY_KEYWORD_DENSITY = 7,
+		TOP_THIRD_KEYWORD_DENSITY = 8,
+		HEADER_COUNT = 9,
+		BODY_LENGTH_MIN = 10,
+		BODY_LENGTH_MAX = 11,
+		DESCRIPTION_LENGTH_MIN = 12,
+		DESCRIPTION_LENGTH_MAX = 13,
+		KEYWORDS_LENGTH_MIN = 14,
+		KEYWORDS_LENGTH_MAX = 15
+	}
+}
