@@ -63,6 +63,8 @@ class Driver
 	[STAThread]
 	static int Main(string[] args)
 	{
+		if (args[0] == ""--call"")
+			return Call(args);
 		Assembly program = Assembly.LoadFrom(args[0]);
 		bool done = false;
 		Application.Idle += delegate
@@ -81,18 +83,63 @@ class Driver
 		object result = program.EntryPoint.Invoke(null, program.EntryPoint.GetParameters().Length == 0 ? null : new object[] { new string[0] });
 		return result is int ? (int)result : 0;
 	}
+
+	static int Call(string[] args)
+	{
+		string probe = args[4];
+		AppDomain.CurrentDomain.AssemblyResolve += delegate(object s, ResolveEventArgs e)
+		{
+			string file = System.IO.Path.Combine(probe, new AssemblyName(e.Name).Name);
+			if (System.IO.File.Exists(file + "".dll"")) return Assembly.LoadFrom(file + "".dll"");
+			if (System.IO.File.Exists(file + "".exe"")) return Assembly.LoadFrom(file + "".exe"");
+			return null;
+		};
+		try
+		{
+			Assembly.LoadFrom(args[1]).GetType(args[2], true).GetMethod(args[3], BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, null);
+			return 0;
+		}
+		catch (TargetInvocationException ex)
+		{
+			Console.Error.WriteLine(ex.InnerException);
+			return 1;
+		}
+	}
 }";
+
+		static string compiledDriver;
 
 		/// <summary>Writes Driver.exe into the folder; its arguments are the program and the controls to use.</summary>
 		public static string WriteDriver(string folder)
 		{
-			string exe = Path.Combine(folder, "Driver.exe");
-			CompilerParameters cp = new CompilerParameters(new string[] { "System.dll", "System.Windows.Forms.dll" }, exe);
-			cp.GenerateExecutable = true;
-			CompilerResults cr = new CSharpCodeProvider().CompileAssemblyFromSource(cp, DriverSource);
-			if (cr.Errors.HasErrors)
-				throw new InvalidOperationException(cr.Errors[0].ToString());
-			return exe;
+			if (compiledDriver == null)
+			{
+				string exe = Path.Combine(NewStartupFolder("driver"), "Driver.exe");
+				CompilerParameters cp = new CompilerParameters(new string[] { "System.dll", "System.Windows.Forms.dll" }, exe);
+				cp.GenerateExecutable = true;
+				CompilerResults cr = new CSharpCodeProvider().CompileAssemblyFromSource(cp, DriverSource);
+				if (cr.Errors.HasErrors)
+					throw new InvalidOperationException(cr.Errors[0].ToString());
+				compiledDriver = exe;
+			}
+			string target = Path.Combine(folder, "Driver.exe");
+			File.Copy(compiledDriver, target, true);
+			return target;
+		}
+
+		/// <summary>
+		/// Runs a public static test method in a process of its own whose start-up folder
+		/// (Application.StartupPath, and so PrinevikData's Data, Sites and Previews) is the given folder.
+		/// The method's exception fails the calling test with its text.
+		/// </summary>
+		public static void RunInStartupFolder(string folder, Action scenario)
+		{
+			string driver = WriteDriver(folder);
+			int code;
+			string output = Run(driver, "--call \"" + typeof(ProgramRunner).Assembly.Location + "\" " + scenario.Method.DeclaringType.FullName
+				+ " " + scenario.Method.Name + " \"" + TestFolder + "\"", folder, "", out code);
+			if (code != 0)
+				throw new Xunit.Sdk.XunitException("In the start-up folder " + folder + ":\n" + output);
 		}
 	}
 }
