@@ -281,7 +281,8 @@ namespace Prinevik.XSPData.Entity
 			googleSitemapSetting =
 				EnumGoogleSitemapSetting.NO_INDEX |
 				EnumGoogleSitemapSetting.NO_FOLLOW |
-				EnumGoogleSitemapSetting.HOURLY_PRIORITY
+				EnumGoogleSitemapSetting.DEFAULT_PRIORITY |
+				EnumGoogleSitemapSetting.DEFAULT_UPDATE
 				;
 		}
 		#endregion

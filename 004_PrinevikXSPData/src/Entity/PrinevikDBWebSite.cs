@@ -704,6 +704,23 @@ namespace Prinevik.XSPData.Entity
 			dtLastPublished = System.DateTime.MinValue;
 		}
 
+		/// <summary>
+		/// The date of the last successful publish from the publishing log, read once and again after
+		/// resetDtLastPublished; 31 Dec 9999 ("Never") when the site was never published.
+		/// </summary>
+		public System.DateTime DtLastPublishedX
+		{
+			get
+			{
+				if (dtLastPublished == System.DateTime.MinValue)
+				{
+					PrinevikDBPublishingResult last = PrinevikDBPublishingResult.retrieveA("KeyWebSite = " + KeyTable + " AND Success = True ORDER BY DtPublished DESC");
+					dtLastPublished = last == null ? System.DateTime.MaxValue : last.DtPublished;
+				}
+				return dtLastPublished;
+			}
+		}
+
 		#endregion UNCHANGED(?) DT LAST PUBLISHED:
 
 		/// <summary>
