@@ -905,6 +905,64 @@ namespace Solberix.Components.Desktop.pinEdit
 		}
 		
 		/// <summary>
+		/// Inserts HTML at the editor's caret (replacing the selection). The HTML goes to the page
+		/// as a quoted script literal.
+		/// </summary>
+		public object InsertHtml(string Html)
+		{
+			Execute("editInsertHtml('" + ScriptString(Html) + "')");
+			return null;
+		}
+		
+		/// <summary>
+		/// Inserts plain text at the editor's caret; the page shows it as text, not markup.
+		/// </summary>
+		public object InsertText(string Text)
+		{
+			Execute("editInsertText('" + ScriptString(Text) + "')");
+			return null;
+		}
+		
+		/// <summary>
+		/// The text of the editor's current selection: "" without one, null before load or on error.
+		/// </summary>
+		public string GetSelectedText()
+		{
+			try
+			{
+				mshtml.HTMLDocument xdoc = Document;
+				if (xdoc != null)
+				{
+					return ((mshtml.IHTMLTxtRange) ((mshtml.DispHTMLDocument) xdoc).selection.createRange()).text;
+				}
+			}
+			catch (System.Exception exc)
+			{
+				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(exc);
+				Microsoft.VisualBasic.CompilerServices.ProjectData.ClearProjectError();
+			}
+			return null;
+		}
+		
+		private void SetMenu(bool bMenu)
+		{
+			Execute("externalSetMenu(" + (bMenu ? "true" : "false") + ")");
+		}
+		
+		private void SetHtmlMode(enHtmlMode value)
+		{
+			Execute("externalSetHtmlMode('" + (value == enHtmlMode.All ? "ALL" : "BODY") + "')");
+		}
+		
+		/// <summary>
+		/// The text as the inside of a single-quoted JScript string literal.
+		/// </summary>
+		private static string ScriptString(string sText)
+		{
+			return sText.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n");
+		}
+		
+		/// <summary>
 		/// Runs a JScript statement in the editor page. It returns false, without running anything,
 		/// until the page has reported LOADED, and it also returns false when the script throws.
 		/// </summary>
@@ -965,7 +1023,7 @@ namespace Solberix.Components.Desktop.pinEdit
 				xDocPreview = ((mshtml.HTMLDocument) BrowserPreview.Document);
 				xDocThis = ((mshtml.HTMLDocument) Microsoft.VisualBasic.CompilerServices.NewLateBinding.LateGet(Microsoft.VisualBasic.CompilerServices.NewLateBinding.LateGet(browser.Document, null, "pinEdit", new System.Type[0], null, null, null), null, "document", new System.Type[0], null, null, null));
 				string strLocation = System.Reflection.Assembly.GetEntryAssembly().Location;
-				strLocation = strLocation.Substring(0, strLocation.LastIndexOf("\\"));
+				strLocation = strLocation.Substring(0, strLocation.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
 				System.IO.StreamWriter swPrv = new System.IO.StreamWriter(strLocation + "\\prv.html");
 				swPrv.Write(strText);
 				swPrv.Close();
@@ -1048,7 +1106,7 @@ namespace Solberix.Components.Desktop.pinEdit
 
 						// Directory of the entry executable; the editor files are expected under
 						// "editor" beside it.
-						strLocation = strLocation.Substring(0, strLocation.LastIndexOf("\\"));
+						strLocation = strLocation.Substring(0, strLocation.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
 						if (System.IO.File.Exists(strLocation + "\\editor\\pinEdit.html"))
 						{
 							strLocation = strLocation.Replace("\\", "/");
