@@ -341,8 +341,8 @@ namespace Prinevik.XSPUtil
                     catch (Exception) { }
                 }
 
-                if (ws.ImportPreset.ImportDescriptionOptions == EnumImportDescriptionOptions.AutoGenerate
-                    || (description.Length == 0 && ws.ImportPreset.ImportDescriptionOptions == EnumImportDescriptionOptions.AutodetectAutogenIfMissing))
+                if (ws.ImportPreset.ImportDescriptionOptions == EnumImportDescriptionOptions.USE_FIRST_200
+                    || (description.Length == 0 && ws.ImportPreset.ImportDescriptionOptions == EnumImportDescriptionOptions.USE_FIRST_200_IF_MISSING))
                 {
                     description = PrinevikPageGeneration.StripTags(bodyHtml, " ");
                     for (int n = description.Length + 1; description.Length < n; )
@@ -386,9 +386,9 @@ namespace Prinevik.XSPUtil
 
                 switch (ws.ImportPreset.ImportDescriptionOptions)
                 {
-                    case EnumImportDescriptionOptions.Replace: wp.SitemapDescription = ws.ImportPreset.Description; break;
-                    case EnumImportDescriptionOptions.Blank: wp.SitemapDescription = ""; break;
-                    case EnumImportDescriptionOptions.AutodetectReplaceIfMissing:
+                    case EnumImportDescriptionOptions.REPLACE: wp.SitemapDescription = ws.ImportPreset.Description; break;
+                    case EnumImportDescriptionOptions.NONE: wp.SitemapDescription = ""; break;
+                    case EnumImportDescriptionOptions.IF_MISSING:
                         if (description.Length == 0)
                             wp.SitemapDescription = ws.ImportPreset.Description;
                         else
@@ -398,11 +398,11 @@ namespace Prinevik.XSPUtil
 
                 switch (ws.ImportPreset.ImportKeywordOptions)
                 {
-                    case EnumImportKeywordOptions.Replace: wp.MetaKeywords = ws.ImportPreset.MetaKeywords; break;
-                    case EnumImportKeywordOptions.Blank: wp.MetaKeywords = ""; break;
-                    case EnumImportKeywordOptions.AutodetectPrependSelectedToEnd: wp.MetaKeywords = keywords + ", " + ws.ImportPreset.MetaKeywords; removeDuplicateKeywords(wp); break;
-                    case EnumImportKeywordOptions.AutodetectAppendSelectedToEnd: wp.MetaKeywords = ws.ImportPreset.MetaKeywords + ", " + keywords; removeDuplicateKeywords(wp); break;
-                    case EnumImportKeywordOptions.Autodetect: wp.MetaKeywords = keywords; break;
+                    case EnumImportKeywordOptions.REPLACE: wp.MetaKeywords = ws.ImportPreset.MetaKeywords; break;
+                    case EnumImportKeywordOptions.NONE: wp.MetaKeywords = ""; break;
+                    case EnumImportKeywordOptions.APPEND: wp.MetaKeywords = keywords + ", " + ws.ImportPreset.MetaKeywords; removeDuplicateKeywords(wp); break;
+                    case EnumImportKeywordOptions.PREPEND: wp.MetaKeywords = ws.ImportPreset.MetaKeywords + ", " + keywords; removeDuplicateKeywords(wp); break;
+                    case EnumImportKeywordOptions.USE_IMPORTED: wp.MetaKeywords = keywords; break;
                     default:
                         if (keywords.Length == 0)
                             wp.MetaKeywords = ws.ImportPreset.MetaKeywords;
@@ -491,6 +491,8 @@ namespace Prinevik.XSPUtil
                 }
 
                 string fileName = Path.GetFileName(path);
+                // A new site has no data folder until it is first generated.
+                Directory.CreateDirectory(ws.DataDir);
                 string newPath = ws.DataDir + fileName;
                 string tmpPath = PrinevikData.the.PreviewFolder + fileName;
                 if (File.Exists(newPath))

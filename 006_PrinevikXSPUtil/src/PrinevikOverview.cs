@@ -176,10 +176,10 @@ namespace Prinevik.XSPUtil
             // Builds the page count text. Each extra-page type adds its label plus two spaces,
             // except "Links Pages", which comes last and adds none.
             string sPlus = "";
-            if(site.PageLinkLocation_SiteMap != EnumPageLinkLocation.None) sPlus = "Site Map  ";
-            if(site.PageLinkLocation_Contact != EnumPageLinkLocation.None) sPlus += "Contact Page  ";
-            if(site.PageLinkLocation_Privacy != EnumPageLinkLocation.None) sPlus += "Privacy Statement  ";
-            if(site.PageLinkLocation_Links != EnumPageLinkLocation.None) sPlus += "Links Pages";
+            if(site.PageLinkLocation_SiteMap != EnumPageLinkLocation.NOWHERE) sPlus = "Site Map  ";
+            if(site.PageLinkLocation_Contact != EnumPageLinkLocation.NOWHERE) sPlus += "Contact Page  ";
+            if(site.PageLinkLocation_Privacy != EnumPageLinkLocation.NOWHERE) sPlus += "Privacy Statement  ";
+            if(site.PageLinkLocation_Links != EnumPageLinkLocation.NOWHERE) sPlus += "Links Pages";
             // Trim drops the trailing double space, and every inner double space becomes a comma.
             // For example, site map plus privacy gives "Site Map  Privacy Statement  ", then "Site
             // Map, Privacy Statement". The labels themselves must not contain two spaces in a row,

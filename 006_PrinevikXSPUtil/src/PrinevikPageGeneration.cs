@@ -462,7 +462,7 @@ namespace Prinevik.XSPUtil
 					{
 						if (page.Finished || includeUnfinishedPages || isDebug)
 						{
-							if (page.RobotsDisallow == EnumGoogleSitemapSetting.LabelDisallow)
+							if (page.RobotsDisallow == EnumGoogleSitemapSetting.DISALLOW)
 							{
 								isdisallow = true;
 	
@@ -541,14 +541,14 @@ namespace Prinevik.XSPUtil
 					
 					foreach(PrinevikDBWebPage page in site.WebPages)
 					{
-						if (page.GoogleSiteMapPriority == EnumGoogleSitemapSetting.LabelNo)
+						if (page.GoogleSiteMapPriority == EnumGoogleSitemapSetting.EXCLUDE)
 							continue;
 							
 						string url = page.getHtmlFullPath(true);
 						EnumGoogleSitemapSetting priority = page.GoogleSiteMapPriority;
 						EnumGoogleSitemapSetting updateFreq = page.GoogleSiteMapUpdateFrequency;
 						// A page set to the default frequency takes the site-wide frequency.
-						if (updateFreq == EnumGoogleSitemapSetting.LabelDefaultFrequency)
+						if (updateFreq == EnumGoogleSitemapSetting.DEFAULT_UPDATE)
 							updateFreq = updatefreq;
 						
 						// The home page is listed twice: once as the bare site root and once under
@@ -598,20 +598,20 @@ namespace Prinevik.XSPUtil
 			sw.Write(lastMod.ToString("yyyy-MM-dd"));
 			sw.WriteLine("</lastmod>");
 				
-			if (priority == EnumGoogleSitemapSetting.LabelDefault)
+			if (priority == EnumGoogleSitemapSetting.DEFAULT_PRIORITY)
 			{
 				// no priority element, so the default of 0.5 applies
 			}
-			else if (priority == EnumGoogleSitemapSetting.LabelHigh)
+			else if (priority == EnumGoogleSitemapSetting.HIGH)
 			{
 				sw.WriteLine("<priority>0.7</priority>");
 			}
-			else if (priority == EnumGoogleSitemapSetting.LabelLow)
+			else if (priority == EnumGoogleSitemapSetting.LOW)
 			{
 				sw.WriteLine("<priority>0.3</priority>");
 			}
 				
-			if (updateFreq == EnumGoogleSitemapSetting.LabelNone)
+			if (updateFreq == 0)
 			{
 				sw.Write("<changefreq>monthly</changefreq>");// Default this to monthly as a sensible default
 			}
@@ -1220,7 +1220,7 @@ namespace Prinevik.XSPUtil
 			if (site == null)
 				return;
 			
-			if (site.PageLinkLocation_SiteMap == EnumPageLinkLocation.LabelNone)
+			if (site.PageLinkLocation_SiteMap == EnumPageLinkLocation.NOWHERE)
 				return;
 			
 			if (site.Project == null)
@@ -1291,19 +1291,19 @@ namespace Prinevik.XSPUtil
 					sbBody.Append(Environment.NewLine);
 				}
 				
-				if (site.IncludePrivacy(EnumPageLinkLocation.LabelLinkList))
+				if (site.IncludePrivacy(EnumPageLinkLocation.SITE_MAP))
 				{
 					sbBody.Append("<li><a href=\"" + site.PrivacyPageFileName + "\">" + site.PrivacyLinkText + "</a><br><br></li>");
 					sbBody.Append(Environment.NewLine);
 				}
 
-				if (site.IncludeContact(EnumPageLinkLocation.LabelLinkList))
+				if (site.IncludeContact(EnumPageLinkLocation.SITE_MAP))
 				{
 					sbBody.Append("<li><a href=\"" + site.ContactPageFileName + "\">" + site.ContactLinkText + "</a><br><br></li>");
 					sbBody.Append(Environment.NewLine);
 				}
 
-				if (site.IncludeLinksPages(EnumPageLinkLocation.LabelLinkList))
+				if (site.IncludeLinksPages(EnumPageLinkLocation.SITE_MAP))
 				{
 					sbBody.Append("<li><a href=\"" + site.LinksPageFileName + "\">" + site.LinksPageLinkText + "</a><br><br></li>");
 				}
@@ -1346,7 +1346,7 @@ namespace Prinevik.XSPUtil
 			if (!site.IncludeSitemapAlpha)
 				return;
 			
-			if (site.PageLinkLocation_SiteMap == EnumPageLinkLocation.LabelNone)
+			if (site.PageLinkLocation_SiteMap == EnumPageLinkLocation.NOWHERE)
 				return;
 			
 			if (site.Project == null)
@@ -1404,17 +1404,17 @@ namespace Prinevik.XSPUtil
 					}
 				}
 
-				if (site.IncludePrivacy(EnumPageLinkLocation.LabelLinkList))
+				if (site.IncludePrivacy(EnumPageLinkLocation.SITE_MAP))
 				{
 					sb.Append("<li><a href=\"" + site.PrivacyPageFileName + "\">" + site.PrivacyLinkText + "</a><br><br></li>");
 				}
 
-				if (site.IncludeContact(EnumPageLinkLocation.LabelLinkList))
+				if (site.IncludeContact(EnumPageLinkLocation.SITE_MAP))
 				{
 					sb.Append("<li><a href=\"" + site.ContactPageFileName + "\">" + site.ContactLinkText + "</a><br><br></li>");
 				}
 
-				if (site.IncludeLinksPages(EnumPageLinkLocation.LabelLinkList))
+				if (site.IncludeLinksPages(EnumPageLinkLocation.SITE_MAP))
 				{
 					sb.Append("<li><a href=\"" + site.LinksPageFileName + "\">" + site.LinksPageLinkText + "</a><br><br></li>");
 				}
@@ -1445,7 +1445,7 @@ namespace Prinevik.XSPUtil
 			if (site == null)
 				return;
 			
-			if (site.PageLinkLocation_Privacy == EnumPageLinkLocation.LabelNone)
+			if (site.PageLinkLocation_Privacy == EnumPageLinkLocation.NOWHERE)
 				return;
 			
 			if (site.Project == null)
@@ -1500,7 +1500,7 @@ namespace Prinevik.XSPUtil
 			if (site == null)
 				return;
 			
-			if (site.PageLinkLocation_Contact == EnumPageLinkLocation.LabelNone)
+			if (site.PageLinkLocation_Contact == EnumPageLinkLocation.NOWHERE)
 				return;
 			
 			if (site.Project == null)
@@ -1788,7 +1788,7 @@ namespace Prinevik.XSPUtil
 			if (site == null)
 				return;
 			
-			if (site.PageLinkLocation_Links == EnumPageLinkLocation.LabelNone)
+			if (site.PageLinkLocation_Links == EnumPageLinkLocation.NOWHERE)
 				return;
 			
 			if (site.Project == null)
@@ -2220,7 +2220,7 @@ namespace Prinevik.XSPUtil
 		{
 			foreach (PrinevikDBPopup popup in site.Popups)
 			{
-				if(popup.PopupType == EnumPopupType.LabelIntructed)
+				if(popup.PopupType == EnumPopupType.Pop_In)
 					continue;
 
 				frmLoading.UpdateMessage(msgPre + " Popups...");
@@ -2487,31 +2487,31 @@ namespace Prinevik.XSPUtil
 				// The page's own index setting wins unless it is the default. A page or site
 				// marked as disallowed always gets noindex and nofollow, whatever its index and
 				// follow settings.
-				if (currentPage != null && currentPage.RobotsIndex != EnumGoogleSitemapSetting.LabelDefaultIndex)
+				if (currentPage != null && currentPage.RobotsIndex != EnumGoogleSitemapSetting.DEFAULT_INDEX)
 				{
-					if (currentPage.RobotsDisallow == EnumGoogleSitemapSetting.LabelNone && currentPage.RobotsIndex == EnumGoogleSitemapSetting.LabelIndex)
+					if (currentPage.RobotsDisallow == EnumGoogleSitemapSetting.ALLOW && currentPage.RobotsIndex == EnumGoogleSitemapSetting.INDEX)
 						sb.Append("index");
 					else
 						sb.Append("noindex");
 				}
 				else
 				{
-					if (site.PublishingDetail.RobotsDisallow == EnumGoogleSitemapSetting.LabelNone && site.PublishingDetail.RobotsIndex == EnumGoogleSitemapSetting.LabelIndex)
+					if (site.PublishingDetail.RobotsDisallow == EnumGoogleSitemapSetting.ALLOW && site.PublishingDetail.RobotsIndex == EnumGoogleSitemapSetting.INDEX)
 						sb.Append("index");
 					else
 						sb.Append("noindex");
 				}
 				sb.Append(",");
-				if (currentPage != null && currentPage.RobotsFollow != EnumGoogleSitemapSetting.LabelDefaultFollow)
+				if (currentPage != null && currentPage.RobotsFollow != EnumGoogleSitemapSetting.DEFAULT_FOLLOW)
 				{
-					if (currentPage.RobotsDisallow == EnumGoogleSitemapSetting.LabelNone && currentPage.RobotsFollow == EnumGoogleSitemapSetting.LabelFollow)
+					if (currentPage.RobotsDisallow == EnumGoogleSitemapSetting.ALLOW && currentPage.RobotsFollow == EnumGoogleSitemapSetting.FOLLOW)
 						sb.Append("follow");
 					else
 						sb.Append("nofollow");
 				}
 				else
 				{
-					if (site.PublishingDetail.RobotsDisallow == EnumGoogleSitemapSetting.LabelNone && site.PublishingDetail.RobotsFollow == EnumGoogleSitemapSetting.LabelFollow)
+					if (site.PublishingDetail.RobotsDisallow == EnumGoogleSitemapSetting.ALLOW && site.PublishingDetail.RobotsFollow == EnumGoogleSitemapSetting.FOLLOW)
 						sb.Append("follow");
 					else
 						sb.Append("nofollow");
@@ -2617,7 +2617,7 @@ namespace Prinevik.XSPUtil
 				{
 					foreach (PrinevikDBPopup popup in site.Popups)
 					{
-						if (popup.PopupType == EnumPopupType.LabelAutomatic || popup.PopupType == EnumPopupType.LabelManual)
+						if (popup.PopupType == EnumPopupType.Pop_Over || popup.PopupType == EnumPopupType.Pop_Under)
 						{
 							if (popup.WebPages.Contains(currentPage))
 							{
@@ -2629,7 +2629,7 @@ namespace Prinevik.XSPUtil
 								int width = popup.Width;
 								int height = popup.Height;
 								
-								if (popup.PopupPosition == EnumPopupPosition.LabelTopCenter || popup.PopupPosition == EnumPopupPosition.LabelMiddleCenter || popup.PopupPosition == EnumPopupPosition.LabelBottomCenter)
+								if (popup.PopupPosition == EnumPopupPosition.Top_Center || popup.PopupPosition == EnumPopupPosition.Center || popup.PopupPosition == EnumPopupPosition.Bottom_Center)
 								{
 									// Left and top are worked out in the browser from the screen
 									// size, with 10 added to the width and 30 to the height. For
@@ -2638,7 +2638,7 @@ namespace Prinevik.XSPUtil
 									sbs.Append("winl = (screen.availWidth - " + (width+10) + ") / 2;");
 									sbs.Append(Environment.NewLine);
 								}
-								else if (popup.PopupPosition == EnumPopupPosition.LabelTopRight || popup.PopupPosition == EnumPopupPosition.LabelMiddleRight || popup.PopupPosition == EnumPopupPosition.LabelBottomRight)
+								else if (popup.PopupPosition == EnumPopupPosition.Top_Right || popup.PopupPosition == EnumPopupPosition.Center_Right || popup.PopupPosition == EnumPopupPosition.Bottom_Right)
 								{
 									sbs.Append("winl = (screen.availWidth - " + (width+10) + ");");
 									sbs.Append(Environment.NewLine);
@@ -2649,12 +2649,12 @@ namespace Prinevik.XSPUtil
 									sbs.Append(Environment.NewLine);
 								}
 								
-								if (popup.PopupPosition == EnumPopupPosition.LabelMiddleLeft ||  popup.PopupPosition == EnumPopupPosition.LabelMiddleCenter ||  popup.PopupPosition == EnumPopupPosition.LabelMiddleRight)
+								if (popup.PopupPosition == EnumPopupPosition.Center_Left ||  popup.PopupPosition == EnumPopupPosition.Center ||  popup.PopupPosition == EnumPopupPosition.Center_Right)
 								{
 									sbs.Append("wint = (screen.availHeight - " + (height+30) + ") / 2;");
 									sbs.Append(Environment.NewLine);
 								}
-								else if (popup.PopupPosition == EnumPopupPosition.LabelBottomLeft || popup.PopupPosition == EnumPopupPosition.LabelBottomCenter || popup.PopupPosition == EnumPopupPosition.LabelBottomRight)
+								else if (popup.PopupPosition == EnumPopupPosition.Bottom_Left || popup.PopupPosition == EnumPopupPosition.Bottom_Center || popup.PopupPosition == EnumPopupPosition.Bottom_Right)
 								{
 									sbs.Append("wint = (screen.availHeight - " + (height+30) + ");");
 									sbs.Append(Environment.NewLine);
@@ -2672,7 +2672,7 @@ namespace Prinevik.XSPUtil
 								sbs.Append(Environment.NewLine);
 								sbs.Append("winpops=window.open(popurl,\"PopUp" + PrinevikDBWebPage.getValidFileName(popup.Name, site.FileNameSpaceCharacter[0]) + "\",\"width=" + width +",height=" + height + ",top=\"+wint+\",left=\"+winl+\",scrollbars=yes\")");
 								sbs.Append(Environment.NewLine);
-								if (popup.PopupType == EnumPopupType.LabelAutomatic)
+								if (popup.PopupType == EnumPopupType.Pop_Over)
 									sbs.Append("if (parseInt(navigator.appVersion) >= 4) { winpops.window.focus(); }");
 								else
 									sbs.Append("if (parseInt(navigator.appVersion) >= 4) { winpops.blur(); window.focus(); }");
@@ -2990,7 +2990,7 @@ namespace Prinevik.XSPUtil
 				{
 					foreach (PrinevikDBPopup popup in site.Popups)
 					{
-						if (popup.PopupType == EnumPopupType.LabelIntructed)
+						if (popup.PopupType == EnumPopupType.Pop_In)
 						{
 							if (popup.WebPages.Contains(currentPage))
 							{
@@ -3291,7 +3291,7 @@ namespace Prinevik.XSPUtil
 				}
 			}
 			
-			if (site.IncludePrivacy(EnumPageLinkLocation.LabelMenu))
+			if (site.IncludePrivacy(EnumPageLinkLocation.LEFT_MENU))
 			{
 				sb.Append("<tr><td valign=\"top\"");
 				if (bullet.Length > 0)
@@ -3315,7 +3315,7 @@ namespace Prinevik.XSPUtil
 				sb.Length =0;
 			}
 
-			if (site.IncludeContact(EnumPageLinkLocation.LabelMenu))
+			if (site.IncludeContact(EnumPageLinkLocation.LEFT_MENU))
 			{
 				sb.Append("<tr><td valign=\"top\"");
 				if (bullet.Length > 0)
@@ -3339,7 +3339,7 @@ namespace Prinevik.XSPUtil
 				sb.Length =0;
 			}
 
-			if (site.IncludeLinksPages(EnumPageLinkLocation.LabelMenu))
+			if (site.IncludeLinksPages(EnumPageLinkLocation.LEFT_MENU))
 			{
 				sb.Append("<tr><td valign=\"top\"");
 				if (bullet.Length > 0)
@@ -3365,8 +3365,8 @@ namespace Prinevik.XSPUtil
 
 			// The site-map link is shown on every page, or only on the home page when the site
 			// limits it to the first page.
-			if (site.IncludeSiteMap(EnumPageLinkLocation.LabelMenu))
-				if(isHomePage || !site.IncludeSiteMap(EnumPageLinkLocation.LabelFirstPage))
+			if (site.IncludeSiteMap(EnumPageLinkLocation.LEFT_MENU))
+				if(isHomePage || !site.IncludeSiteMap(EnumPageLinkLocation.HOME_PAGE_ONLY))
 					{
 						sb.Append("<tr><td valign=\"top\"");
 						if (bullet.Length > 0)
@@ -3569,7 +3569,7 @@ namespace Prinevik.XSPUtil
 					sb.Length = 0;
 				}
 
-				if (site.IncludeContact(EnumPageLinkLocation.LabelFooter))
+				if (site.IncludeContact(EnumPageLinkLocation.PAGE_FOOTER))
 				{
 					sb.Append("<a href='" + site.ContactPageFileName + "' style='FONT-SIZE: ");
 					sb.Append(site.SiteDesign.FooterFontSize);
@@ -3583,7 +3583,7 @@ namespace Prinevik.XSPUtil
 					sb.Length = 0;
 				}
 
-				if (site.IncludePrivacy(EnumPageLinkLocation.LabelFooter))
+				if (site.IncludePrivacy(EnumPageLinkLocation.PAGE_FOOTER))
 				{
 					sb.Append("<a href='" + site.PrivacyPageFileName + "' style='FONT-SIZE: ");
 					sb.Append(site.SiteDesign.FooterFontSize);
@@ -3597,7 +3597,7 @@ namespace Prinevik.XSPUtil
 					sb.Length = 0;
 				}
 
-				if (site.IncludeLinksPages(EnumPageLinkLocation.LabelFooter))
+				if (site.IncludeLinksPages(EnumPageLinkLocation.PAGE_FOOTER))
 				{
 					sb.Append("<a href='" + site.LinksPageFileName + "' style='FONT-SIZE: ");
 					sb.Append(site.SiteDesign.FooterFontSize);
@@ -3611,8 +3611,8 @@ namespace Prinevik.XSPUtil
 					sb.Length = 0;
 				}
 
-				if (site.IncludeSiteMap(EnumPageLinkLocation.LabelFooter))
-					if(isHomePage || !site.IncludeSiteMap(EnumPageLinkLocation.LabelFirstPage))
+				if (site.IncludeSiteMap(EnumPageLinkLocation.PAGE_FOOTER))
+					if(isHomePage || !site.IncludeSiteMap(EnumPageLinkLocation.HOME_PAGE_ONLY))
 						{
 							sb.Append("<a href='" + site.SiteMapPageFileName + "' style='FONT-SIZE: ");
 							sb.Append(site.SiteDesign.FooterFontSize);
@@ -3734,7 +3734,7 @@ namespace Prinevik.XSPUtil
 					sb.Length = 0;
 				}
 
-				if (site.IncludeContact(EnumPageLinkLocation.LabelBody))
+				if (site.IncludeContact(EnumPageLinkLocation.BODY_FOOTER))
 				{
 					sb.Append("<a href='" + site.ContactPageFileName + "' style='FONT-SIZE: ");
 					sb.Append(site.SiteDesign.BodyFooterFontSize);
@@ -3748,7 +3748,7 @@ namespace Prinevik.XSPUtil
 					sb.Length = 0;
 				}
 
-				if (site.IncludePrivacy(EnumPageLinkLocation.LabelBody))
+				if (site.IncludePrivacy(EnumPageLinkLocation.BODY_FOOTER))
 				{
 					sb.Append("<a href='" + site.PrivacyPageFileName + "' style='FONT-SIZE: ");
 					sb.Append(site.SiteDesign.BodyFooterFontSize);
@@ -3762,7 +3762,7 @@ namespace Prinevik.XSPUtil
 					sb.Length = 0;
 				}
 
-				if (site.IncludeLinksPages(EnumPageLinkLocation.LabelBody))
+				if (site.IncludeLinksPages(EnumPageLinkLocation.BODY_FOOTER))
 				{
 					sb.Append("<a href='" + site.LinksPageFileName + "' style='FONT-SIZE: ");
 					sb.Append(site.SiteDesign.BodyFooterFontSize);
@@ -3776,8 +3776,8 @@ namespace Prinevik.XSPUtil
 					sb.Length = 0;
 				}
 
-				if (site.IncludeSiteMap(EnumPageLinkLocation.LabelBody))
-					if(isHomePage || !site.IncludeSiteMap(EnumPageLinkLocation.LabelFirstPage))
+				if (site.IncludeSiteMap(EnumPageLinkLocation.BODY_FOOTER))
+					if(isHomePage || !site.IncludeSiteMap(EnumPageLinkLocation.HOME_PAGE_ONLY))
 						{
 							sb.Append("<a href='" + site.SiteMapPageFileName + "' style='FONT-SIZE: ");
 							sb.Append(site.SiteDesign.BodyFooterFontSize);

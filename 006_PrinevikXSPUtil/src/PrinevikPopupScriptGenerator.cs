@@ -349,9 +349,9 @@ namespace Prinevik.XSPUtil
                 return "function {*ThePopup*}_CookieCheck() {return true;}" + Environment.NewLine;
 
             string str = "";
-            // With Never, a cookie blocks the pop-up only when stop pages exist. Without them the
+            // With Every_time_the_page_loads, a cookie blocks the pop-up only when stop pages exist. Without them the
             // check always passes.
-            if (popin.ShowOnce == EnumShowOnce.Never)
+            if (popin.ShowOnce == EnumShowOnce.Every_time_the_page_loads)
             {
                 if (popin.StopPages.Count == 0)
                     str += "function {*ThePopup*}_CookieCheck() {return true;}" + Environment.NewLine;
@@ -360,7 +360,7 @@ namespace Prinevik.XSPUtil
 
                 return str;
             }
-            else if (popin.ShowOnce == EnumShowOnce.Once)
+            else if (popin.ShowOnce == EnumShowOnce.Once_per_session)
             {
                 // No expires is given, so this cookie lasts for the browser session. The pop-up
                 // shows once per session.
@@ -377,11 +377,11 @@ namespace Prinevik.XSPUtil
             str += "var d = new Date();";
             switch(popin.ShowOnce)
             {
-                case EnumShowOnce.Daily:   str += "d.setTime(new Date(d.getTime() + 24*60*60*1000));"; break;
-                case EnumShowOnce.Weekly:  str += "d.setTime(new Date(d.getTime() + 7*24*60*60*1000));"; break;
+                case EnumShowOnce.Once_per_day:   str += "d.setTime(new Date(d.getTime() + 24*60*60*1000));"; break;
+                case EnumShowOnce.Once_per_week:  str += "d.setTime(new Date(d.getTime() + 7*24*60*60*1000));"; break;
                 // setMonth rolls into the next year past December and normalises overflowing days.
                 // For example, Jan 31 plus one month lands in early March.
-                case EnumShowOnce.Monthly: str += "d.setMonth(d.getMonth() + 1);"; break;
+                case EnumShowOnce.Once_per_month: str += "d.setMonth(d.getMonth() + 1);"; break;
                 // Any other ShowOnce value gets a one-year cookie.
                 default:	               str += "d.setFullYear(d.getFullYear() + 1);"; break;
             }

@@ -34,10 +34,12 @@ namespace Prinevik.XSPUtil
                 full = new StringBuilder(5000);
                 plainText = new StringBuilder(5000);
                 string line = reader.ReadLine();
+                bool inScript = false;
                 while (line != null)
                 {
                     full.Append(line);
                     full.Append(System.Environment.NewLine);
+                    line = RemoveScripts(line, ref inScript);
                     line = HttpUtility.HtmlDecode(line);
                     line = line.Replace(':', ' ');
                     line = line.Replace(';', ' ');
@@ -161,6 +163,51 @@ namespace Prinevik.XSPUtil
                 else
                     return 0;
             }
+        }
+
+        /// <summary>
+        /// Drops the code of script and style blocks from a line, so that only text a reader sees
+        /// is counted; inScript carries an open block over to the next line.
+        /// </summary>
+        private static string RemoveScripts(string line, ref bool inScript)
+        {
+            StringBuilder kept = new StringBuilder();
+            string lower = line.ToLower();
+            int i = 0;
+            while (i < line.Length)
+            {
+                if (inScript)
+                {
+                    int end = FirstOf(lower, "</script", "</style", i);
+                    if (end < 0)
+                        break;
+                    inScript = false;
+                    i = end;
+                }
+                else
+                {
+                    int start = FirstOf(lower, "<script", "<style", i);
+                    if (start < 0)
+                    {
+                        kept.Append(line.Substring(i));
+                        break;
+                    }
+                    kept.Append(line.Substring(i, start - i));
+                    int open = line.IndexOf('>', start);
+                    inScript = true;
+                    if (open < 0)
+                        break;
+                    i = open + 1;
+                }
+            }
+            return kept.ToString();
+        }
+
+        private static int FirstOf(string s, string a, string b, int from)
+        {
+            int i = s.IndexOf(a, from, StringComparison.Ordinal);
+            int j = s.IndexOf(b, from, StringComparison.Ordinal);
+            return (i < 0 || (j >= 0 && j < i)) ? j : i;
         }
 
         private string[] GetWords(string line)

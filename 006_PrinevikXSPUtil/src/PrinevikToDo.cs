@@ -396,23 +396,23 @@ namespace Prinevik.XSPUtil
 			
 			// Check for a title frequency
 			SEOData seocount = new SEOData((page.WebSite.LinkTitle + " - " + page.Title).ToLower(),cfword,"Title");
-			PrinevikDBSEOSetting seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.TitleFrequency);
+			PrinevikDBSEOSetting seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.TITLE_KEYWORD_COUNT);
 			if(seocount.Frequency < seoRule.Value)
 				html.Append(getErrorDescRow(seoRule,ref numberOfCriticals,ref numberOfNonCriticals));
 			
 			// Check for a description frequency
 			seocount = new SEOData(page.SitemapDescription.Trim().ToLower(),cfword,"Description");
-			seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.DescriptionFrequecny);
+			seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.DESCRIPTION_KEYWORD_COUNT);
 			if(seocount.Frequency < seoRule.Value)
 				html.Append(getErrorDescRow(seoRule,ref numberOfCriticals,ref numberOfNonCriticals));
 			
 			// Check for a description Wordcount
-			seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.DecriptionWordCountMinimum);
+			seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.DESCRIPTION_LENGTH_MIN);
 			if(seocount.WordCount < seoRule.Value)
 				html.Append(getErrorDescRow(seoRule,ref numberOfCriticals,ref numberOfNonCriticals));
 			
 			// Check for a description Wordcount
-			seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.DecriptionWordCountMaximum);
+			seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.DESCRIPTION_LENGTH_MAX);
 			if(seocount.WordCount > seoRule.Value)
 				html.Append(getErrorDescRow(seoRule,ref numberOfCriticals,ref numberOfNonCriticals));
 			
@@ -421,17 +421,17 @@ namespace Prinevik.XSPUtil
 			// the keywords may have a comma delimiter so replace it with spaces
 			wordstolookat = wordstolookat.Replace(", "," ").Replace(",", " ");
 			seocount = new SEOData(wordstolookat.Trim(),cfword,"Keywords");
-			seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.KeywordsFrequecny);
+			seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.KEYWORDS_KEYWORD_COUNT);
 			if(seocount.Frequency < seoRule.Value)
 				html.Append(getErrorDescRow(seoRule,ref numberOfCriticals,ref numberOfNonCriticals));
 			
 			// Check for a keywords Wordcount
-			seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.KeywordsWordCountMinimum);
+			seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.KEYWORDS_LENGTH_MIN);
 			if(seocount.WordCount < seoRule.Value)
 				html.Append(getErrorDescRow(seoRule,ref numberOfCriticals,ref numberOfNonCriticals));
 			
 			// Check for a keywords Wordcount
-			seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.KeywordsWordCountMaximum);
+			seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.KEYWORDS_LENGTH_MAX);
 			if(seocount.WordCount > seoRule.Value)
 				html.Append(getErrorDescRow(seoRule,ref numberOfCriticals,ref numberOfNonCriticals));
 			
@@ -441,7 +441,7 @@ namespace Prinevik.XSPUtil
 			
 			// Check for a headers number of tags
 			int numOfHeaders = analyse.find.Headers.Count ;
-			seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.HeadersNumberOfTags);
+			seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.HEADER_COUNT);
 			if(numOfHeaders < seoRule.Value)
 				html.Append(getErrorDescRow(seoRule,ref numberOfCriticals,ref numberOfNonCriticals));
 			
@@ -458,7 +458,7 @@ namespace Prinevik.XSPUtil
 			
 			// Check for a header frequency
 			seocount = new SEOData(wordsinheader,cfword,"All Headers");
-			seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.HeadersFrequecny);
+			seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.HEADER_KEYWORD_COUNT);
 			if(seocount.Frequency < seoRule.Value)
 				html.Append(getErrorDescRow(seoRule,ref numberOfCriticals,ref numberOfNonCriticals));
 			
@@ -474,7 +474,7 @@ namespace Prinevik.XSPUtil
 			
 			// Check for an image description frequency
 			seocount = new SEOData(wordsinheader,cfword,"All Images");
-			seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.Alts_ImageDescriptons);
+			seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.ALT_TAG_KEYWORD_COUNT);
 			if(seocount.Frequency < seoRule.Value)
 				html.Append(getErrorDescRow(seoRule,ref numberOfCriticals,ref numberOfNonCriticals));
 			
@@ -486,7 +486,7 @@ namespace Prinevik.XSPUtil
 			string topthirdtext = plaintxt.Substring(0,length );
 			
 			seocount = new SEOData(topthirdtext,cfword,"Top Third");
-			seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.TopThirdDensity);
+			seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.TOP_THIRD_KEYWORD_DENSITY);
 			// Density is a fraction and the setting is a percentage. A density of 0.025 compares
 			// as 2.5.
 			if(seocount.Density.Float*100 < seoRule.Value)
@@ -494,16 +494,16 @@ namespace Prinevik.XSPUtil
 
 			// Check for the total page density
 			seocount = new SEOData(plaintxt,cfword,"Total");
-			seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.TotalPageWordCountDensity);
+			seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.BODY_KEYWORD_DENSITY);
 			if(seocount.Density.Float*100 < seoRule.Value)
 				html.Append(getErrorDescRow(seoRule,ref numberOfCriticals,ref numberOfNonCriticals));
 			
 			// Check for range of number of words in page
-			seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.PageWordCountMinimum);
+			seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.BODY_LENGTH_MIN);
 			if(seocount.WordCount < seoRule.Value)
 				html.Append(getErrorDescRow(seoRule,ref numberOfCriticals,ref numberOfNonCriticals));
 
-			seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.PageWordCountMaximum);
+			seoRule = PrinevikDBSEOSetting.getValueFor(EnumSettingType.BODY_LENGTH_MAX);
 			if(seocount.WordCount > seoRule.Value)
 				html.Append(getErrorDescRow(seoRule,ref numberOfCriticals,ref numberOfNonCriticals));
 

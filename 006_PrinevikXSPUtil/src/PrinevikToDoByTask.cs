@@ -474,65 +474,65 @@ namespace Prinevik.XSPUtil{
 					// continue, which moves on to the next page and skips the costly file parse
 					// below.
 					switch(seo.EnumSettingType){
-						case EnumSettingType.WantedTitleFrequency:{
+						case EnumSettingType.TITLE_KEYWORD_COUNT:{
 							// The title is checked as it would appear with the site link title
 							// prefixed, joined by " - ".
 							match=new SEOData((wp.WebSite.LinkTitle+" - "+wp.Title).ToLower(),keywords,"Title");
-							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.WantedTitleFrequency);
+							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.TITLE_KEYWORD_COUNT);
 							if (match.Frequency<wanted.Value){
 								sb.Append(getErrorDescRow(wp.Title));
 								pageCount=pageCount+1;
 							}
 							continue;
 						}
-						case EnumSettingType.WantedDescriptionFrequency:{
+						case EnumSettingType.DESCRIPTION_KEYWORD_COUNT:{
 							match=new SEOData(wp.SitemapDescription.Trim().ToLower(),keywords,"Description");
-							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.WantedDescriptionFrequency);
+							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.DESCRIPTION_KEYWORD_COUNT);
 							if (match.Frequency<wanted.Value){
 								sb.Append(getErrorDescRow(wp.Title));
 								pageCount=pageCount+1;
 							}
 							continue;
 						}
-						case EnumSettingType.WantedDescriptionMinWords:{
+						case EnumSettingType.DESCRIPTION_LENGTH_MIN:{
 							match=new SEOData(wp.SitemapDescription.Trim().ToLower(),keywords,"Description");
-							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.WantedDescriptionMinWords);
+							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.DESCRIPTION_LENGTH_MIN);
 							if (match.WordCount<wanted.Value){
 								sb.Append(getErrorDescRow(wp.Title));
 								pageCount=pageCount+1;
 							}
 							continue;
 						}
-						case EnumSettingType.WantedDescriptionMaxWords:{
+						case EnumSettingType.DESCRIPTION_LENGTH_MAX:{
 							match=new SEOData(wp.SitemapDescription.Trim().ToLower(),keywords,"Description");
-							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.WantedDescriptionMaxWords);
+							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.DESCRIPTION_LENGTH_MAX);
 							if (match.WordCount>wanted.Value){
 								sb.Append(getErrorDescRow(wp.Title));
 								pageCount=pageCount+1;
 							}
 							continue;
 						}
-						case EnumSettingType.WantedMetaFrequency:{
+						case EnumSettingType.KEYWORDS_KEYWORD_COUNT:{
 							match=new SEOData(metaKeywords.Trim(),keywords,"Keywords");
-							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.WantedMetaFrequency);
+							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.KEYWORDS_KEYWORD_COUNT);
 							if (match.Frequency<wanted.Value){
 								sb.Append(getErrorDescRow(wp.Title));
 								pageCount=pageCount+1;
 							}
 							continue;
 						}
-						case EnumSettingType.WantedMetaMinWords:{
+						case EnumSettingType.KEYWORDS_LENGTH_MIN:{
 							match=new SEOData(metaKeywords.Trim(),keywords,"Keywords");
-							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.WantedMetaMinWords);
+							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.KEYWORDS_LENGTH_MIN);
 							if (match.WordCount<wanted.Value){
 								sb.Append(getErrorDescRow(wp.Title));
 								pageCount=pageCount+1;
 							}
 							continue;
 						}
-						case EnumSettingType.WantedMetaMaxWords:{
+						case EnumSettingType.KEYWORDS_LENGTH_MAX:{
 							match=new SEOData(metaKeywords.Trim(),keywords,"Keywords");
-							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.WantedMetaMaxWords);
+							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.KEYWORDS_LENGTH_MAX);
 							if (match.WordCount>wanted.Value){
 								sb.Append(getErrorDescRow(wp.Title));
 								pageCount=pageCount+1;
@@ -559,8 +559,8 @@ namespace Prinevik.XSPUtil{
 					// Only the HTML-based settings are handled here. Any setting type not listed
 					// in either switch adds no rows.
 					switch(seo.EnumSettingType){
-						case EnumSettingType.WantedHeaderMinWords:{
-							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.WantedHeaderMinWords);
+						case EnumSettingType.HEADER_COUNT:{
+							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.HEADER_COUNT);
 							// This compares the number of headers, not words in headers, against
 							// the setting value.
 							if (headerCount<wanted.Value){
@@ -569,7 +569,7 @@ namespace Prinevik.XSPUtil{
 							}
 							break;
 						}
-						case EnumSettingType.WantedHeaderFrequency:{
+						case EnumSettingType.HEADER_KEYWORD_COUNT:{
 							// Header texts are joined with spaces so that words from adjacent
 							// headers do not run together.
 							string allHeaders="";
@@ -579,14 +579,14 @@ namespace Prinevik.XSPUtil{
 								allHeaders=allHeaders+head+" ";
 							}
 							match=new SEOData(allHeaders,keywords,"All Headers");
-							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.WantedHeaderFrequency);
+							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.HEADER_KEYWORD_COUNT);
 							if (match.Frequency<wanted.Value){
 								sb.Append(getErrorDescRow(wp.Title));
 								pageCount=pageCount+1;
 							}
 							break;
 						}
-						case EnumSettingType.WantedAltFrequency:{
+						case EnumSettingType.ALT_TAG_KEYWORD_COUNT:{
 							string allAlt="";
 							for (int i=0;i<seoPage.find.Images.Count;i++){
 								HtmlImageSpec  alt=(HtmlImageSpec)seoPage.find.Images[i];
@@ -594,21 +594,21 @@ namespace Prinevik.XSPUtil{
 								allAlt=allAlt+ht+" ";
 							}
 							match=new SEOData(allAlt,keywords,"All Images");
-							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.WantedAltFrequency);
+							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.ALT_TAG_KEYWORD_COUNT);
 							if (match.Frequency<wanted.Value){
 								sb.Append(getErrorDescRow(wp.Title));
 								pageCount=pageCount+1;
 							}
 							break;
 						}
-						case EnumSettingType.WantedKeywordDensityTopThird:{
+						case EnumSettingType.TOP_THIRD_KEYWORD_DENSITY:{
 							// Uses the first third of the plain text by character count. Example:
 							// 900 characters gives the first 300. Integer division drops the
 							// remainder.
 							int len=plainText.Length/3;
 							string top=(plainText.Substring(0,len));
 							match=new SEOData(top,keywords,"Top Third");
-							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.WantedKeywordDensityTopThird);
+							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.TOP_THIRD_KEYWORD_DENSITY);
 							// Density is a fraction and is scaled to a percentage before
 							// comparing. Example: 0.025 becomes 2.5, which is compared with a
 							// setting of, say, 3.
@@ -618,27 +618,27 @@ namespace Prinevik.XSPUtil{
 							}
 							break;
 						}
-						case EnumSettingType.WantedKeywordDensity:{
+						case EnumSettingType.BODY_KEYWORD_DENSITY:{
 							match=new SEOData(plainText,keywords,"Total");
-							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.WantedKeywordDensity);
+							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.BODY_KEYWORD_DENSITY);
 							if (match.Density.Float*100<wanted.Value){
 								sb.Append(getErrorDescRow(wp.Title));
 								pageCount=pageCount+1;
 							}
 							break;
 						}
-						case EnumSettingType.WantedMinWordCount:{
+						case EnumSettingType.BODY_LENGTH_MIN:{
 							match=new SEOData(plainText,keywords,"Total");
-							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.WantedMinWordCount);
+							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.BODY_LENGTH_MIN);
 							if (match.WordCount<wanted.Value){
 								sb.Append(getErrorDescRow(wp.Title));
 								pageCount=pageCount+1;
 							}
 							break;
 						}
-						case EnumSettingType.WantedMaxWordCount:{
+						case EnumSettingType.BODY_LENGTH_MAX:{
 							match=new SEOData(plainText,keywords,"Total");
-							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.WantedMaxWordCount);
+							wanted=PrinevikDBSEOSetting.getValueFor(EnumSettingType.BODY_LENGTH_MAX);
 							if (match.WordCount>wanted.Value){
 								sb.Append(getErrorDescRow(wp.Title));
 								pageCount=pageCount+1;

@@ -24,6 +24,17 @@ namespace Prinevik.XSPData.Entity
 		public const string ADSENSE_TRACKING_SCRIPT_PLACEHOLDER = "<ADSENSE_TRACKING_SCRIPT>";
 		public const int LISTVIEWTYPE_NAME_DOMAIN_STATUS_COLORED = 1;
 
+		/// <summary>
+		/// The bits of StartEndNone_AddTitleToPages (EnumStartEndNone) that the page generator
+		/// tests: site title before or after the page title, or the site title alone on the home page.
+		/// </summary>
+		public enum EnumTitleToPages
+		{
+			StartNormal = EnumStartEndNone.START,
+			EndNormal = EnumStartEndNone.END,
+			StartReverseHome = EnumStartEndNone.NOT_ON_HOME_PAGE
+		}
+
 		#region LOTS OF OBJECTS
 
 		public System.Collections.ArrayList WebPages
