@@ -333,21 +333,21 @@ namespace Prinevik.XSPHtmlEdit {
 			// pinEdit
 			// 
 			this.pinEdit.AutoFocus = false;
-			this.pinEdit.Design = Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.enStyle.Off;
+			this.pinEdit.Design = Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.enStyle.Style2;
 			this.pinEdit.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.pinEdit.EditorDirectory = "";
 			this.pinEdit.HierarchyBar = false;
-			this.pinEdit.HtmlMode = Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.enHtmlMode.FormattedHtml;
+			this.pinEdit.HtmlMode = Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.enHtmlMode.body;
 			this.pinEdit.Language = "EN";
 			this.pinEdit.Location = new System.Drawing.Point(0, 0);
 			this.pinEdit.Menu = false;
-			this.pinEdit.Mode = Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.enMode.Document;
-			this.pinEdit.ModeToolbar = Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.enToolbarConfiguration.DesignMode;
+			this.pinEdit.Mode = Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.enMode.Edit;
+			this.pinEdit.ModeToolbar = Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.enToolbarConfiguration.Internal;
 			this.pinEdit.Name = "pinEdit";
-			this.pinEdit.ReturnMode = Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.enReturnMode.Mixed;
+			this.pinEdit.ReturnMode = Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.enReturnMode.BR;
 			this.pinEdit.Size = new System.Drawing.Size(688, 330);
 			this.pinEdit.TabIndex = 0;
-			this.pinEdit.TextMode = Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.enTextMode.FormattedHtml;
+			this.pinEdit.TextMode = Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.enTextMode.HTMLBody;
 			this.visualStyleProvider1.SetVisualStyleSupport(this.pinEdit, false);
 			this.pinEdit.ButtonClick += new Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.ButtonClickEventHandler(this.axpinEdit1_ButtonClick);
 			this.pinEdit.Ready += new Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.ReadyEventHandler(this.axpinEdit1_Ready);
@@ -649,8 +649,8 @@ namespace Prinevik.XSPHtmlEdit {
 				return txtHtml.Text.Trim();
 			ImageAddedX();
 			// TextMode decides the form in which pinEdit.Text is returned; the spell check
-			// switches it to PlainFormattedHtml, so it is reset here before each read.
-			pinEdit.TextMode = pinEditWinFormControl.enTextMode.FormattedHtml;
+			// switches it to Text, so it is reset here before each read.
+			pinEdit.TextMode = pinEditWinFormControl.enTextMode.HTMLBody;
 			return convertHtmlText(pinEdit.Text).Trim();
 		}
 
@@ -853,7 +853,7 @@ namespace Prinevik.XSPHtmlEdit {
 		/// </summary>
 		private void tabControl1_SelectedIndexChanged(object sender, System.EventArgs e) {
 			if (tabControl1.SelectedTab == tabSource) {
-				pinEdit.TextMode = pinEditWinFormControl.enTextMode.FormattedHtml;
+				pinEdit.TextMode = pinEditWinFormControl.enTextMode.HTMLBody;
 				txtHtml.Text = convertHtmlText(pinEdit.Text);
 			}
 			else {
@@ -875,12 +875,12 @@ namespace Prinevik.XSPHtmlEdit {
 						if (srcChanged)
 							html = txtHtml.Text;
 						else {
-							pinEdit.TextMode = pinEditWinFormControl.enTextMode.FormattedHtml;
+							pinEdit.TextMode = pinEditWinFormControl.enTextMode.HTMLBody;
 							html = convertHtmlText(pinEdit.Text);
 						}
 
 						switch (includeLinksMenuOption) {
-							case PINEDIT_INCLUDE_MENU.LINK_MENU:
+							case PINEDIT_INCLUDE_MENU.LINKS:
 								// ws is used without a null check, so the preview with a menu
 								// option needs a website context.
 								if (ws.SiteDesign.IncludeLinksOnLeft)
@@ -888,13 +888,13 @@ namespace Prinevik.XSPHtmlEdit {
 								else
 									html = html.Replace("<<LINKS_MENU>>", "");
 								break;
-							case PINEDIT_INCLUDE_MENU.BODY_FOOTER_MENU:
+							case PINEDIT_INCLUDE_MENU.BODY_FOOTER:
 								if (ws.SiteDesign.IncludeBodyFooterPageLinks)
 									html = html.Replace("<<BODY_FOOTER_MENU>>", PrinevikPageGeneration.getBaseLinksHtml(ws, true, true, true, false));
 								else
 									html = html.Replace("<<BODY_FOOTER_MENU>>", "");
 								break;
-							case PINEDIT_INCLUDE_MENU.PAGE_FOOTER_MENU:
+							case PINEDIT_INCLUDE_MENU.PAGE_FOOTER:
 								if (ws.SiteDesign.IncludeFooterPageLinks)
 									html = html.Replace("<<PAGE_FOOTER_MENU>>", PrinevikPageGeneration.getBaseLinksHtml(ws, true, true, false, false));
 								else
@@ -963,13 +963,13 @@ namespace Prinevik.XSPHtmlEdit {
 				}
 				else if (span.IndexOf(@"links") > -1 && span.IndexOf(@"links") < jj )
 					switch (includeLinksMenuOption) {
-						case PINEDIT_INCLUDE_MENU.LINK_MENU:
+						case PINEDIT_INCLUDE_MENU.LINKS:
 							replace = "<<LINKS_MENU>>";
 							break;	
-						case PINEDIT_INCLUDE_MENU.BODY_FOOTER_MENU:
+						case PINEDIT_INCLUDE_MENU.BODY_FOOTER:
 							replace = "<<BODY_FOOTER_MENU>>";
 							break;	
-						case PINEDIT_INCLUDE_MENU.PAGE_FOOTER_MENU:
+						case PINEDIT_INCLUDE_MENU.PAGE_FOOTER:
 							replace = "<<PAGE_FOOTER_MENU>>";
 							break;
 					}
@@ -1013,7 +1013,7 @@ namespace Prinevik.XSPHtmlEdit {
 		/// </summary>
 		private void doSpellCheck() {
 			try {
-				pinEdit.TextMode = pinEditWinFormControl.enTextMode.PlainFormattedHtml;
+				pinEdit.TextMode = pinEditWinFormControl.enTextMode.Text;
 				rtbSpell.Text = pinEdit.Text;
 				rtbSpell.Focus();
 				rtbSpell.Select(0, 0);
@@ -1101,13 +1101,13 @@ namespace Prinevik.XSPHtmlEdit {
 					html = "";
 				else {
 						switch (includeLinksMenuOption) {
-						case PINEDIT_INCLUDE_MENU.LINK_MENU:
+						case PINEDIT_INCLUDE_MENU.LINKS:
 							html = html.Replace("<<LINKS_MENU>>", LINKS_MENU[0]);
 							break;	
-						case PINEDIT_INCLUDE_MENU.BODY_FOOTER_MENU:
+						case PINEDIT_INCLUDE_MENU.BODY_FOOTER:
 							html = html.Replace("<<BODY_FOOTER_MENU>>", LINKS_MENU[1]);
 							break;	
-						case PINEDIT_INCLUDE_MENU.PAGE_FOOTER_MENU:
+						case PINEDIT_INCLUDE_MENU.PAGE_FOOTER:
 							html = html.Replace("<<PAGE_FOOTER_MENU>>", LINKS_MENU[1]);
 							break;
 					}
@@ -1180,7 +1180,7 @@ namespace Prinevik.XSPHtmlEdit {
 				ctxDELETECOL = new MenuItem("Delete column", new EventHandler(ctx_Click));
 				ctxMERGECELL = new MenuItem("Merge cell", new EventHandler(ctx_Click));
 				ctxDIVIDECELL = new MenuItem("Divide cell", new EventHandler(ctx_Click));
-				if (includeLinksMenuOption == PINEDIT_INCLUDE_MENU.LINK_MENU)
+				if (includeLinksMenuOption == PINEDIT_INCLUDE_MENU.LINKS)
 					ctxInsertLinksTable = new MenuItem("Insert Navigation Links", new EventHandler(ctx_Click));
 				else if (includeLinksMenuOption != PINEDIT_INCLUDE_MENU.NONE)
 					ctxInsertLinksTable = new MenuItem("Insert Footer Links", new EventHandler(ctx_Click));
@@ -1370,13 +1370,13 @@ namespace Prinevik.XSPHtmlEdit {
 				switch (includeLinksMenuOption) {
 						case PINEDIT_INCLUDE_MENU.NONE:
 							return;
-						case PINEDIT_INCLUDE_MENU.LINK_MENU:
+						case PINEDIT_INCLUDE_MENU.LINKS:
 							code = LINKS_MENU[0];
 							break;	
-						case PINEDIT_INCLUDE_MENU.BODY_FOOTER_MENU:
+						case PINEDIT_INCLUDE_MENU.BODY_FOOTER:
 							code = LINKS_MENU[1];
 							break;	
-						case PINEDIT_INCLUDE_MENU.PAGE_FOOTER_MENU:
+						case PINEDIT_INCLUDE_MENU.PAGE_FOOTER:
 							code = LINKS_MENU[1];
 							break;	
 				}

@@ -140,14 +140,14 @@ namespace Prinevik.XSPHtmlEdit
 
         /// <summary>
         /// The getter has side effects. It first folds dropped local images into the site folders,
-        /// then switches pinEdit to Normal mode so Text returns markup rather than plain text.
+        /// then switches pinEdit to HTMLBody mode so Text returns markup rather than plain text.
         /// </summary>
         public string HtmlText
         {
             get
             {
                 ImageAddedX();
-                this.pinEdit.TextMode = pinEditWinFormControl.enTextMode.Normal;
+                this.pinEdit.TextMode = pinEditWinFormControl.enTextMode.HTMLBody;
                 return convertHtmlText(this.pinEdit.Text);
             }
             set
@@ -1409,20 +1409,20 @@ namespace Prinevik.XSPHtmlEdit
             // pinEdit
             // 
             this.pinEdit.AutoFocus = false;
-            this.pinEdit.Design = Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.enStyle.Windows;
+            this.pinEdit.Design = Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.enStyle.Style2;
             this.pinEdit.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pinEdit.EditorDirectory = "";
             this.pinEdit.HierarchyBar = false;
-            this.pinEdit.HtmlMode = Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.enHtmlMode.Enabled;
+            this.pinEdit.HtmlMode = Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.enHtmlMode.body;
             this.pinEdit.Language = "EN";
             this.pinEdit.Menu = false;
-            this.pinEdit.Mode = Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.enMode.ReadWrite;
-            this.pinEdit.ModeToolbar = Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.enToolbarConfiguration.Disabled;
+            this.pinEdit.Mode = Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.enMode.Edit;
+            this.pinEdit.ModeToolbar = Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.enToolbarConfiguration.External;
             this.pinEdit.Name = "pinEdit";
-            this.pinEdit.ReturnMode = Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.enReturnMode.Complete;
+            this.pinEdit.ReturnMode = Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.enReturnMode.P;
             this.pinEdit.Size = new System.Drawing.Size(656, 472);
             this.pinEdit.TabIndex = 1;
-            this.pinEdit.TextMode = Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.enTextMode.Normal;
+            this.pinEdit.TextMode = Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.enTextMode.HTMLBody;
             this.pinEdit.ButtonClick += new Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.ButtonClickEventHandler(this.pinEdit_ButtonClick);
             this.pinEdit.Ready += new Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.ReadyEventHandler(this.pinEdit_Ready);
             // 

@@ -10,7 +10,7 @@ namespace Prinevik.XSPHtmlEdit.Elements
 	/// <summary>
 	/// Testimonial box dialog. The caller reads ElementText after ShowDialog returns OK.
 	/// </summary>
-	internal sealed class frmHtmlElementBOX_TESTIMONIAL : System.Windows.Forms.Form, Prinevik.XSPHtmlEdit.PrinevikHtmlElement
+	internal sealed class frmHtmlElementBOX_TESTIMONIAL : System.Windows.Forms.Form, Prinevik.XSPHtmlEdit.Elements.PrinevikHtmlElement
 	{
 		private Prinevik.XSitePro.Sylavel.uc_ColorPicker colFontColor;
 		private System.Windows.Forms.Label label3;

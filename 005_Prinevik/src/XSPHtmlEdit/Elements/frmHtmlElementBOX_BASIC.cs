@@ -53,7 +53,7 @@ namespace Prinevik.XSPHtmlEdit.Elements
 		}
 		public System.Windows.Forms.DialogResult ShowDialog(PrinevikPinEditContainer uc_ws,string bgColor,string fontName,string fontSize,object optionalParameters)
 		{
-			this.Text = PrinevikHtmlElementEntryForms.getMenuText(EnumHtmlElement.Box,optionalParameters,true);
+			this.Text = PrinevikHtmlElementEntryForms.getMenuText(EnumHtmlElement.BOX_BASIC,optionalParameters,true);
 			this.uc_ws = uc_ws;
 			this.fontName = fontName;
 			this.fontSize = fontSize;

@@ -91,7 +91,7 @@ namespace Prinevik.XSPHtmlEdit.Elements {
 			this.chkBold = new System.Windows.Forms.CheckBox();
 			this.chkUnderline = new System.Windows.Forms.CheckBox();
 			this.chkItalic = new System.Windows.Forms.CheckBox();
-			this.webControl1 = new Prinevik.XSPHtmlEdit.Elements.WebControl();
+			this.webControl1 = new Prinevik.XSPHtmlEdit.WebControl();
 			this.label5 = new System.Windows.Forms.Label();
 			this.label2 = new System.Windows.Forms.Label();
 			this.cboAlign = new System.Windows.Forms.ComboBox();

@@ -163,7 +163,7 @@ namespace Prinevik.XSPHtmlEdit.Elements
         /// </summary>
         public DialogResult ShowDialog(PrinevikPinEditContainer uc_ws, string bgColor, string fontName, string fontSize, object optionalParameters)
         {
-            base.Text = PrinevikHtmlElementEntryForms.getMenuText(EnumHtmlElement.HeadlineBasic, optionalParameters, true);
+            base.Text = PrinevikHtmlElementEntryForms.getMenuText(EnumHtmlElement.HEADLINE_BASIC, optionalParameters, true);
             this.uc_ws = uc_ws;
             this.fontName = fontName;
             this.fontSize = fontSize;

@@ -31,7 +31,7 @@ namespace Prinevik.XSPHtmlEdit.Elements
 		private System.Windows.Forms.CheckBox chkBold;
 		private System.Windows.Forms.CheckBox chkUnderline;
 		private System.Windows.Forms.CheckBox chkItalic;
-		private Prinevik.XSPHtmlEdit.Elements.WebControl webControl1;
+		private Prinevik.XSPHtmlEdit.WebControl webControl1;
 		private System.Windows.Forms.ComboBox cboAlign;
 		private System.Windows.Forms.Label label5;
 		private Prinevik.XSPUtil.HelpButton helpButton1;
@@ -181,7 +181,7 @@ namespace Prinevik.XSPHtmlEdit.Elements
             this.chkBold = new System.Windows.Forms.CheckBox();
             this.chkUnderline = new System.Windows.Forms.CheckBox();
             this.chkItalic = new System.Windows.Forms.CheckBox();
-            this.webControl1 = new Prinevik.XSPHtmlEdit.Elements.WebControl();
+            this.webControl1 = new Prinevik.XSPHtmlEdit.WebControl();
             this.label5 = new System.Windows.Forms.Label();
             this.cboAlign = new System.Windows.Forms.ComboBox();
             this.helpButton1 = new Prinevik.XSPUtil.HelpButton();
@@ -492,7 +492,7 @@ namespace Prinevik.XSPHtmlEdit.Elements
 			this.uc_ws=uc_ws;
 			this.fontName=fontName;
 			this.fontSize=fontSize;
-			this.Text=PrinevikHtmlElementEntryForms.getMenuText(EnumHtmlElement.IMAGE,optionalParameters,true);
+			this.Text=PrinevikHtmlElementEntryForms.getMenuText(EnumHtmlElement.LINE_BREAK,optionalParameters,true);
 
 
 			// fill the logo combo

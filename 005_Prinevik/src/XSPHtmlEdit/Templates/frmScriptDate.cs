@@ -102,7 +102,7 @@ namespace Prinevik.XSPHtmlEdit.Templates
 
             new Prinevik.XSPUtil.PrinevikTabOrder(this).SetTabOrder(Prinevik.XSPUtil.PrinevikTabOrder.TabScheme.AcrossFirst);
 
-            this.Text = Prinevik.XSPData.Entity.PrinevikDBScript.MenuText(Prinevik.XSPData.Entity.EnumScriptType.Date);
+            this.Text = Prinevik.XSPData.Entity.PrinevikDBScript.MenuText(Prinevik.XSPData.Entity.EnumScriptType.DATE);
 
             fntName.Text = "Verdana";
 

@@ -28,7 +28,7 @@ namespace Prinevik.XSPHtmlEdit.Templates
 
             //set the form title - sorta redundent since the add-in handles this
             //but it is important if the form is used elsewhere. (by calculator)
-            this.Text = Prinevik.XSPData.Entity.PrinevikDBScript.MenuText(Prinevik.XSPData.Entity.EnumScriptType.DateFuture);
+            this.Text = Prinevik.XSPData.Entity.PrinevikDBScript.MenuText(Prinevik.XSPData.Entity.EnumScriptType.FUTURE_DATE);
 
             fntName.Text = "Verdana";
             fntSize.Items.AddRange(Prinevik.XSPUtil.PrinevikFontList.Items);

@@ -56,7 +56,7 @@ namespace Prinevik.XSPHtmlEdit.Templates
             InitializeComponent();
             PrinevikTabOrder to = new PrinevikTabOrder(this);
             to.SetTabOrder(PrinevikTabOrder.TabScheme.AcrossFirst);
-            this.Text = PrinevikDBScript.MenuText(EnumScriptType.linkHTMLInPopupWithStatusMessage);
+            this.Text = PrinevikDBScript.MenuText(EnumScriptType.POPUP_LINK);
         }
 
         public DialogResult ShowDialog(PrinevikPinEditContainer uc_ws)
