@@ -592,6 +592,9 @@ namespace Prinevik.XSitePro
 					}
 					return;
 				}
+				// An unreadable database stops the start here and the catch below shows frmError
+				// with the reason; DoUpdates would take it for one of version 0 and say nothing.
+				Prinevik.XSPData.Database.PrinevikServerSql.the.selectLong("SELECT COUNT(*) FROM WebSite");
 				// False means the database could not be brought to this build's version; the
 				// message assumes the data is newer than the program.
 				if (! PrinevikUpDateDatabase.DoUpdates(Application.ExecutablePath) )
@@ -652,6 +655,13 @@ namespace Prinevik.XSitePro
 		private static bool debug = false;
 		private static void showSplash()
 		{
+			frmSplash.ShowSplash(getVersionText());
+		}
+		/// <summary>
+		/// The version and copyright lines shown by the splash and the About box.
+		/// </summary>
+		internal static string getVersionText()
+		{
 			System.Reflection.Assembly myAssembly = System.Reflection.Assembly.GetExecutingAssembly();
 			System.Reflection.AssemblyName a = myAssembly.GetName();
 			object[] attributes = myAssembly.GetCustomAttributes(false);
@@ -673,7 +683,7 @@ namespace Prinevik.XSitePro
 			msg.Append(a.Version.ToString());
 			msg.Append(")\n\n" );
 			msg.Append(copyright);
-			frmSplash.ShowSplash(msg.ToString());
+			return msg.ToString();
 		}
 		/// <summary>
 		/// Public entry asks the caller to confirm saving; startup passes false to skip that.
@@ -2163,7 +2173,7 @@ namespace Prinevik.XSitePro
 				return;
 			if (Uc_Website1.WebSite == null)
 				return;
-			Prinevik.XSPData.frmGlobalFindReplace frm = new Prinevik.XSPData.frmGlobalFindReplace(true);
+			frmGlobalFindReplace frm = new frmGlobalFindReplace(true);
 			frm.Uc_WebSite = this.Uc_Website1;
 			frm.ShowSearchAllPages = false;
 			frm.DoSearchAllPages = true;

@@ -41,6 +41,13 @@ namespace Prinevik.XSitePro
 		public bool ExpiredEvaluation	{ set {expiredEvaluation = value;} }
 		public bool debug = false;
 
+		public frmRegistration()
+		{
+			InitializeComponent();
+			// Without RegData set, the dialog starts with no stored registration.
+			regData = new PrinevikRegistrationData((string)null);
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing)

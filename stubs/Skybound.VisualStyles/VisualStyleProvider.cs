@@ -19,7 +19,7 @@ namespace Skybound.VisualStyles
 		{
 			FlatStyle style = value ? FlatStyle.System : FlatStyle.Standard;
 			ButtonBase button = control as ButtonBase;
-			if (button != null && button.Image == null && button.ImageList == null)
+			if (button != null && button.ImageList == null && button.Image == null)
 				button.FlatStyle = style;
 			else if (control is GroupBox)
 				((GroupBox)control).FlatStyle = style;

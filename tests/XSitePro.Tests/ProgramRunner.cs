@@ -9,7 +9,7 @@ namespace XSitePro.Tests
 	/// <summary>
 	/// Starts the program's own executables as a user would: in a start-up folder of the test's own,
 	/// under Mono, with text fed to standard input. A dialog is answered by a small driver that runs the
-	/// program's Main in the same folder and clicks the named controls once the first form is idle.
+	/// program's Main in the same folder (see WriteDriver).
 	/// </summary>
 	public static class ProgramRunner
 	{
@@ -43,16 +43,23 @@ namespace XSitePro.Tests
 			psi.RedirectStandardError = true;
 			using (Process p = Process.Start(psi))
 			{
+				// Read as it comes, so that a program left hanging is stopped after a minute.
+				System.Text.StringBuilder output = new System.Text.StringBuilder();
+				p.OutputDataReceived += delegate(object s, DataReceivedEventArgs e) { if (e.Data != null) lock (output) output.AppendLine(e.Data); };
+				p.ErrorDataReceived += delegate(object s, DataReceivedEventArgs e) { if (e.Data != null) lock (output) output.AppendLine(e.Data); };
+				p.BeginOutputReadLine();
+				p.BeginErrorReadLine();
 				p.StandardInput.Write(input);
 				p.StandardInput.Close();
-				string output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
 				if (!p.WaitForExit(60000))
 				{
 					p.Kill();
-					throw new TimeoutException(output);
+					throw new TimeoutException(output.ToString());
 				}
+				p.WaitForExit();
 				exitCode = p.ExitCode;
-				return output;
+				lock (output)
+					return output.ToString();
 			}
 		}
 
@@ -65,28 +72,51 @@ class Driver
 	{
 		if (args[0] == ""--call"")
 			return Call(args);
+		Probe(System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(args[0])));
 		Assembly program = Assembly.LoadFrom(args[0]);
-		bool done = false;
+		System.Collections.Hashtable seen = new System.Collections.Hashtable();
+		int i = 1;
 		Application.Idle += delegate
 		{
-			if (done || Application.OpenForms.Count == 0) return;
-			done = true;
+			if (Application.OpenForms.Count == 0) return;
 			Form form = Application.OpenForms[Application.OpenForms.Count - 1];
-			for (int i = 1; i < args.Length; i++)
+			if (seen.ContainsKey(form)) return;
+			seen[form] = true;
+			Console.WriteLine(""FORM "" + (form.Name.Length > 0 ? form.Name : form.GetType().Name) + "": "" + Texts(form));
+			if (form.GetType().Name == ""MessageBoxForm"") { form.BeginInvoke(new MethodInvoker(form.Close)); return; }
+			for (; i < args.Length && args[i] != ""--next""; i++)
 			{
+				if (args[i] == ""--close"") { form.Close(); continue; }
 				Control c = (Control)form.GetType().GetField(args[i], BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
 				if (c is RadioButton) ((RadioButton)c).Checked = true;
 				else if (c is Button) ((Button)c).PerformClick();
 				else c.Text = args[++i];
 			}
+			i++;
 		};
+		System.Threading.Thread watcher = new System.Threading.Thread(delegate()
+		{
+			System.Collections.Hashtable shown = new System.Collections.Hashtable();
+			for (;;)
+			{
+				try
+				{
+					foreach (Form f in Application.OpenForms)
+						if (f.Name.Length > 0 && !shown.ContainsKey(f.Name)) { shown[f.Name] = true; Console.WriteLine(""SHOWN "" + f.Name); }
+				}
+				catch (Exception) {}
+				System.Threading.Thread.Sleep(5);
+			}
+		});
+		watcher.IsBackground = true;
+		watcher.Start();
 		object result = program.EntryPoint.Invoke(null, program.EntryPoint.GetParameters().Length == 0 ? null : new object[] { new string[0] });
 		return result is int ? (int)result : 0;
 	}
 
-	static int Call(string[] args)
+	/// <summary>Assemblies (also those named by type name, e.g. in resources) are looked for in the folder.</summary>
+	static void Probe(string probe)
 	{
-		string probe = args[4];
 		AppDomain.CurrentDomain.AssemblyResolve += delegate(object s, ResolveEventArgs e)
 		{
 			string file = System.IO.Path.Combine(probe, new AssemblyName(e.Name).Name);
@@ -94,6 +124,25 @@ class Driver
 			if (System.IO.File.Exists(file + "".exe"")) return Assembly.LoadFrom(file + "".exe"");
 			return null;
 		};
+	}
+
+	/// <summary>The form's title, a message box's message and the texts of its controls.</summary>
+	static string Texts(Control c)
+	{
+		string s = c.Text;
+		FieldInfo message = c.GetType().GetField(""msgbox_text"", BindingFlags.Instance | BindingFlags.NonPublic);
+		if (message != null) s += "" | "" + message.GetValue(c);
+		foreach (Control child in c.Controls)
+		{
+			string t = Texts(child);
+			if (t.Length > 0) s += "" | "" + t;
+		}
+		return s;
+	}
+
+	static int Call(string[] args)
+	{
+		Probe(args[4]);
 		try
 		{
 			Assembly.LoadFrom(args[1]).GetType(args[2], true).GetMethod(args[3], BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, null);
@@ -109,7 +158,13 @@ class Driver
 
 		static string compiledDriver;
 
-		/// <summary>Writes Driver.exe into the folder; its arguments are the program and the controls to use.</summary>
+		/// <summary>
+		/// Writes Driver.exe into the folder. Its arguments are the program, then what to do with each
+		/// form that comes up (idle), group by group separated by --next: a control name clicks a button
+		/// or checks a radio button, a control name and a value sets a text, --close closes the form.
+		/// It prints "FORM name: texts" for each form it meets and "SHOWN name" for each form seen open,
+		/// and closes message boxes (printing their message).
+		/// </summary>
 		public static string WriteDriver(string folder)
 		{
 			if (compiledDriver == null)
@@ -124,6 +179,10 @@ class Driver
 			}
 			string target = Path.Combine(folder, "Driver.exe");
 			File.Copy(compiledDriver, target, true);
+			// The tests' binding redirects (e.g. System.Resources.Extensions, which embedded resources name) serve the programs too.
+			string config = typeof(ProgramRunner).Assembly.Location + ".config";
+			if (File.Exists(config))
+				File.Copy(config, target + ".config", true);
 			return target;
 		}
 
