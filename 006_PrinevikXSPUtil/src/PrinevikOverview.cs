@@ -29,7 +29,7 @@ namespace Prinevik.XSPUtil
             // href built there must stay in step.
             foreach (PrinevikDBWebSite site in proj.WebSites) 
             {
-                sb.Append("<a name=\"#");
+                sb.Append("<a name=\"");
                 sb.Append(site.KeyTable);
                 sb.Append("\"></a>" +
                         "<table border=\"0\" width=\"100%\">");
@@ -69,7 +69,7 @@ namespace Prinevik.XSPUtil
         {
             StringBuilder sb = new StringBuilder(500);
 
-            sb.Append("<a name=\"#top\"></a>" +
+            sb.Append("<a name=\"top\"></a>" +
                         "<hr>");
             sb.Append(Environment.NewLine);
 
@@ -123,7 +123,7 @@ namespace Prinevik.XSPUtil
 
             // The anchor name joins "SiteDetails" and KeyTable, so each site in a project report
             // gets a separate target.
-            sb.Append("<a name=\"#SiteDetails" + site.KeyTable + "\"></a>" +
+            sb.Append("<a name=\"SiteDetails" + site.KeyTable + "\"></a>" +
                         "<table border=\"0\" width=\"100%\">");
             sb.Append(Environment.NewLine);
 
@@ -324,7 +324,7 @@ namespace Prinevik.XSPUtil
             // The "WebPages" anchor sits in the spacer row just above the page list, so the Part 2
             // contents link lands on the list heading.
             sb.Append("    <tr>" +
-                    "        <td colspan=3 height=\"10\"><a name=\"#WebPages");
+                    "        <td colspan=3 height=\"10\"><a name=\"WebPages");
             sb.Append(site.KeyTable);
             sb.Append("\"></a>&nbsp;</td>" +
                     "    </tr>");
@@ -361,7 +361,7 @@ namespace Prinevik.XSPUtil
             foreach(PrinevikDBWebPage page in site.WebPages) 
             { 
 
-                sb.Append("<a name=\"#p");
+                sb.Append("<a name=\"p");
                 sb.Append(page.KeyTable);
                 sb.Append("\"></a>" +
                         "<br><table border=\"1\" width=\"100%\" cellspacing=\"0\" bordercolordark=\"white\" bordercolorlight=\"black\">");
@@ -432,7 +432,7 @@ namespace Prinevik.XSPUtil
         {
             StringBuilder sb = new StringBuilder();
 
-            sb.Append("<a name=\"#top\"></a>" +
+            sb.Append("<a name=\"top\"></a>" +
                         "<hr>");
             sb.Append(Environment.NewLine);
 
@@ -477,7 +477,7 @@ namespace Prinevik.XSPUtil
             sb.Append("</p>");
             sb.Append(Environment.NewLine);
 
-            sb.Append("<a name=\"#Details\"></a>" +
+            sb.Append("<a name=\"Details\"></a>" +
                         "<hr>");
             sb.Append(Environment.NewLine);
 
@@ -556,7 +556,7 @@ namespace Prinevik.XSPUtil
                     "</font></a></p>");
             sb.Append(Environment.NewLine);
 
-            sb.Append("<a name=\"#Websites\"></a>" +
+            sb.Append("<a name=\"Websites\"></a>" +
                     "<hr>");
             sb.Append(Environment.NewLine);
 

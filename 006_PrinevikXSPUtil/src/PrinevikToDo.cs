@@ -67,7 +67,7 @@ namespace Prinevik.XSPUtil
 		{
 			StringBuilder html = new StringBuilder(500);
 
-			html.Append("<a name=\"#Breakdown\"></a>");
+			html.Append("<a name=\"Breakdown\"></a>");
 			html.Append(Environment.NewLine);
 			html.Append("<hr>");
 			html.Append(Environment.NewLine);
@@ -111,7 +111,7 @@ namespace Prinevik.XSPUtil
 				if (num_critical_messages + num_noncritical_messages > 0)
 				{
 					html.Append("<tr>");
-					html.Append("<td width=\"144\" valign=\"top\"><a name=\"#Breakdown" + wp.KeyTable + "\"></a>");
+					html.Append("<td width=\"144\" valign=\"top\"><a name=\"Breakdown" + wp.KeyTable + "\"></a>");
 					html.Append("<p align=\"center\"><font size=\"3\" face=\"Arial\" color=\"black\"><br>" + wp.Title + "</font></p>");
 					html.Append("</td>");
 					html.Append("<td width=\"757\" valign=\"middle\">" + errHtml + "</td>");
@@ -135,7 +135,7 @@ namespace Prinevik.XSPUtil
 		{
 			StringBuilder html = new StringBuilder(500);
 			
-			html.Append("<a name=\"#Status\"></a>");
+			html.Append("<a name=\"Status\"></a>");
 			html.Append(Environment.NewLine);
 			html.Append("<hr>");
 			html.Append(Environment.NewLine);
@@ -262,7 +262,7 @@ namespace Prinevik.XSPUtil
 			// none. For example, 6 tasks over 4 pages shows 1.50.
 			float avg_task=(float)(critical_task_count + task_count) / (float)ws.WebPages.Count;
 
-			html.Append("<a name=\"#Summary\"></a>");
+			html.Append("<a name=\"Summary\"></a>");
 			html.Append(Environment.NewLine);
 			html.Append("<hr>");
 			html.Append(Environment.NewLine);
@@ -322,7 +322,7 @@ namespace Prinevik.XSPUtil
 		{
 			StringBuilder html = new StringBuilder(500);
 
-			html.Append("<a name=\"#Top\"></a>");
+			html.Append("<a name=\"Top\"></a>");
 			html.Append(Environment.NewLine);
 			html.Append("<hr>");
 			html.Append(Environment.NewLine);

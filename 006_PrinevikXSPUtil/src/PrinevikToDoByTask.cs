@@ -54,7 +54,7 @@ namespace Prinevik.XSPUtil{
 		
 		private static string createBreakdown(PrinevikDBWebSite ws, Hashtable pageCount){
 			StringBuilder sb=new StringBuilder(500);
-			sb.Append("<a name=\"#Breakdown\"></a>");
+			sb.Append("<a name=\"Breakdown\"></a>");
 			sb.Append(Environment.NewLine);
 			sb.Append("<hr>");
 			sb.Append(Environment.NewLine);
@@ -94,7 +94,7 @@ namespace Prinevik.XSPUtil{
 
 		private static string createStatus(PrinevikDBWebSite ws, Hashtable pageCount){
 			StringBuilder sb=new StringBuilder(500);
-			sb.Append("<a name=\"#Status\"></a>");
+			sb.Append("<a name=\"Status\"></a>");
 			sb.Append(Environment.NewLine);
 			sb.Append("<hr>");
 			sb.Append(Environment.NewLine);
@@ -210,7 +210,7 @@ namespace Prinevik.XSPUtil{
 			}
 			int outNonStanding=tasks.Count;
 			int outString=outStanding.Count;
-			sb.Append("<a name=\"#Summary\"></a>");
+			sb.Append("<a name=\"Summary\"></a>");
 			sb.Append(Environment.NewLine);
 			sb.Append("<hr>");
 			sb.Append(Environment.NewLine);
@@ -269,7 +269,7 @@ namespace Prinevik.XSPUtil{
 		private static string createHeader(PrinevikDBWebSite ws, Hashtable pageCount){
 			StringBuilder sb=new StringBuilder(500);
 			
-			sb.Append("<a name=\"#Top\"></a>");
+			sb.Append("<a name=\"Top\"></a>");
 			sb.Append(Environment.NewLine);
 			sb.Append("<hr>");
 			sb.Append(Environment.NewLine);
@@ -368,7 +368,7 @@ namespace Prinevik.XSPUtil{
 
 			if(KEYWORDS_NEEDED.Equals(o)){
 				sb.Append("<tr>");
-				sb.Append("<td colspan=\"2\" bgcolor=\"navy\"><a name=\"#Breakdown");
+				sb.Append("<td colspan=\"2\" bgcolor=\"navy\"><a name=\"Breakdown");
 				sb.Append(KEYWORDS_NEEDED);
 				sb.Append("\"></a>");
 				sb.Append(Environment.NewLine);
@@ -401,7 +401,7 @@ namespace Prinevik.XSPUtil{
 
 			}else if(DESCRIPTION_NEEDED.Equals(o)){
 				sb.Append("<tr>");
-				sb.Append("<td colspan=\"2\" bgcolor=\"navy\"><a name=\"#Breakdown");
+				sb.Append("<td colspan=\"2\" bgcolor=\"navy\"><a name=\"Breakdown");
 				sb.Append(DESCRIPTION_NEEDED);
 				sb.Append("\"></a>");
 				sb.Append(Environment.NewLine);
@@ -433,7 +433,7 @@ namespace Prinevik.XSPUtil{
 			}else{
 				PrinevikDBSEOSetting seo=(PrinevikDBSEOSetting)o;
 				sb.Append("<tr>");
-				sb.Append("<td colspan=\"2\" bgcolor=\"navy\"><a name=\"#Breakdown");
+				sb.Append("<td colspan=\"2\" bgcolor=\"navy\"><a name=\"Breakdown");
 				sb.Append(seo.KeyTable);
 				sb.Append("\"></a>");
 				sb.Append(Environment.NewLine);

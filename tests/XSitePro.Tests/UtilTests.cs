@@ -5,6 +5,7 @@ using System.IO;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using Prinevik.XSPData;
@@ -243,6 +244,32 @@ namespace XSitePro.Tests
 			Assert.Contains("Welcome", overview);
 			Assert.Contains("Pruning", overview);
 			Assert.Contains("2 + Site Map, Contact Page, Privacy Statement, Links Pages", overview);
+
+			// The contents and "Return to Top" links lead to anchors of the report.
+			foreach (string report in new string[] { todo, byTask, overview })
+				foreach (Match m in Regex.Matches(report, "href=\"#([^\"]+)\""))
+					Assert.Contains("name=\"" + m.Groups[1].Value + "\"", report);
+		}
+
+		[Fact]
+		public void TabOrderFollowsTheScheme()
+		{
+			Form form = new Form();
+			TextBox name = new TextBox();
+			name.SetBounds(100, 8, 100, 20);
+			Label nameLabel = new Label();
+			nameLabel.SetBounds(8, 11, 80, 16);
+			TextBox town = new TextBox();
+			town.SetBounds(100, 40, 100, 20);
+			Label townLabel = new Label();
+			townLabel.SetBounds(8, 43, 80, 16);
+			form.Controls.AddRange(new Control[] { town, name, townLabel, nameLabel });
+
+			new PrinevikTabOrder(form).SetTabOrder(PrinevikTabOrder.TabScheme.AcrossFirst);
+			Assert.Equal(new int[] { 0, 1, 2, 3 }, new int[] { nameLabel.TabIndex, name.TabIndex, townLabel.TabIndex, town.TabIndex });
+
+			new PrinevikTabOrder(form).SetTabOrder(PrinevikTabOrder.TabScheme.TopDown);
+			Assert.Equal(new int[] { 0, 1, 2, 3 }, new int[] { nameLabel.TabIndex, townLabel.TabIndex, name.TabIndex, town.TabIndex });
 		}
 
 		[Fact]
@@ -275,6 +302,16 @@ namespace XSitePro.Tests
 			Assert.Equal("tulips.html", tulips.getHtmlFileName());
 			Assert.Contains("Keep bulbs dry.", Page(ws, "bulb notes").BodyHtml);
 			Assert.Equal("JPEG", File.ReadAllText(ws.DataDir + "tulip.jpg"));
+
+			// A page that exists already is replaced only when the user says so.
+			File.WriteAllText(Path.Combine(dir, "tulips.html"), "<p>Other text</p>");
+			File.Delete(Path.Combine(dir, "bulb-notes.txt"));
+			int count = -1;
+			string asked = AnswerDialogs(delegate { count = im.doImport(failures); }, "cmdNo");
+			Assert.Contains("Page Already Exists", asked);
+			Assert.Equal(0, count);
+			Assert.Equal(new object[] { "tulips.html" }, failures.ToArray());
+			Assert.Contains("Plant bulbs in autumn.", tulips.BodyHtml);
 		}
 
 		[Fact]
@@ -325,8 +362,11 @@ namespace XSitePro.Tests
 			Assert.Contains("popin" + ((PrinevikDBPopup)ws.Popups[0]).KeyTable + "_CookieCheck", html);
 		}
 
-		/// <summary>Runs the action, closing each message box it shows; returns their captions and texts.</summary>
-		static string AnswerMessageBoxes(ThreadStart action)
+		/// <summary>
+		/// Runs the action, closing each message box it shows (their captions and texts are returned)
+		/// and clicking the named button of any other dialog.
+		/// </summary>
+		static string AnswerDialogs(ThreadStart action, string button)
 		{
 			StringBuilder seen = new StringBuilder();
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
@@ -335,11 +375,18 @@ namespace XSitePro.Tests
 			{
 				foreach (Form f in new ArrayList(Application.OpenForms))
 				{
-					if (f.GetType().Name != "MessageBoxForm")
-						continue;
 					FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-					seen.Append(f.Text).Append(": ").Append(text == null ? "" : text.GetValue(f)).Append("\n");
-					f.Close();
+					FieldInfo answer = button == null ? null : f.GetType().GetField(button, BindingFlags.Instance | BindingFlags.NonPublic);
+					if (f.GetType().Name == "MessageBoxForm")
+					{
+						seen.Append(f.Text).Append(": ").Append(text == null ? "" : text.GetValue(f)).Append("\n");
+						f.Close();
+					}
+					else if (answer != null && f.Visible)
+					{
+						seen.Append(f.Text).Append("\n");
+						((Button)answer.GetValue(f)).PerformClick();
+					}
 				}
 			};
 			timer.Start();
@@ -397,10 +444,10 @@ namespace XSitePro.Tests
 			{
 				string host = "127.0.0.1:" + port;
 				bool ok = false;
-				string shown = AnswerMessageBoxes(delegate { ok = PrinevikFtpUpload.testFtpLogin(host, "u", "pw", true); });
+				string shown = AnswerDialogs(delegate { ok = PrinevikFtpUpload.testFtpLogin(host, "u", "pw", true); }, null);
 				Assert.True(ok);
 				Assert.Contains("FTP Connection Success", shown);
-				shown = AnswerMessageBoxes(delegate { ok = PrinevikFtpUpload.testFtpLogin(host, "u", "wrong", true); });
+				shown = AnswerDialogs(delegate { ok = PrinevikFtpUpload.testFtpLogin(host, "u", "wrong", true); }, null);
 				Assert.False(ok);
 				Assert.Contains("FTP Connection Error", shown);
 				Assert.Contains("530", shown);
