@@ -30,6 +30,8 @@ namespace Prinevik.XSPUtil{
 				// Previews are rebuilt first because the per-page checks parse the HTML files in
 				// the preview folder.
 				uc_WebPage.callStaticRebuildPreviews(site);
+				// The previews were just rebuilt, so analyses from an earlier report are stale.
+				analHash.Clear();
 				Hashtable pageCount=new Hashtable();
 				frmLoading.UpdateMessage("Creating Breakdown");
 				// The breakdown must be built before the other parts. It is the only step that
@@ -543,9 +545,8 @@ namespace Prinevik.XSPUtil{
 
 					//parse the webpage now
 					PrinevikSEOAnalyse seoPage=null;
-					// Parsed pages are cached in a static table keyed by page. A page is parsed
-					// once across all tasks and across later reports while the process runs, so
-					// later reports reuse the cached result.
+					// Parsed pages are cached in a static table keyed by page, so a page is parsed
+					// once across all tasks of one report.
 					if (analHash[wp]  !=null){
 						seoPage = (PrinevikSEOAnalyse)analHash[wp];
 					}else{

@@ -238,6 +238,10 @@ namespace XSitePro.Tests
 			string byTask = PrinevikToDoByTask.getTodoHtml(ws, builder);
 			Assert.Contains("Page Needs A Description", byTask);
 			Assert.Contains("Pruning", byTask);
+			Assert.DoesNotContain(" header on the page", byTask);
+			// A later report sees the page as it is now: without its heading.
+			Page(ws, "Welcome").BodyHtml = "<p>Roses need sun.</p>";
+			Assert.Contains(" header on the page", PrinevikToDoByTask.getTodoHtml(ws, builder));
 
 			string overview = PrinevikOverview.getOverviewHtml(ws);
 			Assert.Contains("Rose Garden", overview);
