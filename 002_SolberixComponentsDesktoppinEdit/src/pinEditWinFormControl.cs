@@ -137,6 +137,7 @@ namespace Solberix.Components.Desktop.pinEdit
 					components.Dispose();
 				}
 			}
+			base.Dispose(disposing);
 		}
         internal virtual AxSHDocVw.AxWebBrowser browser
 		{

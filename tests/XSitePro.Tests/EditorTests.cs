@@ -80,6 +80,16 @@ namespace XSitePro.Tests
 		}
 
 		[Fact]
+		public void PinEditReleasesItsBrowsersWhenDisposed()
+		{
+			pinEditWinFormControl pinEdit = new pinEditWinFormControl();
+			Control browser = pinEdit.Controls[0];
+			pinEdit.Dispose();
+			Assert.True(pinEdit.IsDisposed);
+			Assert.True(browser.IsDisposed);
+		}
+
+		[Fact]
 		public void ImageComboCanKeepOnlyImagesWithAFolderOfTheirName()
 		{
 			string d = ProgramRunner.NewStartupFolder("buttons");
