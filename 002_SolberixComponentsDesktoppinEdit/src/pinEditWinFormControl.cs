@@ -673,7 +673,7 @@ namespace Solberix.Components.Desktop.pinEdit
 			if (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(Format, "NORMAL", false) == 0)
 			{
 				Execute("editFormat('Normal')");
-				Execute("editRemoveFormat())");
+				Execute("editRemoveFormat()");
 			}
 			else
 			{

@@ -62,8 +62,9 @@ namespace XSitePro.Tests
 			mshtml.HTMLWindow2Class page = (mshtml.HTMLWindow2Class)((mshtml.DispHTMLDocument)LoadedBrowser(pinEdit).Document).parentWindow;
 			pinEdit.InsertHtml("<a href='x.html'>It's\r\nhere</a>");
 			Assert.Equal("editInsertHtml('<a href=\\'x.html\\'>It\\'s\\r\\nhere</a>')", page.Scripts[page.Scripts.Count - 1]);
-			pinEdit.EditSetFont("Arial");
-			Assert.Equal("editFont('Arial')", page.Scripts[page.Scripts.Count - 1]);
+			pinEdit.EditSetFormat("NORMAL");
+			Assert.Equal("editFormat('Normal')", page.Scripts[page.Scripts.Count - 2]);
+			Assert.Equal("editRemoveFormat()", page.Scripts[page.Scripts.Count - 1]);
 			Assert.Equal("", pinEdit.GetSelectedText());
 			f.Dispose();
 		}
