@@ -14,14 +14,21 @@ namespace XSitePro.Tests
 	/// </summary>
 	public class DataTests
 	{
-		/// <summary>A new start-up folder whose Data/ holds a fresh copy of the shipped data (DataTemplate/: empty database, privacy.txt).</summary>
+		/// <summary>A new start-up folder whose Data/ is a fresh copy of the shipped data (DataTemplate/: empty database, privacy.txt, ...).</summary>
 		public static string FreshStartupFolder(string name)
 		{
 			string dir = ProgramRunner.NewStartupFolder(name);
-			Directory.CreateDirectory(Path.Combine(dir, "Data"));
-			foreach (string file in Directory.GetFiles(Path.Combine(ProgramRunner.TestFolder, "DataTemplate")))
-				File.Copy(file, Path.Combine(dir, "Data", Path.GetFileName(file)));
+			CopyTree(Path.Combine(ProgramRunner.TestFolder, "DataTemplate"), Path.Combine(dir, "Data"));
 			return dir;
+		}
+
+		static void CopyTree(string from, string to)
+		{
+			Directory.CreateDirectory(to);
+			foreach (string file in Directory.GetFiles(from))
+				File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+			foreach (string folder in Directory.GetDirectories(from))
+				CopyTree(folder, Path.Combine(to, Path.GetFileName(folder)));
 		}
 
 		const string Body = "<p class='x'>Deal #1 [TOP 10] \"it's\" #05 Mar 2024 14:03:22# SELECT TOP 3</p>";
@@ -181,6 +188,137 @@ namespace XSitePro.Tests
 				lib.Name = "Lib " + i;
 				Assert.True(lib.save());
 			}
+		}
+
+		[Fact]
+		public void ExportImportAndCopyGiveTheSameSiteUnderNewKeys()
+		{
+			ProgramRunner.RunInStartupFolder(FreshStartupFolder("data-export"), ExportImportAndCopy);
+		}
+
+		/// <summary>The main window as far as import needs it (it shows the project the site went into).</summary>
+		sealed class MainWindow : PrinevikMainForm
+		{
+			public IntPtr Handle { get { return IntPtr.Zero; } }
+			public bool closeCurrent() { return true; }
+			public bool closeCurrent(bool askToSave) { return true; }
+			public void showProject(PrinevikDBProject proj) { }
+			public void showWebsite(PrinevikDBWebSite ws) { }
+			public void justPurchased() { }
+			public void ShowHelp(string topicID) { }
+			public void setStatusBar(PrinevikDBProject p) { }
+			public void setStatusBar(PrinevikDBWebSite ws) { }
+			public void setStatusBarBlank() { }
+			public void ShowPreview(string url) { }
+			public void ExportWebSite(PrinevikDBWebSite ws) { }
+		}
+
+		/// <summary>Answers each message box as a user would with OK, writing its text to the output.</summary>
+		static void AnswerMessageBoxes()
+		{
+			Application.Idle += delegate
+			{
+				foreach (Form form in Application.OpenForms)
+					if (form.GetType().Name == "MessageBoxForm")
+					{
+						Console.WriteLine("Message box: " + form.Text);
+						form.Close();
+						return;
+					}
+			};
+		}
+
+		static void ExportImportAndCopy()
+		{
+			AnswerMessageBoxes();
+			PrinevikData.the.TheMainForm = new MainWindow();
+			PrinevikDBWebSite ws = NewSite(NewProject("From"), "Original");
+			ws.SiteDesign.BgColor = "#123456";
+			ws.PublishingDetail.DomainName = "example.com";
+			Assert.True(ws.save());
+			NewPage(ws, "Sub", NewPage(ws, "Home", null));
+			PrinevikDBProject to = NewProject("To");
+			string file = Path.Combine(Application.StartupPath, "site.xse");
+
+			PrinevikImportExport.ExportWebsite(file, ws, true, true);
+			PrinevikDBWebSite imported = PrinevikImportExport.ImportWebsite(file, to);
+			AssertSameSite(ws, imported);
+			Assert.True(to.WebSites.Contains(imported));
+			PrinevikDBWebSite copy = PrinevikImportExport.CopyWebsite(ws, to, "Copy");
+			AssertSameSite(ws, copy);
+			Assert.Equal("Copy", copy.Name);
+		}
+
+		static void AssertSameSite(PrinevikDBWebSite original, PrinevikDBWebSite site)
+		{
+			Assert.NotNull(site);
+			Assert.NotEqual(original.KeyTable, site.KeyTable);
+			Assert.Equal("#123456", PrinevikDBWebSiteDesign.retrieveA("KeyWebSite = " + site.KeyTable).BgColor);
+			Assert.Equal("example.com", PrinevikDBPublishingDetail.retrieveA("KeyWebSite = " + site.KeyTable).DomainName);
+			ArrayList pages = PrinevikDBWebPage.retrieve("KeyWebSite = " + site.KeyTable);
+			Assert.Equal(2, pages.Count);
+			foreach (PrinevikDBWebPage page in original.WebPages)
+			{
+				PrinevikDBWebPage same = FindPage(site, page.Title);
+				Assert.NotEqual(page.KeyTable, same.KeyTable);
+				Assert.Equal(page.BodyHtml, same.BodyHtml);
+				Assert.Equal(page.WebPage_Parent == null ? null : page.WebPage_Parent.Title, same.WebPage_Parent == null ? null : same.WebPage_Parent.Title);
+			}
+		}
+
+		[Fact]
+		public void SeoSettingGivesTheStoredValueAndCreatesAMissingDefault()
+		{
+			string dir = FreshStartupFolder("data-seo");
+			ProgramRunner.RunInStartupFolder(dir, StoreSeoSetting);
+			ProgramRunner.RunInStartupFolder(dir, ReadSeoSettings);
+		}
+
+		static void StoreSeoSetting()
+		{
+			PrinevikDBSEOSetting setting = PrinevikDBSEOSetting.getValueFor(EnumSettingType.BODY_LENGTH_MIN);
+			setting.Value = 321.5f;
+			setting.Critical = !setting.Critical;
+			Assert.True(setting.save());
+		}
+
+		static void ReadSeoSettings()
+		{
+			PrinevikDBSEOSetting stored = PrinevikDBSEOSetting.getValueFor(EnumSettingType.BODY_LENGTH_MIN);
+			Assert.Equal(321.5f, stored.Value);
+			Assert.NotEqual(PrinevikDBSEOSetting.getDefaultCriticalFor(EnumSettingType.BODY_LENGTH_MIN), stored.Critical);
+			PrinevikDBSEOSetting created = PrinevikDBSEOSetting.getValueFor(EnumSettingType.HEADER_COUNT);
+			Assert.Equal(PrinevikDBSEOSetting.getDefaultFor(EnumSettingType.HEADER_COUNT), created.Value);
+			Assert.Equal((int)EnumSettingType.HEADER_COUNT, created.KeyTable);
+			Assert.False(created.IsNewRecord);
+		}
+
+		[Fact]
+		public void LastPublishedIsTheLatestSuccessfulPublish()
+		{
+			ProgramRunner.RunInStartupFolder(FreshStartupFolder("data-published"), PublishAndShowDate);
+		}
+
+		static void PublishAndShowDate()
+		{
+			PrinevikDBWebSite ws = NewSite(NewProject("P"), "S");
+			Assert.Equal("Never", ws.getDtLastPublishedDesc(false));
+			Publish(ws, Modified, true);
+			Publish(ws, Modified.AddDays(1), false);
+			Assert.Equal("Never", ws.getDtLastPublishedDesc(false));
+			ws.resetDtLastPublished();
+			Assert.Equal("05 Mar 2024", ws.getDtLastPublishedDesc(false));
+		}
+
+		static void Publish(PrinevikDBWebSite ws, DateTime when, bool success)
+		{
+			PrinevikDBPublishingResult result = new PrinevikDBPublishingResult();
+			result.assignKeyTable();
+			result.DtPublished = when;
+			result.KeyWebSite = ws.KeyTable;
+			result.Success = success;
+			result.FtpLog = "";
+			Assert.True(result.save());
 		}
 	}
 }

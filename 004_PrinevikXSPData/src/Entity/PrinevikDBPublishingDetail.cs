@@ -390,6 +390,53 @@ namespace Prinevik.XSPData.Entity
             this.createRobotsMetaTags = reader.GetBoolean(30);
         }
         #region IExternalizable
+        /// <summary>
+        /// Reads what writeExternal (or writeExternalEmpty) wrote, in writeExternalForCrc order.
+        /// Fields that an older export (DatabaseVersion below the version that added them) lacks
+        /// get the value the database upgrade gives them.
+        /// </summary>
+        public override void readExternal(BinaryReader reader)
+        {
+            base.readExternal(reader);
+            this.keyWebSite = reader.ReadInt32();
+            this.ftpServer = reader.ReadString().Trim();
+            this.ftpUsername = reader.ReadString().Trim();
+            this.ftpPassword = reader.ReadString().Trim();
+            this.ftpDirectory = reader.ReadString().Trim();
+            this.domainName = reader.ReadString().Trim();
+            this.homeDirectory = reader.ReadString().Trim();
+            this.homePageName = reader.ReadString().Trim();
+            this.hostName = reader.ReadString().Trim();
+            this.hostUrl = reader.ReadString().Trim();
+            this.hostSupportEmail = reader.ReadString().Trim();
+            this.costPayment = reader.ReadString().Trim();
+            this.registeredWith = reader.ReadString().Trim();
+            this.controlPanelUrl = reader.ReadString().Trim();
+            this.controlPanelUsername = reader.ReadString().Trim();
+            this.controlPanelPassword = reader.ReadString().Trim();
+            this.nameServer1 = reader.ReadString().Trim();
+            this.nameServer2 = reader.ReadString().Trim();
+            this.nameServer3 = reader.ReadString().Trim();
+            this.pop3Server = reader.ReadString().Trim();
+            this.smtpServer = reader.ReadString().Trim();
+            this.hostingNotes = reader.ReadString().Trim();
+            this.domainExpires = new DateTime(reader.ReadInt64());
+            if (DatabaseVersion >= 21)
+            {
+                this.pageLayoutCssFilename = reader.ReadString().Trim();
+                this.createGoogleSiteMap = reader.ReadBoolean();
+                this.createRobots = reader.ReadBoolean();
+                this.createGoogleSiteMapFileName = reader.ReadString().Trim();
+            }
+            else
+            {
+                this.createGoogleSiteMap = this.createRobots = true;
+                this.createGoogleSiteMapFileName = "GoogleSiteMap.xml";
+            }
+            this.usePassiveMode = DatabaseVersion >= 23 ? reader.ReadBoolean() : true;
+            this.googleSitemapSetting = (EnumGoogleSitemapSetting)(DatabaseVersion >= 24 ? reader.ReadInt32() : 1076);
+            this.createRobotsMetaTags = DatabaseVersion >= 27 ? reader.ReadBoolean() : true;
+        }
         public override void writeExternal(BinaryWriter writer)
         {
             base.writeExternal(writer);

@@ -785,6 +785,39 @@ namespace Prinevik.XSPData.Entity
 			googleSitemapSetting = (EnumGoogleSitemapSetting)reader.GetInt32(20);
 		}
 
+		/// <summary>
+		/// Reads what writeExternal wrote, in writeExternalForCrc order. Fields that an older export
+		/// (DatabaseVersion below the version that added them) lacks get the value the database
+		/// upgrade gives them.
+		/// </summary>
+		public override void readExternal(BinaryReader reader)
+		{
+			base.readExternal(reader);
+			keyWebSite = reader.ReadInt32();
+			keyWebPage_Parent = reader.ReadInt32();
+			title = reader.ReadString().Trim();
+			metaKeywords = reader.ReadString().Trim();
+			isHomePage = reader.ReadBoolean();
+			finished = reader.ReadBoolean();
+			metaData = reader.ReadString().Trim();
+			dtModified = new DateTime(reader.ReadInt64());
+			bodyHtml = reader.ReadString().Trim();
+			sitemapDescription = reader.ReadString().Trim();
+			fileNameOverride = reader.ReadString().Trim();
+			linkTextOverride = reader.ReadString().Trim();
+			showOnMenu = reader.ReadBoolean();
+			menuPosition = reader.ReadInt32();
+			showOnSiteMap = reader.ReadBoolean();
+			showOnBodyFooter = reader.ReadBoolean();
+			showOnPageFooter = reader.ReadBoolean();
+			if (DatabaseVersion >= 1)
+				numberOfPagesDB = reader.ReadInt32();
+			useTemplate = DatabaseVersion >= 4 ? reader.ReadBoolean() : true;
+			googleSitemapSetting = DatabaseVersion >= 22 ? (EnumGoogleSitemapSetting)reader.ReadInt32() :
+				EnumGoogleSitemapSetting.DEFAULT_PRIORITY | EnumGoogleSitemapSetting.DEFAULT_UPDATE |
+				EnumGoogleSitemapSetting.DEFAULT_INDEX | EnumGoogleSitemapSetting.DEFAULT_FOLLOW;
+		}
+
 		public override void writeExternal(BinaryWriter writer)
 		{
 			base.writeExternal(writer);

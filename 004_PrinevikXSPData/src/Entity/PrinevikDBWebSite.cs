@@ -1714,6 +1714,92 @@ namespace Prinevik.XSPData.Entity
 			bottomScript = reader.GetString(46).Trim();
 		}
 
+		/// <summary>
+		/// Reads what writeExternal wrote, in writeExternalForCrc order. Fields that an older export
+		/// (DatabaseVersion below the version that added them) lacks get the value the database
+		/// upgrade gives them.
+		/// </summary>
+		public override void readExternal(BinaryReader reader)
+		{
+			base.readExternal(reader);
+			keyProject = reader.ReadInt32();
+			name = reader.ReadString().Trim();
+			description = reader.ReadString().Trim();
+			linkTitle = reader.ReadString().Trim();
+			linkDescription = reader.ReadString().Trim();
+			objectives = reader.ReadString().Trim();
+			notes = reader.ReadString().Trim();
+			metaKeywords = reader.ReadString().Trim();
+			extraMetaData = reader.ReadString().Trim();
+			live = reader.ReadBoolean();
+			nonGenerated = reader.ReadBoolean();
+			includeSitemapAlpha = reader.ReadBoolean();
+			privacyHtml = reader.ReadString().Trim();
+			contactHtml = reader.ReadString().Trim();
+			extraHeaderData = reader.ReadString().Trim();
+			topScript = reader.ReadString().Trim();
+			pageLinkLocation_SiteMap = (EnumPageLinkLocation)reader.ReadInt32();
+			pageLinkLocation_Privacy = (EnumPageLinkLocation)reader.ReadInt32();
+			pageLinkLocation_Contact = (EnumPageLinkLocation)reader.ReadInt32();
+			pageLinkLocation_Links = (EnumPageLinkLocation)reader.ReadInt32();
+			contactLinkText = reader.ReadString().Trim();
+			privacyLinkText = reader.ReadString().Trim();
+			siteMapLinkText = reader.ReadString().Trim();
+			linksPageLinkText = reader.ReadString().Trim();
+			contactPageFileName = reader.ReadString().Trim();
+			privacyPageFileName = reader.ReadString().Trim();
+			siteMapPageFileName = reader.ReadString().Trim();
+			linksPageFileName = reader.ReadString().Trim();
+			siteMapHtml = reader.ReadString().Trim();
+			startEndNone_AddTitleToPages = DatabaseVersion >= 2 ? (EnumStartEndNone)reader.ReadInt32() : EnumStartEndNone.START;
+			if (DatabaseVersion >= 5)
+			{
+				dtCreation = new System.DateTime(reader.ReadInt64());
+				dtModified = new System.DateTime(reader.ReadInt64());
+			}
+			if (DatabaseVersion >= 8)
+			{
+				siteMapTitle = reader.ReadString().Trim();
+				linksPageTitle = reader.ReadString().Trim();
+				privacyPageTitle = reader.ReadString().Trim();
+				contactDetailsPageTitle = reader.ReadString().Trim();
+				includeFullUrlOnLinksPages = reader.ReadBoolean();
+			}
+			else
+			{
+				siteMapTitle = "Site Map";
+				linksPageTitle = "Links";
+				privacyPageTitle = "Privacy Statement";
+				contactDetailsPageTitle = "Contact Us";
+				includeFullUrlOnLinksPages = true;
+			}
+			if (DatabaseVersion >= 10)
+			{
+				addTitleToPagesSeparator = reader.ReadString().Trim();
+				convertFileNamesToLower = reader.ReadBoolean();
+				fileNameSpaceCharacter = reader.ReadString().Trim();
+				fileNameExtension = reader.ReadString().Trim();
+			}
+			else
+			{
+				addTitleToPagesSeparator = "&nbsp;-&nbsp;";
+				convertFileNamesToLower = false;
+				fileNameSpaceCharacter = "_";
+				fileNameExtension = "html";
+			}
+			if (DatabaseVersion >= 15)
+			{
+				numberOfWebPagesFinishedDB = reader.ReadInt32();
+				numberOfWebPagesUnFinishedDB = reader.ReadInt32();
+			}
+			if (DatabaseVersion >= 17)
+				keyAdSensePreset_DefaultAdSenseSettings = reader.ReadInt32();
+			if (DatabaseVersion >= 20)
+				adSenseTrackingScript = reader.ReadString().Trim();
+			if (DatabaseVersion >= 28)
+				bottomScript = reader.ReadString().Trim();
+		}
+
 		public override void writeExternal(BinaryWriter writer)
 		{
 			base.writeExternal(writer);
