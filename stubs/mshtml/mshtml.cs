@@ -441,7 +441,7 @@ namespace mshtml
 				foreach (HtmlTextNode t in TextNodes())
 				{
 					int len = t.Text.Length;
-					if (!placed && start >= offset && start <= offset + len)
+					if (!placed && start >= offset && (start < offset + len || (start == end && start == offset + len)))
 					{
 						t.Text = t.Text.Substring(0, start - offset) + value + t.Text.Substring(Math.Min(end, offset + len) - offset);
 						placed = true;
