@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Prinevik.XSPData;
 using Prinevik.XSPData.Entity;
@@ -213,7 +214,9 @@ namespace XSitePro.Tests
 			public void ExportWebSite(PrinevikDBWebSite ws) { }
 		}
 
-		/// <summary>Answers each message box as a user would with OK, writing its text to the output.</summary>
+		static ArrayList messages = new ArrayList();
+
+		/// <summary>Answers each message box as a user would with OK, keeping its text in messages (Mono's field).</summary>
 		static void AnswerMessageBoxes()
 		{
 			Application.Idle += delegate
@@ -221,7 +224,8 @@ namespace XSitePro.Tests
 				foreach (Form form in Application.OpenForms)
 					if (form.GetType().Name == "MessageBoxForm")
 					{
-						Console.WriteLine("Message box: " + form.Text);
+						messages.Add(form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form));
+						Console.WriteLine("Message box: " + form.Text + ": " + messages[messages.Count - 1]);
 						form.Close();
 						return;
 					}
@@ -247,6 +251,30 @@ namespace XSitePro.Tests
 			PrinevikDBWebSite copy = PrinevikImportExport.CopyWebsite(ws, to, "Copy");
 			AssertSameSite(ws, copy);
 			Assert.Equal("Copy", copy.Name);
+		}
+
+		[Fact]
+		public void AnExportFromANewerDatabaseIsRefused()
+		{
+			ProgramRunner.RunInStartupFolder(FreshStartupFolder("data-newer"), ImportFromNewerDatabase);
+		}
+
+		static void ImportFromNewerDatabase()
+		{
+			AnswerMessageBoxes();
+			PrinevikData.the.TheMainForm = new MainWindow();
+			PrinevikDBProject p = NewProject("To");
+			string file = Path.Combine(Application.StartupPath, "newer.xse");
+			using (BinaryWriter writer = new BinaryWriter(File.Create(file)))
+			{
+				writer.Write("XSP_EXPORT_WEBSITE_6");
+				writer.Write(PrinevikData.the.DatabaseVersion + 1);
+			}
+			Assert.Equal(31, PrinevikData.the.DatabaseVersion);
+			Assert.Null(PrinevikImportExport.ImportWebsite(file, p));
+			Assert.Contains("later version", (string)messages[messages.Count - 1]);
+			Assert.Empty(p.WebSites);
+			Assert.Empty(PrinevikDBWebSite.retrieve("1=1"));
 		}
 
 		static void AssertSameSite(PrinevikDBWebSite original, PrinevikDBWebSite site)
