@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Prinevik.XSPUtil.Data;
 using Prinevik.XSPUtil;
 
 namespace Prinevik.XSitePro

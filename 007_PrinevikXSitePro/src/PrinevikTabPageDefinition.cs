@@ -1,10 +1,6 @@
 using System.Windows.Forms;
-using PrinevikCshap.General;
 using Prinevik.XSPUtil;
-using Prinevik.XSPUtil.Data;
 using Prinevik.XSPData;
-using Prinevik.XSPData.General;
-using Prinevik.XSPData.Workspace;
 
 namespace Prinevik.XSitePro
 {

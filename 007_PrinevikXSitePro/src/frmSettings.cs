@@ -459,8 +459,8 @@ namespace Prinevik.XSitePro
 				visualStyleProvider1.SetVisualStyleSupport(lblSEOValue, true);
 
 				// These two settings are percentages, so their label shows the unit.
-				if (e == EnumSettingType.seokeywordpercentage 
-					|| e == EnumSettingType.pagetoomanyingoingreflinks)
+				if (e == EnumSettingType.BODY_KEYWORD_DENSITY 
+					|| e == EnumSettingType.TOP_THIRD_KEYWORD_DENSITY)
 					lblSEOValue.Text = "Value (%):";
 
 

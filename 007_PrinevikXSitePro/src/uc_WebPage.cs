@@ -2578,15 +2578,15 @@ namespace Prinevik.XSitePro {
 			this.clearSEOSuggestions();
 
 			string incTitle = "";
-			PrinevikDBSEOSetting st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.X01_MustIncludeInTitle);
+			PrinevikDBSEOSetting st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.TITLE_KEYWORD_COUNT);
 			switch (this.wp.WebSite.StartEndNone_AddTitleToPages) {
-				case EnumStartEndNone.None:
+				case EnumStartEndNone.NONE:
 					incTitle = "Page Title";
 					break;
-				case EnumStartEndNone.Start:
+				case EnumStartEndNone.START:
 					incTitle = "Site + Page Title";
 					break;
-				case EnumStartEndNone.End:
+				case EnumStartEndNone.END:
 					incTitle = "Page + Site Title";
 					break;
 				default:
@@ -2606,17 +2606,17 @@ namespace Prinevik.XSitePro {
 			this.lstSEOData.Items.Add(lli);
 
 			sd = new SEOData(((PrinevikDBWebPage)this.wp).SitemapDescription.Trim().ToLower(), seoPhrase, "Description");
-			st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.X02_MustIncludeInDescription);
+			st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.DESCRIPTION_KEYWORD_COUNT);
 			if (sd.Frequency < st.Value) {
 				this.addSEOSuggestion(st.ErrorText.Trim());
 				sd.HighlightLVI = true;
 			}
-			st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.X12_MinDescriptionWordCount);
+			st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.DESCRIPTION_LENGTH_MIN);
 			if (sd.WordCount < st.Value) {
 				this.addSEOSuggestion(st.ErrorText.Trim());
 				sd.HighlightLVI = true;
 			}
-			st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.X13_MaxDescriptionWordCount);
+			st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.DESCRIPTION_LENGTH_MAX);
 			if (sd.WordCount > st.Value) {
 				this.addSEOSuggestion(st.ErrorText.Trim());
 				sd.HighlightLVI = true;
@@ -2628,17 +2628,17 @@ namespace Prinevik.XSitePro {
 			// Commas become spaces so the keywords count as plain words.
 			kw = kw.Replace(", ", " ").Replace(",", " ");
 			sd = new SEOData(kw.Trim(), seoPhrase, "Keywords");
-			st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.X03_MustIncludeInKeywords);
+			st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.KEYWORDS_KEYWORD_COUNT);
 			if (sd.Frequency < st.Value) {
 				this.addSEOSuggestion(st.ErrorText.Trim());
 				sd.HighlightLVI = true;
 			}
-			st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.X14_MinKeywordWordCount);
+			st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.KEYWORDS_LENGTH_MIN);
 			if (sd.WordCount < st.Value) {
 				this.addSEOSuggestion(st.ErrorText.Trim());
 				sd.HighlightLVI = true;
 			}
-			st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.X15_MaxKeywordWordCount);
+			st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.KEYWORDS_LENGTH_MAX);
 			if (sd.WordCount > st.Value) {
 				this.addSEOSuggestion(st.ErrorText.Trim());
 				sd.HighlightLVI = true;
@@ -2647,7 +2647,7 @@ namespace Prinevik.XSitePro {
 			this.lstSEOData.Items.Add(lli);
 
 			int headers = this.anal.find.Headers.Count;
-			st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.X09_MinHeaders);
+			st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.HEADER_COUNT);
 			if (headers < st.Value) {
 				this.addSEOSuggestion(st.ErrorText.Trim());
 				lli.ForeColor = Color.Red;
@@ -2666,7 +2666,7 @@ namespace Prinevik.XSitePro {
 				}
 			}
 			sd = new SEOData(all_headers_as_one, seoPhrase, "All Headers");
-			st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.X04_MustIncludeInHeaders);
+			st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.HEADER_KEYWORD_COUNT);
 			if (sd.Frequency < st.Value) {
 				this.addSEOSuggestion(st.ErrorText.Trim());
 				sd.HighlightLVI = true;
@@ -2704,7 +2704,7 @@ namespace Prinevik.XSitePro {
 				}
 			}
 			sd = new SEOData(all_images_as_one, seoPhrase, "All Images");
-			st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.X06_MustIncludeInImageAlt);
+			st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.ALT_TAG_KEYWORD_COUNT);
 			if (sd.Frequency < st.Value) {
 				this.addSEOSuggestion(st.ErrorText.Trim());
 				sd.HighlightLVI = true;
@@ -2717,7 +2717,7 @@ namespace Prinevik.XSitePro {
 			int third = ptxt.Length / 3;
 			string sectxt = ptxt.Substring(0, third);
 			sd = new SEOData(sectxt, seoPhrase, "Top Third");
-			st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.X08_DensityTopThird);
+			st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.TOP_THIRD_KEYWORD_DENSITY);
 			// Density is a fraction, and the setting is a percentage. Example: 0.015*100 = 1.5
 			// compared against the setting.
 			if (sd.Density.Float *100 < st.Value) {
@@ -2728,17 +2728,17 @@ namespace Prinevik.XSitePro {
 			this.lstSEOData.Items.Add(lli);
 
 			sd = new SEOData(ptxt, seoPhrase, "Complete Page");
-			st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.X07_DensityEntirePage);
+			st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.BODY_KEYWORD_DENSITY);
 			if (sd.Density.Float *100 < st.Value) {
 				this.addSEOSuggestion(st.ErrorText.Trim());
 				sd.HighlightLVI = true;
 			}
-			st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.X10_MinPageWordCount);
+			st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.BODY_LENGTH_MIN);
 			if (sd.WordCount < st.Value) {
 				this.addSEOSuggestion(st.ErrorText.Trim());
 				sd.HighlightLVI = true;
 			}
-			st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.X11_MaxPageWordCount);
+			st = PrinevikDBSEOSetting.getValueFor(EnumSettingType.BODY_LENGTH_MAX);
 			if (sd.WordCount > st.Value) {
 				this.addSEOSuggestion(st.ErrorText.Trim());
 				sd.HighlightLVI = true;

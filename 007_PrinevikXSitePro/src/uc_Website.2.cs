@@ -509,7 +509,7 @@ namespace Prinevik.XSitePro
 				frmLoading.ShowMessage(msg + " Website...", "Initializing...", false);
 
 				PrinevikPageGeneration.generateWebsitePages(
-					ws, PrinevikData.the.getProjectList(), true, true, 0, 0, true, ref listNeedsRebuilding, msg);
+					ws, PrinevikData.the.getProjectList(), true, true, 0, 0, true, out listNeedsRebuilding, msg);
 
 				frmLoading.UpdateMessage("Tidying Up...");
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Prinevik.XSPData;
 using Prinevik.XSPData.Database;
 using Prinevik.XSPData.Entity;
-using Prinevik.XSPData.SiteGenerator;
 using Prinevik.XSPHtmlEdit; 
 using Prinevik.XSPUtil;
 using Prinevik.XSitePro.Sylavel;
@@ -400,7 +399,7 @@ namespace Prinevik.XSitePro {
                 ws.SiteDesign.HeaderHtml = frmPinEdit.editText(this, this, ws.SiteDesign.HeaderHtml, "Header Html", null,
                     ws.SiteDesign.HeaderBgColor, ws.SiteDesign.HeaderFont, ws.SiteDesign.HeaderFontColor,
                     ws.SiteDesign.HeaderFontSize, ws.SiteDesign.HeaderPadding, ws.SiteDesign.HeaderHeight, ws.SiteDesign.TotalWidth,
-                    ws.SiteDesign.HeaderGraphic, PINEDIT_INCLUDE_MENU.All, true);
+                    ws.SiteDesign.HeaderGraphic, PINEDIT_INCLUDE_MENU.LINKS, true);
                 setDemoColors();
             }
         }
@@ -571,7 +570,7 @@ namespace Prinevik.XSitePro {
                 ws.SiteDesign.RightHandHtml = frmPinEdit.editText(this, this, ws.SiteDesign.RightHandHtml, "Html For Right Hand Column", null,
                     ws.SiteDesign.RightBgColor, ws.SiteDesign.RightFont, ws.SiteDesign.RightFontColor,
                     ws.SiteDesign.RightFontSize, ws.SiteDesign.RightPadding, "100%", ws.SiteDesign.RightWidth,
-                    ws.SiteDesign.RightBgGraphic, PINEDIT_INCLUDE_MENU.None, true);
+                    ws.SiteDesign.RightBgGraphic, PINEDIT_INCLUDE_MENU.NONE, true);
                 setDemoColors();
             }
         }
@@ -588,7 +587,7 @@ namespace Prinevik.XSitePro {
                 ws.SiteDesign.LeftTopHtml = frmPinEdit.editText(this, this, ws.SiteDesign.LeftTopHtml, "Html For Left Hand Column", null,
                     ws.SiteDesign.LeftBgColor, ws.SiteDesign.LeftFont, ws.SiteDesign.LeftFontColor,
                     ws.SiteDesign.LeftFontSize, ws.SiteDesign.LeftPadding, "100%", ws.SiteDesign.LeftWidth,
-                    ws.SiteDesign.LeftBgGraphic, PINEDIT_INCLUDE_MENU.None, true);
+                    ws.SiteDesign.LeftBgGraphic, PINEDIT_INCLUDE_MENU.NONE, true);
                 setDemoColors();
             }
         }
@@ -610,7 +609,7 @@ namespace Prinevik.XSitePro {
                     ws.SiteDesign.FooterBgColor, ws.SiteDesign.FooterFont, ws.SiteDesign.FooterFontColor,
                     ws.SiteDesign.FooterFontSize, ws.SiteDesign.FooterPadding, ws.SiteDesign.FooterHeight, 
                     ws.SiteDesign.TotalWidth, ws.SiteDesign.FooterBgImage,
-                    PINEDIT_INCLUDE_MENU.Footer, true);
+                    PINEDIT_INCLUDE_MENU.PAGE_FOOTER, true);
                 setDemoColors();
             }
         }

@@ -95,7 +95,6 @@ namespace Prinevik.XSitePro
         #endregion
         #region User Control Variables
         private System.ComponentModel.IContainer components;
-        public int SelectedTab { get; set; }
 
         private PrinevikDBWebSite ws = null;
         private bool doEvents = true;
@@ -567,14 +566,14 @@ namespace Prinevik.XSitePro
                         MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2)
                             == DialogResult.No))
                         return;
-                    // The generator sets this flag through the ref argument; the success message
+                    // The generator sets this flag through the out argument; the success message
                     // is shown only when it remains false.
                     bool x = false;
                     frmLoading.ShowMessage("Publishing Website...", "Initializing...", false);
                     // The whole site is generated into the selected folder rather than into the
                     // site's own output folder.
                     PrinevikPageGeneration.generateWebsitePages(this.ws, PrinevikData.the.getProjectList(), true, false,
-                        0, 0, false, ref x, selPath, false, "Generating");
+                        0, 0, false, out x, selPath, false, "Generating");
                     frmLoading.HideMessage();
                     if (!x)
                         MessageBox.Show(this, ws.Name + " successfully published to " + dir.FullName, "Publish Locally");
@@ -622,7 +621,7 @@ namespace Prinevik.XSitePro
                     // Export uses the same generation call as local publishing, and differs only
                     // in the label shown in the progress message.
                     PrinevikPageGeneration.generateWebsitePages(this.ws, PrinevikData.the.getProjectList(), true, false, 
-                        0, 0, false, ref x, selPath, false, "Exporting");
+                        0, 0, false, out x, selPath, false, "Exporting");
                     frmLoading.HideMessage();
                     if (!x)
                         MessageBox.Show(this, ws.Name + " successfully exported to " + dir.FullName, "FrontPage / DreamWeaver");

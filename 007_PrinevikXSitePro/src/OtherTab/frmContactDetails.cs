@@ -65,10 +65,10 @@ namespace Prinevik.XSitePro.OtherTab{
         private void setData(){
             // With no site set, the controls keep their designer defaults.
             if (ws==null) return;
-            chkIncludeContactDetailsLeft.Checked=ws.IncludeContact(EnumPageLinkLocation.PageLinksLeft);
-            chkIncludeContactDetailsSitemap.Checked=ws.IncludeContact(EnumPageLinkLocation.SiteMap);
-            chkIncludeContactDetailsBody.Checked=ws.IncludeContact(EnumPageLinkLocation.PageLinksBodyBottom);
-            chkIncludeContactDetailsPage.Checked=ws.IncludeContact(EnumPageLinkLocation.PageFooter);
+            chkIncludeContactDetailsLeft.Checked=ws.IncludeContact(EnumPageLinkLocation.LEFT_MENU);
+            chkIncludeContactDetailsSitemap.Checked=ws.IncludeContact(EnumPageLinkLocation.SITE_MAP);
+            chkIncludeContactDetailsBody.Checked=ws.IncludeContact(EnumPageLinkLocation.BODY_FOOTER);
+            chkIncludeContactDetailsPage.Checked=ws.IncludeContact(EnumPageLinkLocation.PAGE_FOOTER);
             txtContactDetailsLinkText.Text=ws.ContactLinkText;
             this.txtContactDetailsFilename.Text=ws.ContactPageFileName;
             txtPageTitle.Text=ws.ContactDetailsPageTitle;
@@ -91,10 +91,10 @@ namespace Prinevik.XSitePro.OtherTab{
         private void saveChanges(){
             // Without a site nothing is saved, and the dialog still closes.
             if (ws==null) return;
-            ws.IncludeContact(EnumPageLinkLocation.PageLinksLeft,chkIncludeContactDetailsLeft.Checked);
-            ws.IncludeContact(EnumPageLinkLocation.SiteMap,chkIncludeContactDetailsSitemap.Checked);
-            ws.IncludeContact(EnumPageLinkLocation.PageLinksBodyBottom,chkIncludeContactDetailsBody.Checked);
-            ws.IncludeContact(EnumPageLinkLocation.PageFooter,chkIncludeContactDetailsPage.Checked);
+            ws.IncludeContact(EnumPageLinkLocation.LEFT_MENU,chkIncludeContactDetailsLeft.Checked);
+            ws.IncludeContact(EnumPageLinkLocation.SITE_MAP,chkIncludeContactDetailsSitemap.Checked);
+            ws.IncludeContact(EnumPageLinkLocation.BODY_FOOTER,chkIncludeContactDetailsBody.Checked);
+            ws.IncludeContact(EnumPageLinkLocation.PAGE_FOOTER,chkIncludeContactDetailsPage.Checked);
             ws.ContactLinkText=txtContactDetailsLinkText.Text;
             ws.ContactDetailsPageTitle=this.txtPageTitle.Text;
             // An empty file name is never stored; it falls back to ContactDetails.html.
@@ -102,7 +102,7 @@ namespace Prinevik.XSitePro.OtherTab{
             else ws.ContactPageFileName="ContactDetails.html";
             // This test runs after the four location flags above are written, so the HTML is
             // stored only when the contact page appears somewhere.
-            if (ws.PageLinkLocation_Contact!=EnumPageLinkLocation.None){
+            if (ws.PageLinkLocation_Contact!=EnumPageLinkLocation.NOWHERE){
                 ws.ContactHtml=uc_pinEditContactDetails.HtmlText;
             }
         }    

@@ -370,7 +370,7 @@ namespace Prinevik.XSitePro.OtherTab
 				if (c is PagePanel)
 				{
 					((PagePanel)c).chkGoogleMedium.Checked = true;
-					((PagePanel)c).wp.GoogleSiteMapPriority = EnumGoogleSitemapSetting.Medium;
+					((PagePanel)c).wp.GoogleSiteMapPriority = EnumGoogleSitemapSetting.MEDIUM;
 				}
 			}
 		}
@@ -414,18 +414,18 @@ namespace Prinevik.XSitePro.OtherTab
 				// itself is left unchanged until the user clicks a button.
 				switch(wp.GoogleSiteMapPriority)
 				{
-					case Prinevik.XSPData.Entity.EnumGoogleSitemapSetting.Exclude : 
+					case Prinevik.XSPData.Entity.EnumGoogleSitemapSetting.EXCLUDE : 
 						chkGoogleExclude.Checked = true;
 						break;
-					case Prinevik.XSPData.Entity.EnumGoogleSitemapSetting.Low :
+					case Prinevik.XSPData.Entity.EnumGoogleSitemapSetting.LOW :
 						chkGoogleLow.Checked = true;
 
 						break;
-					case Prinevik.XSPData.Entity.EnumGoogleSitemapSetting.Medium :
+					case Prinevik.XSPData.Entity.EnumGoogleSitemapSetting.MEDIUM :
 						chkGoogleMedium.Checked = true;
 
 						break;
-					case Prinevik.XSPData.Entity.EnumGoogleSitemapSetting.High :
+					case Prinevik.XSPData.Entity.EnumGoogleSitemapSetting.HIGH :
 						chkGoogleHigh.Checked = true;
 
 						break;
@@ -566,13 +566,13 @@ namespace Prinevik.XSitePro.OtherTab
 				if ((parent != null) && (parent.doEvents) && (wp != null))
 				{
 					if (this.chkGoogleExclude.Checked)
-						wp.GoogleSiteMapPriority = EnumGoogleSitemapSetting.Exclude;
+						wp.GoogleSiteMapPriority = EnumGoogleSitemapSetting.EXCLUDE;
 					else if (this.chkGoogleLow.Checked)
-						wp.GoogleSiteMapPriority = EnumGoogleSitemapSetting.Low;
+						wp.GoogleSiteMapPriority = EnumGoogleSitemapSetting.LOW;
 					else if (this.chkGoogleMedium.Checked)
-						wp.GoogleSiteMapPriority = EnumGoogleSitemapSetting.Medium;
+						wp.GoogleSiteMapPriority = EnumGoogleSitemapSetting.MEDIUM;
 					else if (this.chkGoogleHigh.Checked)
-						wp.GoogleSiteMapPriority = EnumGoogleSitemapSetting.High;
+						wp.GoogleSiteMapPriority = EnumGoogleSitemapSetting.HIGH;
 					else
 					{
 						// Turn off doEvents so checking Medium, which raises CheckedChanged again
@@ -581,7 +581,7 @@ namespace Prinevik.XSitePro.OtherTab
 						// page falls back to Medium.
 						parent.doEvents = false;
 						chkGoogleMedium.Checked = true;
-						wp.GoogleSiteMapPriority = EnumGoogleSitemapSetting.Medium;
+						wp.GoogleSiteMapPriority = EnumGoogleSitemapSetting.MEDIUM;
 						parent.doEvents = true;
 					}
 				}

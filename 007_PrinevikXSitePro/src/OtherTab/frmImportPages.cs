@@ -193,19 +193,19 @@ namespace Prinevik.XSitePro.OtherTab
 			txtDescription.Text = ws.ImportPreset.Description;
 			switch (ws.ImportPreset.ImportDescriptionOptions)
 			{
-				case EnumImportDescriptionOptions.UseFirst200CharsIfMissing:
+				case EnumImportDescriptionOptions.USE_FIRST_200_IF_MISSING:
 					rdoDescriptionFirst200IfMissing.Checked = true;
 					break;
-				case EnumImportDescriptionOptions.UseFirst200CharsAlways:
+				case EnumImportDescriptionOptions.USE_FIRST_200:
 					rdoDescriptionFirst200.Checked = true;
 					break;
-				case EnumImportDescriptionOptions.UseSuppliedIfMissing:
+				case EnumImportDescriptionOptions.IF_MISSING:
 					rdoDescriptionIfMissing.Checked = true;
 					break;
-				case EnumImportDescriptionOptions.UseSupplied:
+				case EnumImportDescriptionOptions.REPLACE:
 					rdoDescriptionReplace.Checked = true;
 					break;
-				case EnumImportDescriptionOptions.BlankAlways:
+				case EnumImportDescriptionOptions.NONE:
 					rdoDescriptionNone.Checked = true;
 					break;
 				// An unknown stored value falls back to the same option the designer checks by
@@ -216,22 +216,22 @@ namespace Prinevik.XSitePro.OtherTab
 			}
 			switch (ws.ImportPreset.ImportKeywordOptions)
 			{
-				case EnumImportKeywordOptions.UseSuppliedIfMissing:
+				case EnumImportKeywordOptions.IF_MISSING:
 					rdoKeywordsIfMissing.Checked = true;
 					break;
-				case EnumImportKeywordOptions.UseSupplied:
+				case EnumImportKeywordOptions.REPLACE:
 					rdoKeywordsReplace.Checked = true;
 					break;
-				case EnumImportKeywordOptions.BlankAlways:
+				case EnumImportKeywordOptions.NONE:
 					rdoKeywordsNone.Checked = true;
 					break;
-				case EnumImportKeywordOptions.AppendToImported:
+				case EnumImportKeywordOptions.APPEND:
 					rdoKeywordsAppend.Checked = true;
 					break;
-				case EnumImportKeywordOptions.PrependToImported:
+				case EnumImportKeywordOptions.PREPEND:
 					rdoKeywordsPrepend.Checked = true;
 					break;
-				case EnumImportKeywordOptions.UseImported:
+				case EnumImportKeywordOptions.USE_IMPORTED:
 					rdoKeywordsUseImported.Checked = true;
 					break;
 				// An unknown stored keyword option falls back to "use supplied if missing". That
@@ -281,28 +281,28 @@ namespace Prinevik.XSitePro.OtherTab
 
 			// import options
 			if (rdoDescriptionIfMissing.Checked)
-				ws.ImportPreset.ImportDescriptionOptions = EnumImportDescriptionOptions.UseSuppliedIfMissing;
+				ws.ImportPreset.ImportDescriptionOptions = EnumImportDescriptionOptions.IF_MISSING;
 			else if (rdoDescriptionReplace.Checked)
-				ws.ImportPreset.ImportDescriptionOptions = EnumImportDescriptionOptions.UseSupplied;
+				ws.ImportPreset.ImportDescriptionOptions = EnumImportDescriptionOptions.REPLACE;
 			else if (rdoDescriptionNone.Checked)
-				ws.ImportPreset.ImportDescriptionOptions = EnumImportDescriptionOptions.BlankAlways;
+				ws.ImportPreset.ImportDescriptionOptions = EnumImportDescriptionOptions.NONE;
 			else if (rdoDescriptionFirst200.Checked)
-				ws.ImportPreset.ImportDescriptionOptions = EnumImportDescriptionOptions.UseFirst200CharsAlways;
+				ws.ImportPreset.ImportDescriptionOptions = EnumImportDescriptionOptions.USE_FIRST_200;
 			else if (rdoDescriptionFirst200IfMissing.Checked)
-				ws.ImportPreset.ImportDescriptionOptions = EnumImportDescriptionOptions.UseFirst200CharsIfMissing;
+				ws.ImportPreset.ImportDescriptionOptions = EnumImportDescriptionOptions.USE_FIRST_200_IF_MISSING;
 
 			if (rdoKeywordsIfMissing.Checked)
-				ws.ImportPreset.ImportKeywordOptions = EnumImportKeywordOptions.UseSuppliedIfMissing;
+				ws.ImportPreset.ImportKeywordOptions = EnumImportKeywordOptions.IF_MISSING;
 			else if (rdoKeywordsReplace.Checked)
-				ws.ImportPreset.ImportKeywordOptions = EnumImportKeywordOptions.UseSupplied;
+				ws.ImportPreset.ImportKeywordOptions = EnumImportKeywordOptions.REPLACE;
 			else if (rdoKeywordsNone.Checked)
-				ws.ImportPreset.ImportKeywordOptions = EnumImportKeywordOptions.BlankAlways;
+				ws.ImportPreset.ImportKeywordOptions = EnumImportKeywordOptions.NONE;
 			else if (rdoKeywordsAppend.Checked)
-				ws.ImportPreset.ImportKeywordOptions = EnumImportKeywordOptions.AppendToImported;
+				ws.ImportPreset.ImportKeywordOptions = EnumImportKeywordOptions.APPEND;
 			else if (rdoKeywordsPrepend.Checked)
-				ws.ImportPreset.ImportKeywordOptions = EnumImportKeywordOptions.PrependToImported;
+				ws.ImportPreset.ImportKeywordOptions = EnumImportKeywordOptions.PREPEND;
 			else if (rdoKeywordsUseImported.Checked)
-				ws.ImportPreset.ImportKeywordOptions = EnumImportKeywordOptions.UseImported;
+				ws.ImportPreset.ImportKeywordOptions = EnumImportKeywordOptions.USE_IMPORTED;
 
 			// The preset is saved above before the folder is checked. So a bad folder still keeps
 			// the option changes, but nothing is imported and the folder is not remembered.

@@ -75,10 +75,10 @@ namespace Prinevik.XSitePro.OtherTab
 		private void setData()
 		{
 			if (ws == null) return;
-			chkIncludeLinksLeft.Checked = ws.IncludeLinksPages(EnumPageLinkLocation.LeftMenu);
-			chkIncludeLinksSitemap.Checked = ws.IncludeLinksPages(EnumPageLinkLocation.Sitemap);
-			chkIncludeLinksBody.Checked = ws.IncludeLinksPages(EnumPageLinkLocation.BodyPanel);
-			chkIncludeLinksPage.Checked = ws.IncludeLinksPages(EnumPageLinkLocation.Footer);
+			chkIncludeLinksLeft.Checked = ws.IncludeLinksPages(EnumPageLinkLocation.LEFT_MENU);
+			chkIncludeLinksSitemap.Checked = ws.IncludeLinksPages(EnumPageLinkLocation.SITE_MAP);
+			chkIncludeLinksBody.Checked = ws.IncludeLinksPages(EnumPageLinkLocation.BODY_FOOTER);
+			chkIncludeLinksPage.Checked = ws.IncludeLinksPages(EnumPageLinkLocation.PAGE_FOOTER);
 			chkShowFullUrlAsWell.Checked = ws.IncludeFullUrlOnLinksPages;
 			txtLinksLinkText.Text = ws.LinksPageLinkText;
 			txtLinksFilename.Text = ws.LinksPageFileName;
@@ -96,10 +96,10 @@ namespace Prinevik.XSitePro.OtherTab
 			if (ws == null) return;
 #region save user changes
 			
-			ws.IncludeLinksPages(EnumPageLinkLocation.LeftMenu, chkIncludeLinksLeft.Checked);
-			ws.IncludeLinksPages(EnumPageLinkLocation.Sitemap, chkIncludeLinksSitemap.Checked);
-			ws.IncludeLinksPages(EnumPageLinkLocation.BodyPanel, chkIncludeLinksBody.Checked);
-			ws.IncludeLinksPages(EnumPageLinkLocation.Footer, chkIncludeLinksPage.Checked);
+			ws.IncludeLinksPages(EnumPageLinkLocation.LEFT_MENU, chkIncludeLinksLeft.Checked);
+			ws.IncludeLinksPages(EnumPageLinkLocation.SITE_MAP, chkIncludeLinksSitemap.Checked);
+			ws.IncludeLinksPages(EnumPageLinkLocation.BODY_FOOTER, chkIncludeLinksBody.Checked);
+			ws.IncludeLinksPages(EnumPageLinkLocation.PAGE_FOOTER, chkIncludeLinksPage.Checked);
 			ws.IncludeFullUrlOnLinksPages = chkShowFullUrlAsWell.Checked;
 			ws.LinksPageLinkText = txtLinksLinkText.Text;
 			ws.LinksPageTitle = txtPageTitle.Text;

@@ -5,11 +5,9 @@ using System.Threading;
 using System.Windows.Forms;
 using Prinevik.XSitePro;
 using Prinevik.XSitePro.Sylavel;
-using Prinevik.XSitePro.WizardHelper;
 using Prinevik.XSPData;
 using Prinevik.XSPData.Entity;
 using Prinevik.XSPUtil;
-using Prinevik.XSPUtil.Drawing;
 
 namespace Prinevik.XSitePro.OtherTab
 {

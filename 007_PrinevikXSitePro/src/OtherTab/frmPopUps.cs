@@ -6,7 +6,6 @@ using Prinevik.XSPData;
 using Prinevik.XSPData.Entity;
 using Prinevik.XSPHtmlEdit;
 using Prinevik.XSitePro.Sylavel;
-using Prinevik.XSitePro.Translate;
 using System;
 using System.IO;
 using System.Text;
@@ -14,7 +13,6 @@ using System.Drawing;
 using System.Collections;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Prinevik.TreeListView;
 
 #endregion
 
@@ -38,7 +36,7 @@ namespace Prinevik.XSitePro.OtherTab
 
 		/// <summary>
 		/// PopupItem is a combo box entry that wraps an enum value. ToString turns underscores into
-		/// spaces for display, for example Slide_Out becomes "Slide Out". Equality and hash both
+		/// spaces for display, for example Pop_Under becomes "Pop Under". Equality and hash both
 		/// defer to the wrapped tag.
 		/// </summary>
 		private class PopupItem
@@ -67,7 +65,7 @@ namespace Prinevik.XSitePro.OtherTab
 			}
 		}
 
-		private static EnumPopupType lastPopupType = EnumPopupType.Popup;
+		private static EnumPopupType lastPopupType = EnumPopupType.Pop_Over;
 		/// <summary>
 		/// PopupItemHash maps each enum value to its PopupItem. It is static and shared by every
 		/// instance of the dialog.
@@ -128,25 +126,25 @@ namespace Prinevik.XSitePro.OtherTab
 			InitializeComponent();
 
 			cboPopupHeadingSize.Items.AddRange(PrinevikFontList.Items);
-			cboPopupType.Items.Add(new PopupItem(EnumPopupType.HyperLink));
-			cboPopupType.Items.Add(new PopupItem(EnumPopupType.Slide_Out));
-			cboPopupType.Items.Add(new PopupItem(EnumPopupType.Popup));
-			cboPopupType.Items.Add(new PopupItem(EnumPopupType.Slide_In));
-			cboPopupPosition.Items.Add(new PopupItem(EnumPopupPosition.TopLeft));
-			cboPopupPosition.Items.Add(new PopupItem(EnumPopupPosition.TopCenter));
-			cboPopupPosition.Items.Add(new PopupItem(EnumPopupPosition.TopRight));
-			cboPopupPosition.Items.Add(new PopupItem(EnumPopupPosition.MiddleLeft));
-			cboPopupPosition.Items.Add(new PopupItem(EnumPopupPosition.MiddleCenter));
-			cboPopupPosition.Items.Add(new PopupItem(EnumPopupPosition.MiddleRight));
-			cboPopupPosition.Items.Add(new PopupItem(EnumPopupPosition.BottomLeft));
-			cboPopupPosition.Items.Add(new PopupItem(EnumPopupPosition.BottomCenter));
-			cboPopupPosition.Items.Add(new PopupItem(EnumPopupPosition.BottomRight));
-			cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.EveryPage));
-			cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.EverySession));
-			cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.EveryDuration));
-			cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.OnceAnHour));
-			cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.OnceADay));
-			cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.OnceAWeek));
+			cboPopupType.Items.Add(new PopupItem(EnumPopupType.Pop_In));
+			cboPopupType.Items.Add(new PopupItem(EnumPopupType.Pop_Under));
+			cboPopupType.Items.Add(new PopupItem(EnumPopupType.Pop_Over));
+			cboPopupType.Items.Add(new PopupItem(EnumPopupType.Site_Exit));
+			cboPopupPosition.Items.Add(new PopupItem(EnumPopupPosition.Top_Left));
+			cboPopupPosition.Items.Add(new PopupItem(EnumPopupPosition.Top_Center));
+			cboPopupPosition.Items.Add(new PopupItem(EnumPopupPosition.Top_Right));
+			cboPopupPosition.Items.Add(new PopupItem(EnumPopupPosition.Center_Left));
+			cboPopupPosition.Items.Add(new PopupItem(EnumPopupPosition.Center));
+			cboPopupPosition.Items.Add(new PopupItem(EnumPopupPosition.Center_Right));
+			cboPopupPosition.Items.Add(new PopupItem(EnumPopupPosition.Bottom_Left));
+			cboPopupPosition.Items.Add(new PopupItem(EnumPopupPosition.Bottom_Center));
+			cboPopupPosition.Items.Add(new PopupItem(EnumPopupPosition.Bottom_Right));
+			cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.Every_time_the_page_loads));
+			cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.Once_per_session));
+			cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.Once_per_day));
+			cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.Once_per_week));
+			cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.Once_per_month));
+			cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.Only_once_ever));
 
 			PrinevikTabOrder tabOrder = new PrinevikTabOrder(this);
 			tabOrder.SetTabOrder(PrinevikTabOrder.TabScheme.AcrossFirst);
@@ -884,8 +882,8 @@ namespace Prinevik.XSitePro.OtherTab
 		private void enablePopupOptions()
 		{
 			if (popup == null) return;
-			// Stop pages are disabled for the once-a-week interval.
-			this.chkLstPopupStopPages.Enabled = !(popup.ShowOnce == EnumShowOnce.OnceAWeek);			
+			// Stop pages are disabled when the pop-up shows only once ever.
+			this.chkLstPopupStopPages.Enabled = !(popup.ShowOnce == EnumShowOnce.Only_once_ever);			
 			// lastPopupType is static, so it carries over between dialogs. The controls of a new
 			// dialog start out enabled with the full "show every" list, and the enable/disable
 			// block is skipped when the first popup's type equals the type remembered from the
@@ -893,8 +891,8 @@ namespace Prinevik.XSitePro.OtherTab
 			if (popup.PopupType == lastPopupType) return;
 			lastPopupType = popup.PopupType;
 
-			// Heading, border, delay and slide options are enabled only for the HyperLink type.
-			if (popup.PopupType != EnumPopupType.HyperLink)
+			// Heading, border, delay and slide options are enabled only for the Pop_In type.
+			if (popup.PopupType != EnumPopupType.Pop_In)
 			{
 				this.fntPopupHeadingFont.Enabled = this.colorPopupBorder.Enabled = this.colorPopupHeadingText.Enabled = this.cboPopupHeadingSize.Enabled = this.numPopupDelay.Enabled = this.chkPopupSlideOn.Enabled = this.chkPopupShowTitle.Enabled = false;
 			}
@@ -908,28 +906,28 @@ namespace Prinevik.XSitePro.OtherTab
 			// the instance that is now in the combo box. If the entry pointed to an item from the
 			// old list, SelectedItem would not take it.
 			this.cboPopupShowEvery.Items.Clear();
-			if (popup.PopupType == EnumPopupType.Slide_In)
+			if (popup.PopupType == EnumPopupType.Site_Exit)
 			{
-				this.cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.EverySession));
-				this.cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.EveryDuration));
-				this.cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.OnceAnHour));
-				this.cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.OnceADay));
-				this.cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.OnceAWeek));
-				// Slide_In offers no EveryPage option, and the trigger pages and position are
+				this.cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.Once_per_session));
+				this.cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.Once_per_day));
+				this.cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.Once_per_week));
+				this.cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.Once_per_month));
+				this.cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.Only_once_ever));
+				// Site_Exit offers no Every_time_the_page_loads option, and the trigger pages and position are
 				// disabled for it.
 				this.chkLstPopupPages.Enabled = cboPopupPosition.Enabled = false;
 			}
 			else
 			{
-				this.cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.EveryPage));
-				this.cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.EverySession));
-				this.cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.EveryDuration));
-				this.cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.OnceAnHour));
-				this.cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.OnceADay));
-				this.cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.OnceAWeek));
+				this.cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.Every_time_the_page_loads));
+				this.cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.Once_per_session));
+				this.cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.Once_per_day));
+				this.cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.Once_per_week));
+				this.cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.Once_per_month));
+				this.cboPopupShowEvery.Items.Add(new PopupItem(EnumShowOnce.Only_once_ever));
 				this.chkLstPopupPages.Enabled = cboPopupPosition.Enabled = true;
 			}	
-			// For a Slide_In popup whose ShowOnce is EveryPage, that item is not in the list. In
+			// For a Site_Exit popup whose ShowOnce is Every_time_the_page_loads, that item is not in the list. In
 			// that case the item is not selected.
 			this.cboPopupShowEvery.SelectedItem = PopupItemHash[popup.ShowOnce];
 		}
@@ -992,14 +990,14 @@ namespace Prinevik.XSitePro.OtherTab
 				else popup.HeadingTextSize = "";
 				if (this.cboPopupPosition.SelectedItem != null)
 					popup.PopupPosition = (EnumPopupPosition)((PopupItem)cboPopupPosition.SelectedItem).tag;
-				else popup.PopupPosition = EnumPopupPosition.TopLeft;
+				else popup.PopupPosition = EnumPopupPosition.Top_Left;
 				if (this.cboPopupShowEvery.SelectedItem != null)
 					popup.ShowOnce = (EnumShowOnce)((PopupItem)cboPopupShowEvery.SelectedItem).tag;
-				else popup.ShowOnce = EnumShowOnce.EveryPage;
+				else popup.ShowOnce = EnumShowOnce.Every_time_the_page_loads;
 				EnumPopupType prevType = popup.PopupType;
 				if (this.cboPopupType.SelectedItem != null)
 					popup.PopupType = (EnumPopupType)((PopupItem)cboPopupType.SelectedItem).tag;
-				else popup.PopupType = EnumPopupType.HyperLink;
+				else popup.PopupType = EnumPopupType.Pop_In;
 				enablePopupOptions();
 				// updatePopupList reselects this popup. setPopupData then ignores the reselection,
 				// because the popup is unchanged.
@@ -1022,7 +1020,7 @@ namespace Prinevik.XSitePro.OtherTab
 					popup.Height, 
 					popup.Width,
 					"",
-					PINEDIT_INCLUDE_MENU.All,
+					PINEDIT_INCLUDE_MENU.LINKS,
 					false);
 				Focus();
 			}
@@ -1163,9 +1161,9 @@ namespace Prinevik.XSitePro.OtherTab
 		{
 			PrinevikDBPopup pu = getSelectedPopup(); 
 			if (pu == null) return;
-			if (pu.PopupType == EnumPopupType.Slide_Out 
-				|| pu.PopupType == EnumPopupType.Popup
-				|| pu.PopupType == EnumPopupType.Slide_In)
+			if (pu.PopupType == EnumPopupType.Pop_Under 
+				|| pu.PopupType == EnumPopupType.Pop_Over
+				|| pu.PopupType == EnumPopupType.Site_Exit)
 			{
 				// popup
 				string popUpFileName = PrinevikDBWebPage.getValidFileName("PopUp_" + pu.Name + "." + pu.WebSite.FileNameExtension, pu.WebSite.FileNameSpaceCharacter[0]);
@@ -1184,17 +1182,17 @@ namespace Prinevik.XSitePro.OtherTab
 				// write window left
 				int w = pu.Width;
 				int h = pu.Height;
-				if (pu.PopupPosition==EnumPopupPosition.TopCenter || pu.PopupPosition==EnumPopupPosition.MiddleCenter|| pu.PopupPosition==EnumPopupPosition.BottomCenter)
+				if (pu.PopupPosition==EnumPopupPosition.Top_Center || pu.PopupPosition==EnumPopupPosition.Center|| pu.PopupPosition==EnumPopupPosition.Bottom_Center)
 				{
 					sbJS.Append("winl = (screen.availWidth - ");
 					// The centre and right offsets add 10 pixels to the width and 30 to the
 					// height, as a margin for the window frame. For example, with width 300 and
-					// MiddleCenter, winl = (screen.availWidth - 310) / 2.
+					// Center, winl = (screen.availWidth - 310) / 2.
 					sbJS.Append(w+10);
 					sbJS.Append(") / 2;");
 					sbJS.Append(Environment.NewLine);
 				}
-				else if (pu.PopupPosition==EnumPopupPosition.TopRight || pu.PopupPosition==EnumPopupPosition.MiddleRight|| pu.PopupPosition==EnumPopupPosition.BottomRight)
+				else if (pu.PopupPosition==EnumPopupPosition.Top_Right || pu.PopupPosition==EnumPopupPosition.Center_Right|| pu.PopupPosition==EnumPopupPosition.Bottom_Right)
 				{
 					sbJS.Append("winl = (screen.availWidth - ");
 					sbJS.Append(w+10);
@@ -1208,14 +1206,14 @@ namespace Prinevik.XSitePro.OtherTab
 				}
 
 				// write window top
-				if (pu.PopupPosition==EnumPopupPosition.MiddleLeft || pu.PopupPosition==EnumPopupPosition.MiddleCenter || pu.PopupPosition==EnumPopupPosition.MiddleRight)
+				if (pu.PopupPosition==EnumPopupPosition.Center_Left || pu.PopupPosition==EnumPopupPosition.Center || pu.PopupPosition==EnumPopupPosition.Center_Right)
 				{
 					sbJS.Append("wint = (screen.availHeight - ");
 					sbJS.Append(h+30);
 					sbJS.Append(") / 2;");
 					sbJS.Append(Environment.NewLine);
 				}
-				else if (pu.PopupPosition==EnumPopupPosition.BottomLeft || pu.PopupPosition==EnumPopupPosition.BottomCenter || pu.PopupPosition==EnumPopupPosition.BottomRight)
+				else if (pu.PopupPosition==EnumPopupPosition.Bottom_Left || pu.PopupPosition==EnumPopupPosition.Bottom_Center || pu.PopupPosition==EnumPopupPosition.Bottom_Right)
 				{
 					sbJS.Append("wint = (screen.availHeight - ");
 					sbJS.Append(h+30);
@@ -1256,7 +1254,7 @@ namespace Prinevik.XSitePro.OtherTab
 				webPopupPreview.FilePath = filename;
 				webPopupPreview.refreshPage();
 			}
-			else if (pu.PopupType == EnumPopupType.HyperLink)
+			else if (pu.PopupType == EnumPopupType.Pop_In)
 			{
 				// popin
 				string popInFileName = "PopIn_" + pu.KeyTable + ".js";

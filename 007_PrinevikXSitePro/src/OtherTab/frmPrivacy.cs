@@ -76,8 +76,8 @@ namespace Prinevik.XSitePro.OtherTab
 		private void setData()
 		{
 			if (this.ws == null) return;
-			this.chkIncludePrivacyLeft.Checked = this.ws.IncludePrivacy(EnumPageLinkLocation.LEFT_NAV);
-			this.chkIncludePrivacySitemap.Checked = this.ws.IncludePrivacy(EnumPageLinkLocation.SITE_MAP_HTML);
+			this.chkIncludePrivacyLeft.Checked = this.ws.IncludePrivacy(EnumPageLinkLocation.LEFT_MENU);
+			this.chkIncludePrivacySitemap.Checked = this.ws.IncludePrivacy(EnumPageLinkLocation.SITE_MAP);
 			this.chkIncludePrivacyBody.Checked = this.ws.IncludePrivacy(EnumPageLinkLocation.BODY_FOOTER);
 			this.chkIncludePrivacyPage.Checked = this.ws.IncludePrivacy(EnumPageLinkLocation.PAGE_FOOTER);
 			this.txtPrivacyLinkText.Text = this.ws.PrivacyLinkText;
@@ -102,8 +102,8 @@ namespace Prinevik.XSitePro.OtherTab
 		private void saveChanges()
 		{
 			if (this.ws == null) return;
-			this.ws.IncludePrivacy(EnumPageLinkLocation.LEFT_NAV, this.chkIncludePrivacyLeft.Checked);
-			this.ws.IncludePrivacy(EnumPageLinkLocation.SITE_MAP_HTML, this.chkIncludePrivacySitemap.Checked);
+			this.ws.IncludePrivacy(EnumPageLinkLocation.LEFT_MENU, this.chkIncludePrivacyLeft.Checked);
+			this.ws.IncludePrivacy(EnumPageLinkLocation.SITE_MAP, this.chkIncludePrivacySitemap.Checked);
 			this.ws.IncludePrivacy(EnumPageLinkLocation.BODY_FOOTER, this.chkIncludePrivacyBody.Checked);
 			this.ws.IncludePrivacy(EnumPageLinkLocation.PAGE_FOOTER, this.chkIncludePrivacyPage.Checked);
 			this.ws.PrivacyLinkText = this.txtPrivacyLinkText.Text;
@@ -114,7 +114,7 @@ namespace Prinevik.XSitePro.OtherTab
 			else this.ws.PrivacyPageFileName = "privacy.html";
 			// The editor text is written back only when some link location is set; otherwise edits
 			// made in the editor are dropped.
-			if (this.ws.PageLinkLocation_Privacy != EnumPageLinkLocation.NONE) this.ws.PrivacyHtml = this.uc_pinEditPrivacy.HtmlText;
+			if (this.ws.PageLinkLocation_Privacy != EnumPageLinkLocation.NOWHERE) this.ws.PrivacyHtml = this.uc_pinEditPrivacy.HtmlText;
 		}
 
 		protected override void Dispose( bool disposing )

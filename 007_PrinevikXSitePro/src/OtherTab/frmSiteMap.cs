@@ -75,10 +75,10 @@ namespace Prinevik.XSitePro.OtherTab
 		{
 			if (ws == null)
 				return;
-			chkIncludeSiteMapLeft.Checked = ws.IncludeSiteMap(EnumPageLinkLocation.NavMenu);
-			chkIncludeSiteMapOnHomePageOnly.Checked = ws.IncludeSiteMap(EnumPageLinkLocation.HomePageOnly);
-            chkIncludeSiteMapBody.Checked = ws.IncludeSiteMap(EnumPageLinkLocation.BodyFooter);
-			chkIncludeSiteMapPage.Checked = ws.IncludeSiteMap(EnumPageLinkLocation.PageFooter);
+			chkIncludeSiteMapLeft.Checked = ws.IncludeSiteMap(EnumPageLinkLocation.LEFT_MENU);
+			chkIncludeSiteMapOnHomePageOnly.Checked = ws.IncludeSiteMap(EnumPageLinkLocation.HOME_PAGE_ONLY);
+            chkIncludeSiteMapBody.Checked = ws.IncludeSiteMap(EnumPageLinkLocation.BODY_FOOTER);
+			chkIncludeSiteMapPage.Checked = ws.IncludeSiteMap(EnumPageLinkLocation.PAGE_FOOTER);
 			chkIncludeSiteMapAlpha.Checked = ws.IncludeSitemapAlpha;
 			
 			txtSiteMapLinkText.Text = ws.SiteMapLinkText;
@@ -110,10 +110,10 @@ namespace Prinevik.XSitePro.OtherTab
 				return;
 			// The location flags are written first, because the HTML check below reads
 			// PageLinkLocation_SiteMap from them.
-			ws.IncludeSiteMap(EnumPageLinkLocation.NavMenu, chkIncludeSiteMapLeft.Checked);
-			ws.IncludeSiteMap(EnumPageLinkLocation.HomePageOnly, chkIncludeSiteMapOnHomePageOnly.Checked);
-			ws.IncludeSiteMap(EnumPageLinkLocation.BodyFooter, chkIncludeSiteMapBody.Checked);
-			ws.IncludeSiteMap(EnumPageLinkLocation.PageFooter, chkIncludeSiteMapPage.Checked);
+			ws.IncludeSiteMap(EnumPageLinkLocation.LEFT_MENU, chkIncludeSiteMapLeft.Checked);
+			ws.IncludeSiteMap(EnumPageLinkLocation.HOME_PAGE_ONLY, chkIncludeSiteMapOnHomePageOnly.Checked);
+			ws.IncludeSiteMap(EnumPageLinkLocation.BODY_FOOTER, chkIncludeSiteMapBody.Checked);
+			ws.IncludeSiteMap(EnumPageLinkLocation.PAGE_FOOTER, chkIncludeSiteMapPage.Checked);
 			ws.IncludeSitemapAlpha = chkIncludeSiteMapAlpha.Checked;
 
 			ws.SiteMapLinkText = txtSiteMapLinkText.Text;
@@ -127,7 +127,7 @@ namespace Prinevik.XSitePro.OtherTab
 
 			// The editor HTML is stored only when some location is set. Otherwise the site keeps
 			// its earlier HTML.
-			if (ws.PageLinkLocation_SiteMap != EnumPageLinkLocation.None)
+			if (ws.PageLinkLocation_SiteMap != EnumPageLinkLocation.NOWHERE)
 				ws.SiteMapHtml = uc_pinEditSiteMap.HtmlText;
 		}
 

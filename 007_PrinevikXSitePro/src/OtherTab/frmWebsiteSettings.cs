@@ -269,10 +269,10 @@ namespace Prinevik.XSitePro.OtherTab {
 			
 			// The setting is read as flags, so NotForHomePage can be combined with one of Start,
 			// End or None.
-			this.rdoWebSiteTitleInPageTitleStart.Checked = ((ws.StartEndNone_AddTitleToPages & EnumStartEndNone.Start) != 0);
-			this.rdoWebSiteTitleInPageTitleEnd.Checked = ((ws.StartEndNone_AddTitleToPages & EnumStartEndNone.End) != 0);
-			this.rdoWebSiteTitleInPageTitleNone.Checked = ((ws.StartEndNone_AddTitleToPages & EnumStartEndNone.None) != 0);
-			this.chkNotForHomePage.Checked = ((ws.StartEndNone_AddTitleToPages & EnumStartEndNone.NotForHomePage) != 0);
+			this.rdoWebSiteTitleInPageTitleStart.Checked = ((ws.StartEndNone_AddTitleToPages & EnumStartEndNone.START) != 0);
+			this.rdoWebSiteTitleInPageTitleEnd.Checked = ((ws.StartEndNone_AddTitleToPages & EnumStartEndNone.END) != 0);
+			this.rdoWebSiteTitleInPageTitleNone.Checked = ((ws.StartEndNone_AddTitleToPages & EnumStartEndNone.NONE) != 0);
+			this.chkNotForHomePage.Checked = ((ws.StartEndNone_AddTitleToPages & EnumStartEndNone.NOT_ON_HOME_PAGE) != 0);
 			// Spaces are stored as "&nbsp;" entities and shown as plain spaces here; saving
 			// reverses this.
 			this.txtSeparator.Text = ws.AddTitleToPagesSeparator.Replace("&nbsp;", " ");
@@ -283,12 +283,12 @@ namespace Prinevik.XSitePro.OtherTab {
 		}
 
 		private void button1_Click(object sender, System.EventArgs e) {
-			if(this.rdoWebSiteTitleInPageTitleStart.Checked) ws.StartEndNone_AddTitleToPages = EnumStartEndNone.Start;
-			else if(this.rdoWebSiteTitleInPageTitleEnd.Checked) ws.StartEndNone_AddTitleToPages = EnumStartEndNone.End;
-			else ws.StartEndNone_AddTitleToPages = EnumStartEndNone.None;
+			if(this.rdoWebSiteTitleInPageTitleStart.Checked) ws.StartEndNone_AddTitleToPages = EnumStartEndNone.START;
+			else if(this.rdoWebSiteTitleInPageTitleEnd.Checked) ws.StartEndNone_AddTitleToPages = EnumStartEndNone.END;
+			else ws.StartEndNone_AddTitleToPages = EnumStartEndNone.NONE;
 			// The home page flag is OR-ed onto the position after the position is chosen, keeping
 			// both bits.
-			if(this.chkNotForHomePage.Checked) ws.StartEndNone_AddTitleToPages |= EnumStartEndNone.NotForHomePage;
+			if(this.chkNotForHomePage.Checked) ws.StartEndNone_AddTitleToPages |= EnumStartEndNone.NOT_ON_HOME_PAGE;
 			ws.AddTitleToPagesSeparator = this.txtSeparator.Text.Replace(" ", "&nbsp;");
 			this.Close();
 		}
