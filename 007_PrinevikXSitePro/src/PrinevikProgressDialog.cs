@@ -45,6 +45,8 @@ namespace Prinevik.XSitePro
 		}
 
 		#region PrinevikFtpListener Members
+		// The upload thread calls these; each one that touches a control hands itself on to the
+		// dialog's own thread first.
 
 		public void PrinevikFtpListener_SetProjectCount(int projects)
 		{
@@ -58,6 +60,7 @@ namespace Prinevik.XSitePro
 
 		public void PrinevikFtpListener_SetWebpageCount(int webpages)
 		{
+			if (InvokeRequired) { Invoke(new MethodInvoker(delegate { PrinevikFtpListener_SetWebpageCount(webpages); })); return; }
 			// Maximum is set to 0 first so that Value is pulled down to 0 before the new page
 			// count applies.
 			prgWebsite.Maximum = 0;
@@ -76,6 +79,7 @@ namespace Prinevik.XSitePro
 
 		public void PrinevikFtpListener_WebpageUpdate(string webpage, int websiteValue)
 		{
+			if (InvokeRequired) { Invoke(new MethodInvoker(delegate { PrinevikFtpListener_WebpageUpdate(webpage, websiteValue); })); return; }
 			if (websiteValue == -1)
 			{
 				prgWebsite.Value = 0;
@@ -90,11 +94,13 @@ namespace Prinevik.XSitePro
 
 		public void PrinevikFtpListener_StatusUpdate(string status)
 		{
+			if (InvokeRequired) { Invoke(new MethodInvoker(delegate { PrinevikFtpListener_StatusUpdate(status); })); return; }
 			this.lblStatus.Text = status;
 		}
 
 		public void PrinevikFtpListener_Log(string log)
 		{
+			if (InvokeRequired) { Invoke(new MethodInvoker(delegate { PrinevikFtpListener_Log(log); })); return; }
 			lock(txtLog)
         {
            txtLog.Text = txtLog.Text + log + Environment.NewLine;
@@ -106,6 +112,7 @@ namespace Prinevik.XSitePro
 
 		public void PrinevikFtpListener_Error(string error)
 		{
+			if (InvokeRequired) { Invoke(new MethodInvoker(delegate { PrinevikFtpListener_Error(error); })); return; }
 			lock(txtErrors)
         {
            txtErrors.Text = txtErrors.Text + error + Environment.NewLine;
@@ -170,6 +177,7 @@ namespace Prinevik.XSitePro
 		private bool finished = false;
 		public void PrinevikFtpListener_Finished(bool complete)
 		{
+			if (InvokeRequired) { Invoke(new MethodInvoker(delegate { PrinevikFtpListener_Finished(complete); })); return; }
 			// Shares the same lock as cmdCancel_Click, so the "finished" flag and the button
 			// caption always change together. This stops a click from reading half of the switch
 			// from Cancel to OK.

@@ -156,9 +156,11 @@ namespace Prinevik.XSitePro
 				frmRegistration frm = new frmRegistration();
 				// This exact message is matched in Main to exit quietly without the error dialog,
 				// so the two strings must stay identical.
-				if (frm.ShowDialog() != DialogResult.OK)
-					throw new Exception("INVALID LICENCE");
+				// Disposed before the throw: left to the finalizer at exit, the dialog crashes Mono.
+				DialogResult registered = frm.ShowDialog();
 				frm.Dispose();
+				if (registered != DialogResult.OK)
+					throw new Exception("INVALID LICENCE");
 			}
 
 			// do this after the registration checking - this may change the rego
