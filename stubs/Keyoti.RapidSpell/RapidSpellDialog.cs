@@ -133,6 +133,11 @@ namespace Keyoti.RapidSpell
 				int start = position + m.Index + m.Value.IndexOf(word);
 				position = start;
 				TextBoxBaseToCheck.Select(start, word.Length);
+				// Under Mono a hidden RichTextBox does not report a selection made by code; the
+				// editors follow the word being checked through SelectionChanged, so it is raised here.
+				if (TextBoxBaseToCheck is RichTextBox && !TextBoxBaseToCheck.Visible)
+					typeof(RichTextBox).GetMethod("OnSelectionChanged", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+						.Invoke(TextBoxBaseToCheck, new object[] { EventArgs.Empty });
 				txtWord.Text = word;
 				lstSuggestions.Items.Clear();
 				foreach (string s in words.Suggest(word))
