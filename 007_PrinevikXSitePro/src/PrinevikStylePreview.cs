@@ -38,7 +38,7 @@ namespace Prinevik.XSitePro
 				if (view == null || view.IsDisposed)
 					return;
 				if (view.InvokeRequired)
-					view.Invoke(new ShowFile(showFile), new object[] { view, path });
+					view.BeginInvoke(new ShowFile(showFile), new object[] { view, path });
 				else
 					showFile(view, path);
 			}

@@ -11,7 +11,7 @@ namespace Prinevik.XSitePro
 
 		/// <summary>
 		/// Writes the INFO tab's settings and the body being edited into the page. The data-change
-		/// worker (onUiThread false) hands the work on to the UI thread and lets the next change
+		/// worker (onUiThread false) hands the work on to the UI thread without waiting, and lets the next change
 		/// start a new worker. When a setting the page tree shows has changed, the tree is
 		/// relabelled through UpdateWebPageList_Required.
 		/// </summary>
@@ -24,7 +24,7 @@ namespace Prinevik.XSitePro
 				try
 				{
 					if (this.IsHandleCreated && !this.IsDisposed)
-						this.Invoke(new RealDataChangedHandler(RealDataChanged), new object[] { true, wp });
+						this.BeginInvoke(new RealDataChangedHandler(RealDataChanged), new object[] { true, wp });
 				}
 				catch (Exception) { }
 				return;

@@ -280,8 +280,9 @@ namespace Prinevik.XSitePro
         public uc_Website()
         {
             InitializeComponent();
-            // The page panel keeps a reference back to this control.
+            // The page panel and the page-adding strip keep a reference back to this control.
             uc_WebPage1.Uc_WebSite = this;
+            uc_PageAdding1.setWebsite(this);
 
             this.pnlTemplateSettings.AutoScroll = true;
 

@@ -239,6 +239,174 @@ namespace XSitePro.Tests
 			Assert.Equal(ws.WebPages.Count, back.WebPages.Count);
 		}
 
+		/// <summary>A project with one site, shown in the website designer.</summary>
+		internal static uc_Website OpenSite(Host host, string name)
+		{
+			PrinevikDBProject p = new PrinevikDBProject();
+			p.setDefaults();
+			p.Name = "Project";
+			p.NumberOfWebPagesDB = 0;
+			p.NumberOfWebSitesDB = 0;
+			p.assignKeyTable();
+			p.save();
+			PrinevikData.the.addProject(p);
+			PrinevikDBWebSite ws = new PrinevikDBWebSite();
+			ws.assignKeyTable();
+			ws.setDefaults(p);
+			ws.Name = name;
+			p.addWebsite(ws);
+			ws.save();
+			host.showWebsite(ws);
+			return host.Site;
+		}
+
+		static PrinevikINavBarItem Item(PrinevikDBWebSite ws, string text)
+		{
+			foreach (PrinevikINavBarItem i in ws.NavBarItems)
+				if (i.getMenuText() == text || (i is PrinevikDBNavBarCategory && ((PrinevikDBNavBarCategory)i).MenuText == text)) return i;
+			return null;
+		}
+
+		/// <summary>Picks an entry of the page-adding strip's menu (as the Add button's drop-down does).</summary>
+		static void AddFromMenu(uc_Website site, int entry, params Action<Form>[] steps)
+		{
+			ContextMenu menu = Field<ContextMenu>(Field<object>(site, "uc_PageAdding1"), "ctxTemplatePages");
+			Answer(delegate { menu.MenuItems[entry].PerformClick(); }, steps);
+		}
+
+		[Fact]
+		public void WebsiteDesignerEditsPagesAndSavesTheSite()
+		{
+			ProgramRunner.RunInStartupFolder(Folder("designer"), DesignerInside);
+		}
+
+		static void DesignerInside()
+		{
+			Host host = new Host();
+			uc_Website site = OpenSite(host, "Shop");
+			PrinevikDBWebSite ws = site.WebSite;
+			Field<TextBox>(site, "txtWebsiteLinkTitle").Text = "Widgets for all";
+			Call(site, "dataChanged", null, EventArgs.Empty);
+			Assert.Equal("Widgets for all", ws.LinkTitle);
+			// the WEB PAGES tab
+			Field<TabControl>(site, "tabControl1").SelectedIndex = 2;
+			Application.DoEvents();
+
+			AddFromMenu(site, 0, Type("textBox1", "Home", "cmdOk"));
+			AddFromMenu(site, 1, delegate(Form f) { Field<TextBox>(f, "txtProductName").Text = "Blue Widget"; Type("txtPageName", "Widget", "cmdOk")(f); });
+			AddFromMenu(site, 2, delegate(Form f) { Field<TextBox>(f, "txtTitle").Text = "Choosing"; Type("txtPageName", "Guide", "cmdOk")(f); });
+			AddFromMenu(site, 4, Type("textBox1", "More", "cmdOk"));
+			AddFromMenu(site, 5, Type("textBox1", "Elsewhere", "cmdOk"));
+			PrinevikDBWebPage home = (PrinevikDBWebPage)Item(ws, "Home"), widget = (PrinevikDBWebPage)Item(ws, "Widget"), guide = (PrinevikDBWebPage)Item(ws, "Guide");
+			Assert.Contains("Blue Widget", widget.BodyHtml);
+			Assert.Contains("Choosing", guide.BodyHtml);
+			Assert.IsType<PrinevikDBNavBarCategory>(Item(ws, "More"));
+			Assert.IsType<PrinevikDBNavBarLink>(Item(ws, "Elsewhere"));
+			site.updateWebPageListX(home, true);
+			Answer(delegate { Call(site, "ctxAddBlank_Click", null, EventArgs.Empty); }, Type("textBox1", "Sub", "cmdOk"));
+			Assert.Same(home, Item(ws, "Sub").WebPage_Parent);
+
+			// up, make and unmake a sub-page, settings from the context menu
+			site.updateWebPageListX(guide, true);
+			int at = ws.NavBarItems.IndexOf(guide);
+			Call(site, "cmdPageUp_Click", null, EventArgs.Empty);
+			Assert.Equal(at - 1, ws.NavBarItems.IndexOf(guide));
+			Call(site, "cmdMakeSubpage_Click", null, EventArgs.Empty);
+			Assert.NotNull(guide.WebPage_Parent);
+			Call(site, "cmdUnMakeSubpage_Click", null, EventArgs.Empty);
+			Assert.Null(guide.WebPage_Parent);
+			bool finished = guide.Finished, onMenu = guide.ShowOnMenu;
+			Call(site, "ctxPublish_Click", null, EventArgs.Empty);
+			Call(site, "ctxIncOnNavBar_Click", null, EventArgs.Empty);
+			Assert.Equal(!finished, guide.Finished);
+			Assert.Equal(!onMenu, guide.ShowOnMenu);
+
+			// the multi-page wizard: a typed list, then one imported from a file, as sub-pages of Home
+			site.updateWebPageListX(home, true);
+			AddFromMenu(site, 7, delegate(Form f)
+			{
+				Field<TextBox>(f, "txtKeywords").Text = "red widget\r\nblue widget";
+				Field<CheckBox>(f, "chkSubPages").Checked = true;
+				Click("cmdOk")(f);
+			});
+			Assert.Same(home, Item(ws, "red widget").WebPage_Parent);
+			Assert.Contains("blue widget", ((PrinevikDBWebPage)Item(ws, "blue widget")).BodyHtml);
+			string keywords = Path.Combine(Application.StartupPath, "keywords.csv");
+			File.WriteAllText(keywords, "green widget,\"yellow widget\"\r\n");
+			site.updateWebPageListX(home, true);
+			AddFromMenu(site, 7, delegate(Form f) { Click("cmdImport")(f); Click("cmdOk")(f); },
+				delegate(Form f) { Click("cmdCSV")(f); Click("cmdOK")(f); },
+				FileDialog(keywords));
+			Assert.NotNull(Item(ws, "green widget"));
+			Assert.NotNull(Item(ws, "yellow widget"));
+
+			// the page editor: title and body; Save writes the site
+			site.updateWebPageListX(widget, true);
+			object editor = Field<object>(site, "uc_WebPage1");
+			Field<TextBox>(editor, "txtPageTitle").Text = "Widget Page";
+			Call(editor, "txtPageTitle_Leave", null, EventArgs.Empty);
+			Field<TabControl>(editor, "tabControl1").SelectedIndex = 2;
+			RichTextBox source = Field<RichTextBox>(editor, "txtHtml");
+			source.Focus();
+			Application.DoEvents();
+			source.Text = "<p>Hand made widgets</p>";
+			site.Save(false);
+			Assert.Equal("Widget Page", widget.Title);
+			string file = ws.OutputDir + widget.getHtmlFileName();
+			Assert.Contains("Hand made widgets", File.ReadAllText(file));
+			Assert.StartsWith(PrinevikData.the.SiteFolder, ws.OutputDir);
+			Assert.False(widget.needsSaving());
+
+			// Cancel undoes what was not saved
+			Field<TextBox>(editor, "txtPageTitle").Text = "Changed";
+			Call(editor, "txtPageTitle_Leave", null, EventArgs.Empty);
+			AddFromMenu(site, 0, Type("textBox1", "Unsaved", "cmdOk"));
+			site.Cancel();
+			Assert.Equal("Widget Page", widget.Title);
+			Assert.Null(Item(ws, "Unsaved"));
+		}
+
+		[Fact]
+		public void PageLayoutChangesAreInTheRewrittenPreview()
+		{
+			ProgramRunner.RunInStartupFolder(Folder("layout"), PageLayoutInside);
+		}
+
+		static void PageLayoutInside()
+		{
+			Host host = new Host();
+			uc_Website site = OpenSite(host, "Styled");
+			Field<TabControl>(site, "tabControl1").SelectedIndex = 1;
+			string preview = PrinevikData.the.PreviewFolder + site.WebSite.KeyTable + "_style.html";
+			Field<Prinevik.XSitePro.Sylavel.uc_ColorPicker>(site, "colorMain").ColorName = "#CC3300";
+			ComboBox font = Field<ComboBox>(site, "fntComboMain");
+			font.SelectedIndex = font.FindStringExact("Georgia") >= 0 ? font.FindStringExact("Georgia") : 1;
+			string fontName = font.Text;
+			Assert.Equal("#CC3300", site.WebSite.SiteDesign.BodyBgColor);
+			Assert.Equal(fontName, site.WebSite.SiteDesign.MainFont);
+			// the preview page and its stylesheet, rewritten with the new colour and font
+			string css = WaitFor(PrinevikData.the.PreviewFolder + "xsp_styles.css", fontName);
+			Assert.Contains("CC3300", css.ToUpper());
+			WaitFor(preview, "xsp_styles.css");
+		}
+
+		/// <summary>The file's text once it holds the given text (the preview is written by a worker).</summary>
+		internal static string WaitFor(string file, string text)
+		{
+			for (int i = 0; i < 100; i++)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(50);
+				try
+				{
+					string html = File.ReadAllText(file);
+					if (html.Contains(text)) return html;
+				}
+				catch (IOException) { }
+			}
+			throw new Exception(file + (File.Exists(file) ? " does not hold " + text : " was not written"));
+		}
+
 		/// <summary>Types the file name into Mono's file dialog and opens or saves it.</summary>
 		internal static Action<Form> FileDialog(string path)
 		{
