@@ -1,7 +1,7 @@
 // Stand-in for Keyoti.RapidSpell's RapidSpellDialog (a commercial spell checker that cannot be had):
 // only the members the editor uses. It checks the text of TextBoxBaseToCheck word by word with
-// WeCantSpell.Hunspell and Debian's hunspell dictionaries (/usr/share/hunspell: en_GB for the
-// "international" dictionary when installed, en_US otherwise), selects each unknown word in the box,
+// WeCantSpell.Hunspell and Debian's hunspell dictionaries (/usr/share/hunspell: en_US for the
+// "american" dictionary, en_GB for "international", either for "combined"), selects each unknown word in the box,
 // offers suggestions, writes the chosen replacement into the box and raises WordChanged; words added
 // are kept one a line in UserDictionaryFile.
 using System;
@@ -72,7 +72,7 @@ namespace Keyoti.RapidSpell
 		public static string HunspellFolder = "/usr/share/hunspell/";
 		private static Hashtable wordLists = new Hashtable();
 
-		private WordList words;
+		private WordList[] words;
 		private Hashtable ignored;
 		private int position;
 		private Form frm;
@@ -87,14 +87,13 @@ namespace Keyoti.RapidSpell
 		/// </summary>
 		public void Check()
 		{
-			string lang = (DictFilePath != null && DictFilePath.ToLower().EndsWith("international.dict")
-				&& File.Exists(HunspellFolder + "en_GB.dic")) ? "en_GB" : "en_US";
-			words = (WordList)wordLists[lang];
-			if (words == null)
-			{
-				words = WordList.CreateFromFiles(HunspellFolder + lang + ".dic", HunspellFolder + lang + ".aff");
-				wordLists[lang] = words;
-			}
+			string dict = DictFilePath == null ? "" : DictFilePath.ToLower();
+			if (dict.EndsWith("american.dict"))
+				words = new WordList[] { wordList("en_US") };
+			else if (dict.EndsWith("international.dict"))
+				words = new WordList[] { wordList("en_GB") };
+			else
+				words = new WordList[] { wordList("en_US"), wordList("en_GB") };
 			ignored = new Hashtable();
 			if (UserDictionaryFile != null && File.Exists(UserDictionaryFile))
 				foreach (string line in File.ReadAllLines(UserDictionaryFile))
@@ -114,6 +113,25 @@ namespace Keyoti.RapidSpell
 			}
 		}
 
+		private static WordList wordList(string lang)
+		{
+			WordList list = (WordList)wordLists[lang];
+			if (list == null)
+			{
+				list = WordList.CreateFromFiles(HunspellFolder + lang + ".dic", HunspellFolder + lang + ".aff");
+				wordLists[lang] = list;
+			}
+			return list;
+		}
+
+		private bool known(string word)
+		{
+			foreach (WordList list in words)
+				if (list.Check(word))
+					return true;
+			return false;
+		}
+
 		/// <summary>
 		/// Selects the next unknown word from position on and lists its suggestions; false at the end of the text.
 		/// </summary>
@@ -127,7 +145,7 @@ namespace Keyoti.RapidSpell
 				if (IgnoreURLsAndEmailAddresses && (word.IndexOf('@') >= 0 || word.IndexOf('/') >= 0 || word.StartsWith("www.")))
 					continue;
 				if (word.Length == 0 || ignored.ContainsKey(word) || (IgnoreWordsWithDigits && Regex.IsMatch(word, @"\d"))
-					|| (IgnoreCapitalizedWords && word == word.ToUpper()) || words.Check(word))
+					|| (IgnoreCapitalizedWords && word == word.ToUpper()) || known(word))
 					continue;
 				badWord = word;
 				int start = position + m.Index + m.Value.IndexOf(word);
@@ -140,7 +158,7 @@ namespace Keyoti.RapidSpell
 						.Invoke(TextBoxBaseToCheck, new object[] { EventArgs.Empty });
 				txtWord.Text = word;
 				lstSuggestions.Items.Clear();
-				foreach (string s in words.Suggest(word))
+				foreach (string s in words[0].Suggest(word))
 					lstSuggestions.Items.Add(s);
 				if (lstSuggestions.Items.Count > 0)
 					lstSuggestions.SelectedIndex = 0;

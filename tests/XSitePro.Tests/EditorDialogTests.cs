@@ -667,5 +667,71 @@ namespace XSitePro.Tests
 			Done(t);
 			Assert.Equal(3, EditedBody(editor.PinEdit).Split(new string[] { "id=xsp_pb" }, StringSplitOptions.None).Length);
 		}
+
+		// ---------------------------------------------------------------- rules and cancelled dialogs
+
+		[Fact]
+		public void ReplaceChangesOnlyTheFoundMatchAndHonoursMatchCase()
+		{
+			ProgramRunner.RunInStartupFolder(StartupFolder("replace-rules"), ReplaceRulesInside);
+		}
+
+		static void ReplaceRulesInside()
+		{
+			Form owner = new Form();
+			RichTextBox source = new RichTextBox();
+			owner.Controls.Add(source);
+			owner.Show();
+			source.Text = "Old old OLD";
+			frmFindReplace frm = new frmFindReplace();
+			frm.StartBox = source;
+			System.Windows.Forms.Timer t = Answer(delegate(Form f)
+			{
+				Fill(f, "txtFind=old", "txtReplace=new", "chkMatchCase=true");
+				Click(f, "cmdReplaceAll");
+				Assert.Equal("Old new OLD", source.Text);
+				// Without Match Case: the first Replace only finds (nothing found was selected),
+				// the second replaces what it found, wrapping round to the start.
+				Fill(f, "chkMatchCase=false");
+				source.Select(source.TextLength, 0);
+				Click(f, "cmdReplace");
+				Assert.Equal("Old new OLD", source.Text);
+				Click(f, "cmdReplace");
+				Assert.Equal("new new OLD", source.Text);
+				Click(f, "cmdClose");
+			});
+			frm.ShowDialog(owner);
+			Done(t);
+		}
+
+		[Fact]
+		public void CancelledWizardsAndUnsavedSnippetsLeaveSiteAndLibraryAsTheyWere()
+		{
+			ProgramRunner.RunInStartupFolder(StartupFolder("cancelled"), CancelledInside);
+		}
+
+		static void CancelledInside()
+		{
+			SiteHost host = NewSite();
+			uc_PinEdit2 editor = PageEditor(host, "<p>Start</p>");
+			MenuItem menu = new MenuItem("Script Wizard");
+			PrinevikScriptEntryForms.getScriptMenu(menu, host, editor.PinEdit);
+			System.Windows.Forms.Timer t = Answer(delegate(Form f) { Click(f, "cmdCancel"); });
+			menu.MenuItems[0].PerformClick();
+			Done(t);
+			t = Answer(delegate(Form f) { Click(f, "cmdCancel"); });
+			((MenuItem)Field(editor, "mnuAdSense2")).PerformClick();
+			Done(t);
+			Assert.Equal(0, host.WebSite.Scripts.Count);
+			Assert.Equal(0, host.WebSite.AdSenses.Count);
+			Assert.DoesNotContain("editInsertHtml", Handed(editor.PinEdit));
+
+			// A snippet not kept in the library is still inserted.
+			t = Answer(delegate(Form f) { Fill(f, "chkSave=false", "txtCode=<hr>"); Click(f, "cmdOk"); });
+			Item((MenuItem)Field(editor, "mnuInsertCode"), "Insert New...").PerformClick();
+			Done(t);
+			Assert.Contains("editInsertHtml('<hr>')", Handed(editor.PinEdit));
+			Assert.Equal(0, PrinevikDBCodeLibrary.retrieve("1=1").Count);
+		}
 	}
 }

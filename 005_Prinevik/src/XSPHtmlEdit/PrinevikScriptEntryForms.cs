@@ -34,7 +34,7 @@ namespace Prinevik.XSPHtmlEdit
 		/// <summary>
 		/// The wizard of a script type, or null for a type without one.
 		/// </summary>
-		internal static PrinevikTemplateScript getScriptForm(EnumScriptType scriptType)
+		private static PrinevikTemplateScript getScriptForm(EnumScriptType scriptType)
 		{
 			switch (scriptType)
 			{
@@ -53,7 +53,7 @@ namespace Prinevik.XSPHtmlEdit
 		/// Opens the wizard of a new script of scriptType; on OK the script is saved with the site
 		/// and its place mark inserted into the editor. Gives the script, or null when cancelled.
 		/// </summary>
-		public static PrinevikDBScript createScript(EnumScriptType scriptType, PrinevikPinEditContainer uc_ws, pinEditWinFormControl pinEdit)
+		private static PrinevikDBScript createScript(EnumScriptType scriptType, PrinevikPinEditContainer uc_ws, pinEditWinFormControl pinEdit)
 		{
 			if (uc_ws == null || uc_ws.WebSite == null)
 				return null;
