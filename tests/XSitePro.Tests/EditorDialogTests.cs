@@ -368,17 +368,28 @@ namespace XSitePro.Tests
 		static void PageEditorsInside()
 		{
 			SiteHost host = NewSite();
-			// frmPinEdit.editText: the body goes to the editor's file, and the Source tab's edit is
-			// what comes back.
-			string edited = "<p>Edited</p><<PAGE_BREAK>>";
+			// frmPinEdit.editText: the body goes to the editor's file and comes back unchanged from
+			// the page; the Source tab's edit is what comes back when one was made.
 			System.Windows.Forms.Timer t = Answer(delegate(Form f)
 			{
 				WaitForEditFile();
-				Assert.Contains("<p>Welcome</p><<PAGE_BREAK>><p>More <b>news</b></p>", File.ReadAllText(PrinevikData.the.PreviewFolder + "_edit.html"));
-				editSource(f, "tabSource", edited);
+				string file = File.ReadAllText(PrinevikData.the.PreviewFolder + "_edit.html");
+				int body = file.IndexOf('>', file.IndexOf("<body")) + 1;
+				((frmPinEdit)f).PinEdit.Text = file.Substring(body, file.IndexOf("</body>") - body);
 				Click(f, "cmdOK");
 			});
 			string result = frmPinEdit.editText(null, host, Body, "Body", "", "White", "Verdana", "Black", "12px", "5", "400", "600", "", PINEDIT_INCLUDE_MENU.NONE, true);
+			Done(t);
+			Assert.Equal(Body, result);
+			File.Delete(PrinevikData.the.PreviewFolder + "_edit.html");
+			string edited = "<p>Edited</p><<PAGE_BREAK>>";
+			t = Answer(delegate(Form f)
+			{
+				WaitForEditFile();
+				editSource(f, "tabSource", edited);
+				Click(f, "cmdOK");
+			});
+			result = frmPinEdit.editText(null, host, Body, "Body", "", "White", "Verdana", "Black", "12px", "5", "400", "600", "", PINEDIT_INCLUDE_MENU.NONE, true);
 			Done(t);
 			Assert.Equal(edited, result);
 
