@@ -149,8 +149,14 @@ namespace Prinevik.XSPUtil
 			if (start >= theTextBox.TextLength) start = 0;
 
 			theTextBox.HideSelection = false;
-			if (theTextBox.Find(txtFind.Text, start, opts) == -1 && (start == 0 || theTextBox.Find(txtFind.Text, 0, opts) == -1))
+			int found = theTextBox.Find(txtFind.Text, start, opts);
+			if (found == -1 && start > 0)
+				found = theTextBox.Find(txtFind.Text, 0, opts);
+			if (found == -1)
 				MessageBox.Show(this.Visible ? (IWin32Window)this : theTextBox, "Cannot find '" + txtFind.Text + "'", "Find");
+			else
+				// Selected here too: Mono's Find gives the place without selecting it.
+				theTextBox.Select(found, txtFind.Text.Length);
 		}
 
 		protected override void OnFormClosing(FormClosingEventArgs e)

@@ -101,14 +101,6 @@ namespace XSitePro.Tests
 	/// </summary>
 	public class PublishDialogTests
 	{
-		static Process StartFtpServer(string root, out int port)
-		{
-			object[] args = new object[] { root, 0 };
-			Process p = (Process)typeof(UtilTests).GetMethod("StartFtpServer", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).Invoke(null, args);
-			port = (int)args[1];
-			return p;
-		}
-
 		static PrinevikDBProject NewProject(string name)
 		{
 			PrinevikDBProject p = new PrinevikDBProject();
@@ -181,7 +173,7 @@ namespace XSitePro.Tests
 			string root = Path.Combine(dir, "ftproot");
 			Directory.CreateDirectory(root);
 			int port;
-			Process server = StartFtpServer(root, out port);
+			Process server = UtilTests.StartFtpServer(root, out port);
 			try
 			{
 				File.WriteAllText(Path.Combine(dir, "ftp.txt"), "127.0.0.1:" + port + "\n" + root);

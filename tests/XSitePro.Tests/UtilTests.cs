@@ -400,7 +400,7 @@ namespace XSitePro.Tests
 		}
 
 		/// <summary>Starts Debian's pyftpdlib FTP server for user "u" (password "pw") on the folder.</summary>
-		static Process StartFtpServer(string root, out int port)
+		internal static Process StartFtpServer(string root, out int port)
 		{
 			TcpListener free = new TcpListener(System.Net.IPAddress.Loopback, 0);
 			free.Start();
@@ -493,6 +493,23 @@ namespace XSitePro.Tests
 			{
 				server.Kill();
 			}
+		}
+
+		[Fact]
+		public void F3FindsTheNextMatchAndWrapsRound()
+		{
+			RichTextBox box = new RichTextBox();
+			box.Text = "rose red rose";
+			frmFind frm = new frmFind();
+			frm.TheTextBox = box;
+			((TextBox)typeof(frmFind).GetField("txtFind", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frm)).Text = "rose";
+			frm.doF3Search();
+			Assert.Equal(0, box.SelectionStart);
+			Assert.Equal(4, box.SelectionLength);
+			frm.doF3Search();
+			Assert.Equal(9, box.SelectionStart);
+			frm.doF3Search();
+			Assert.Equal(0, box.SelectionStart);
 		}
 	}
 }
