@@ -81,7 +81,7 @@ namespace XSitePro.Tests
 					if (!f.Modal || seen.Contains(f) || !f.Visible)
 						continue;
 					seen.Add(f);
-					Console.Error.WriteLine("DIALOG " + f.GetType().Name + " " + f.Text);
+					Console.Error.WriteLine("DIALOG " + f.GetType().Name + " " + Text(f));
 					if (queue.Count == 0)
 					{
 						failure = failure ?? new Exception("Unexpected dialog: " + f.Text + " " + Text(f));
@@ -152,11 +152,12 @@ namespace XSitePro.Tests
 			return delegate(Form f) { Assert.Contains(contains, Text(f)); f.DialogResult = answer; };
 		}
 
-		/// <summary>A start-up folder with a fresh database and the shipped site templates.</summary>
+		/// <summary>A start-up folder with a fresh database, the shipped site templates and the HTML editor's page.</summary>
 		public static string Folder(string name)
 		{
 			string dir = DataTests.FreshStartupFolder(name);
 			CopyDir(Path.Combine(ProgramRunner.TestFolder, "Data", "Templates"), Path.Combine(dir, "Data", "Templates"));
+			CopyDir(Path.Combine(ProgramRunner.TestFolder, "editor"), Path.Combine(dir, "editor"));
 			return dir;
 		}
 
@@ -388,6 +389,101 @@ namespace XSitePro.Tests
 			string css = WaitFor(PrinevikData.the.PreviewFolder + "xsp_styles.css", fontName);
 			Assert.Contains("CC3300", css.ToUpper());
 			WaitFor(preview, "xsp_styles.css");
+		}
+
+		static Action<Form> Fill(string button, params object[] pairs)
+		{
+			return delegate(Form f)
+			{
+				for (int i = 0; i < pairs.Length; i += 2)
+				{
+					Control c = Field<Control>(f, (string)pairs[i]);
+					if (pairs[i + 1] is bool) ((CheckBox)c).Checked = (bool)pairs[i + 1];
+					else c.Text = (string)pairs[i + 1];
+				}
+				Field<Button>(f, button).PerformClick();
+			};
+		}
+
+		static void Tile(uc_Website site, string tile, params Action<Form>[] steps)
+		{
+			Answer(delegate { Call(site, "otherTabPanel" + tile + "_Click", null, EventArgs.Empty); }, steps);
+		}
+
+		[Fact]
+		public void EachOtherTileChangesWhatTheGeneratedSiteShows()
+		{
+			ProgramRunner.RunInStartupFolder(Folder("other"), OtherTilesInside);
+		}
+
+		static void OtherTilesInside()
+		{
+			Host host = new Host();
+			uc_Website site = OpenSite(host, "Other");
+			PrinevikDBWebSite ws = site.WebSite;
+			Field<TextBox>(site, "txtWebsiteLinkTitle").Text = "Acme";
+			Call(site, "dataChanged", null, EventArgs.Empty);
+			Field<TabControl>(site, "tabControl1").SelectedIndex = 2;
+			Application.DoEvents();
+			AddFromMenu(site, 0, Type("textBox1", "Home", "cmdOk"));
+			AddFromMenu(site, 0, Type("textBox1", "About Us", "cmdOk"));
+			PrinevikDBWebPage about = (PrinevikDBWebPage)Item(ws, "About Us");
+			Field<TabControl>(site, "tabControl1").SelectedIndex = 3;
+			string upload = Path.Combine(Application.StartupPath, "logo.gif");
+			File.WriteAllText(upload, "GIF89a");
+
+			Tile(site, "FileNaming", Fill("cmdOk", "txtExtension", "htm", "chkLowerCase", true));
+			Tile(site, "PageNaming", delegate(Form f) { Field<RadioButton>(f, "rdoWebSiteTitleInPageTitleEnd").Checked = true; Fill("button1", "txtSeparator", " - ")(f); });
+			Tile(site, "BreadCrumbs", Fill("cmdOk", "chkTop", true, "txtTextBefore", "You are here:"));
+			Tile(site, "Navigation", Fill("cmdOk", "chkNavBarBold", true));
+			Tile(site, "Scripts", Fill("cmdOk", "txtExtraHeaderData", "<meta name=\"x-test\" content=\"1\">"));
+			Tile(site, "Contact", Fill("cmdOk", "chkIncludeContactDetailsLeft", true, "txtContactDetailsFilename", "contact.htm"));
+			Tile(site, "Privacy", Fill("cmdOk", "chkIncludePrivacyLeft", true));
+			Tile(site, "SiteMap", Fill("cmdOk", "chkIncludeSiteMapLeft", true));
+			Tile(site, "Links", delegate(Form f) { Click("cmdAddExternalSite")(f); Fill("cmdOk", "chkIncludeLinksLeft", true)(f); },
+				Fill("cmdOk", "txtTitle", "Partner", "txtUrl", "partner.example/home"));
+			Tile(site, "Redirects", delegate(Form f) { Click("cmdAddRedirect")(f); Click("cmdOk")(f); },
+				delegate(Form f) { Field<RadioButton>(f, "rdoUrl").Checked = true; Fill("cmdOk", "txtPageName", "go", "txtUrl", "shop.example/buy")(f); });
+			Tile(site, "PopUps", delegate(Form f) { Click("cmdAddPopup")(f); Click("cmdOk")(f); }, Type("textBox1", "Offer", "cmdOk"));
+			Tile(site, "Files", delegate(Form f) { Click("cmdAddFile")(f); Click("cmdOk")(f); }, FileDialog(upload));
+			// the Power Pack tiles (disabled without it) open their dialogs all the same
+			Tile(site, "GoogleSitemap", delegate(Form f)
+			{
+				Field<CheckBox>(f, "chkCreate").Checked = true;
+				Field<ComboBox>(f, "cboFrequency").SelectedItem = "Weekly";
+				Click("cmdPageFrequencies")(f);
+				Click("cmdPagePriorities")(f);
+				Click("cmdOk")(f);
+			}, delegate(Form f) { Click("cmdSetAllDaily")(f); Click("cmdOk")(f); },
+				delegate(Form f) { Click("cmdResetToMedium")(f); Click("cmdOk")(f); });
+			Tile(site, "RobotsTxt", delegate(Form f)
+			{
+				CheckedListBox pages = Field<CheckedListBox>(f, "lstDisallow");
+				pages.SetItemChecked(pages.Items.IndexOf(about), true);
+				Fill("cmdOk", "chkCreateRobots", true, "chkCreateMetaTags", true, "chkIndex", true, "chkFollow", false)(f);
+			});
+			Tile(site, "ImportPages", Click("cmdOk"));
+
+			site.Save(false);
+			string dir = ws.OutputDir;
+			Assert.Equal("about_us.htm", about.getHtmlFileName());
+			string page = File.ReadAllText(dir + "about_us.htm");
+			Assert.Contains("About Us&nbsp;-&nbsp;Acme</title>", page);
+			Assert.Contains("You are here:", page);
+			Assert.Contains("<meta name=\"x-test\" content=\"1\">", page);
+			Assert.Contains("<meta name=\"robots\" content=\"index,nofollow\">", page);
+			Assert.Contains("contact.htm", page);
+			Assert.True(ws.SiteDesign.NavBarBold);
+			Assert.Contains("partner.example/home", File.ReadAllText(dir + ws.LinksPageFileName));
+			Assert.Contains("http://shop.example/buy", File.ReadAllText(dir + "go.htm"));
+			Assert.Single(ws.Popups);
+			Assert.True(File.Exists(dir + "logo.gif"));
+			Assert.Contains("Disallow: about_us.htm", File.ReadAllText(dir + "robots.txt"));
+			string sitemap = File.ReadAllText(dir + ws.PublishingDetail.CreateGoogleSiteMapFileName);
+			Assert.Contains("<changefreq>daily</changefreq>", sitemap);
+			Assert.Contains("about_us.htm", sitemap);
+			Assert.True(File.Exists(dir + ws.SiteMapPageFileName));
+			Assert.True(File.Exists(dir + ws.PrivacyPageFileName));
 		}
 
 		/// <summary>The file's text once it holds the given text (the preview is written by a worker).</summary>

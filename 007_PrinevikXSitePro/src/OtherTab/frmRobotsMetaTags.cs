@@ -73,6 +73,9 @@ namespace Prinevik.XSitePro.OtherTab
 			for (int i = 0; i < this.lstDisallow.Items.Count; i++)
 			{
 				PrinevikDBWebPage wp = (PrinevikDBWebPage)this.lstDisallow.Items[i];
+				// each page's meta tag follows the site's choice
+				wp.RobotsIndex = EnumGoogleSitemapSetting.DEFAULT_INDEX;
+				wp.RobotsFollow = EnumGoogleSitemapSetting.DEFAULT_FOLLOW;
 				if (this.lstDisallow.GetItemChecked(i))
 					wp.RobotsDisallow = EnumGoogleSitemapSetting.DISALLOW;
 				else if (wp.RobotsDisallow == EnumGoogleSitemapSetting.DISALLOW)
