@@ -88,7 +88,10 @@ namespace Prinevik.XSitePro
 
             // Keeps the found match highlighted while this dialog has focus.
             theTextBox.HideSelection=false;
-            if (theTextBox.Find(lastFind, start, opts)==-1)
+            int found=theTextBox.Find(lastFind, start, opts);
+            // Mono's Find does not select what it finds, so the match is selected here.
+            if (found!=-1) theTextBox.Select(found, lastFind.Length);
+            if (found==-1)
             {
                 if (chkSearchAllPages.Checked)  theTextBox=ucws.GetNextSearchBox(); else theTextBox=null;
                 

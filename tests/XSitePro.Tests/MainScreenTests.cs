@@ -486,6 +486,100 @@ namespace XSitePro.Tests
 			Assert.True(File.Exists(dir + ws.PrivacyPageFileName));
 		}
 
+		/// <summary>A site with two pages about widgets, on the WEB PAGES tab.</summary>
+		static uc_Website WidgetSite(Host host)
+		{
+			uc_Website site = OpenSite(host, "Widgets");
+			Field<TabControl>(site, "tabControl1").SelectedIndex = 2;
+			Application.DoEvents();
+			AddFromMenu(site, 0, Type("textBox1", "Home", "cmdOk"));
+			AddFromMenu(site, 0, Type("textBox1", "Widget Guide", "cmdOk"));
+			foreach (PrinevikDBWebPage wp in new ArrayList(site.WebSite.WebPages))
+				Edit(site, wp, "widget", "<h1>Widget facts</h1><p>A widget is small. Every widget helps.</p><img src=\"w.gif\">");
+			return site;
+		}
+
+		/// <summary>Types a page's keywords on its INFO tab and its body on its SOURCE tab.</summary>
+		static void Edit(uc_Website site, PrinevikDBWebPage wp, string keywords, string body)
+		{
+			site.updateWebPageListX(wp, true);
+			object editor = Field<object>(site, "uc_WebPage1");
+			Field<TabControl>(editor, "tabControl1").SelectedIndex = 0;
+			Field<TextBox>(editor, "txtPageKeywords").Text = keywords;
+			Field<TabControl>(editor, "tabControl1").SelectedIndex = 2;
+			RichTextBox source = Field<RichTextBox>(editor, "txtHtml");
+			source.Focus();
+			Application.DoEvents();
+			source.Text = body;
+			Call(editor, "SaveChanges");
+			Assert.Equal(body, wp.BodyHtml);
+		}
+
+		[Fact]
+		public void SeoAnalysisReportsAndFindReplaceAcrossPages()
+		{
+			ProgramRunner.RunInStartupFolder(Folder("seo"), SeoInside);
+		}
+
+		static void SeoInside()
+		{
+			Host host = new Host();
+			uc_Website site = WidgetSite(host);
+			PrinevikDBWebSite ws = site.WebSite;
+			PrinevikDBWebPage guide = (PrinevikDBWebPage)Item(ws, "Widget Guide");
+			site.updateWebPageListX(guide, true);
+			object editor = Field<object>(site, "uc_WebPage1");
+			Field<TabControl>(editor, "tabControl1").SelectedIndex = 3;
+			Application.DoEvents();
+			Field<ComboBox>(editor, "cboSEOPhrase").Text = "widget";
+			Call(editor, "cmdAnalyse_Click", null, EventArgs.Empty);
+			Assert.NotEqual(0, Field<ListView>(editor, "lstImages").Items.Count);
+			Assert.NotEqual(0, Field<ListBox>(editor, "lstBoxSEOSuggestions").Items.Count);
+
+			// the reports write Previews\TODO.html; the publishing report lists the site's publishings
+			string todo = PrinevikData.the.PreviewFolder + "TODO.html";
+			site.ShowTodoForm(false);
+			Assert.Contains("Widget Guide", File.ReadAllText(todo));
+			File.Delete(todo);
+			site.ShowTodoByTaskForm(false);
+			Assert.Contains("Widget Guide", File.ReadAllText(todo));
+			File.Delete(todo);
+			site.ShowOverviewReport(false);
+			Assert.Contains("Widgets", File.ReadAllText(todo));
+			PrinevikDBPublishingResult pr = new PrinevikDBPublishingResult();
+			pr.assignKeyTable();
+			pr.KeyWebSite = ws.KeyTable;
+			pr.DtPublished = DateTime.Now;
+			pr.Success = true;
+			pr.FtpServer = "ftp.widgets.example";
+			pr.Results = "2 files uploaded";
+			pr.save();
+			Answer(site.ShowPublishingReport, delegate(Form f)
+			{
+				Assert.Equal("ftp.widgets.example", Field<ListView>(f, "lstResults").Items[0].SubItems[4].Text);
+				Assert.Contains("2 files uploaded", Field<TextBox>(f, "txtLog").Text);
+				Click("cmdOk")(f);
+			});
+
+			// Tools > Find and Replace on All Pages, as frmMain opens it
+			frmGlobalFindReplace find = new frmGlobalFindReplace(true);
+			find.Uc_WebSite = site;
+			find.ShowSearchAllPages = false;
+			find.DoSearchAllPages = true;
+			Answer(delegate { find.ShowDialog(site); }, delegate(Form f)
+			{
+				Field<TextBox>(f, "txtFind").Text = "widget";
+				Field<TextBox>(f, "txtReplace").Text = "gadget";
+				Click("cmdReplaceAll")(f);
+				Click("cmdClose")(f);
+			}, Message("Replaced 6 instances", DialogResult.OK));
+			foreach (PrinevikDBWebPage wp in ws.WebPages)
+			{
+				Assert.DoesNotContain("widget", wp.BodyHtml.ToLower());
+				Assert.False(wp.needsSaving());
+			}
+		}
+
 		/// <summary>The file's text once it holds the given text (the preview is written by a worker).</summary>
 		internal static string WaitFor(string file, string text)
 		{
