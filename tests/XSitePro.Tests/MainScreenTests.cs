@@ -580,6 +580,126 @@ namespace XSitePro.Tests
 			}
 		}
 
+		/// <summary>Chooses a folder in Mono's folder browser and presses OK.</summary>
+		static Action<Form> FolderDialog(string path)
+		{
+			return delegate(Form f)
+			{
+				object dialog = Field<object>(f, "owner");
+				dialog.GetType().GetField("selectedPath", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(dialog, path);
+				f.DialogResult = DialogResult.OK;
+			};
+		}
+
+		[Fact]
+		public void PublishLocallyAndExportForFrontPageWriteTheSiteIntoAFolder()
+		{
+			ProgramRunner.RunInStartupFolder(Folder("publish"), PublishInside);
+		}
+
+		static void PublishInside()
+		{
+			Host host = new Host();
+			uc_Website site = WidgetSite(host);
+			string local = Path.Combine(Application.StartupPath, "local"), frontPage = Path.Combine(Application.StartupPath, "frontpage");
+			Answer(site.PublishLocally, FolderDialog(local), Message("successfully published to", DialogResult.OK));
+			Answer(site.ExportToFrontPage, FolderDialog(frontPage), Message("successfully exported to", DialogResult.OK));
+			foreach (string dir in new string[] { local, frontPage })
+			{
+				Assert.Contains("Widget facts", File.ReadAllText(Path.Combine(dir, ((PrinevikDBWebPage)Item(site.WebSite, "Widget Guide")).getHtmlFileName())));
+				Assert.True(File.Exists(Path.Combine(dir, "xsp_styles.css")));
+			}
+			// a folder holding files is used only when the user agrees
+			File.Delete(Path.Combine(local, "xsp_styles.css"));
+			Answer(site.PublishLocally, FolderDialog(local), Message("is not empty", DialogResult.No));
+			Assert.False(File.Exists(Path.Combine(local, "xsp_styles.css")));
+		}
+
+		[Fact]
+		public void AffiliatesAndAdSenseChannelsAreAddedAndEdited()
+		{
+			ProgramRunner.RunInStartupFolder(Folder("affiliates"), AffiliatesInside);
+		}
+
+		static void AffiliatesInside()
+		{
+			Host host = new Host();
+			Answer(delegate { new frmAffiliateList().ShowDialog(host); }, delegate(Form f)
+			{
+				Click("cmdAdd")(f);
+				Field<ListView>(f, "lstAffiliates").Items[0].Selected = true;
+				Click("cmdEdit")(f);
+				Click("cmdOk")(f);
+			}, Fill("cmdOk", "txtName", "Widget Shop", "txtLinkUrl", "shop.example/?ref=1", "txtUsername", "me"),
+				Fill("cmdOk", "txtName", "Widget Store"));
+			PrinevikDBAffiliate aff = (PrinevikDBAffiliate)PrinevikDBAffiliate.Affiliates[0];
+			Assert.Equal("Widget Store", aff.Name);
+			Assert.Equal("http://shop.example/?ref=1", aff.getFullyQualifiedUrl());
+			Assert.False(aff.needsSaving());
+
+			PrinevikDBAdSenseAccount account = new PrinevikDBAdSenseAccount();
+			account.assignKeyTable();
+			account.AccountName = "Main";
+			account.save();
+			PrinevikDBAdSenseAccount.addAdSenseAccount(account);
+			Answer(delegate { frmAdSenseChannelList.displayAdSenseChannels(host, account); }, delegate(Form f)
+			{
+				Click("cmdAdd")(f);
+				Click("cmdAdd")(f);
+				Field<ListView>(f, "lstAdSenseChannels").Items[0].Selected = true;
+				Click("cmdEdit")(f);
+				Click("cmdOk")(f);
+			}, Fill("cmdOk", "txtName", "Blog", "txtCode", "111", "chkDefault", true),
+				Fill("cmdOk", "txtName", "Shop", "txtCode", "222", "chkDefault", true),
+				Fill("cmdOk", "txtCode", "333"));
+			Assert.Equal(2, account.AdSenseChannels.Count);
+			PrinevikDBAdSenseChannel blog = (PrinevikDBAdSenseChannel)account.AdSenseChannels[0];
+			Assert.Equal("333", blog.ChannelCode);
+			// one default channel: the one made default last
+			Assert.False(blog.IsDefaultChannel);
+			Assert.Equal("Shop", account.DefaultChannel.ChannelName);
+		}
+
+		[Fact]
+		public void BackupItsSettingsAndARestoreHandedToTheRestoreTool()
+		{
+			string dir = Folder("backup");
+			ProgramRunner.CopyProgram("Prinevik.XSiteRestore.exe", dir);
+			// the default backup folder is under My Documents, that is $HOME: the test's folder
+			string home = Environment.GetEnvironmentVariable("HOME");
+			Environment.SetEnvironmentVariable("HOME", dir);
+			try { ProgramRunner.RunInStartupFolder(dir, BackupInside); }
+			finally { Environment.SetEnvironmentVariable("HOME", home); }
+			string moved = Path.Combine(dir, "moved");
+			Assert.Single(Directory.GetDirectories(moved, "XSiteBackup_*"));
+			// the restore tool, started as the program closed, put the data aside and the backup in
+			for (int i = 0; i < 100 && !File.Exists(Path.Combine(dir, "DataBeforeRestore", "notes.txt")); i++)
+				System.Threading.Thread.Sleep(200);
+			Assert.Equal("after", File.ReadAllText(Path.Combine(dir, "DataBeforeRestore", "notes.txt")));
+			Assert.Equal("before", File.ReadAllText(Path.Combine(dir, "Data", "notes.txt")));
+		}
+
+		static void BackupInside()
+		{
+			Host host = new Host();
+			File.WriteAllText(PrinevikData.the.DataFolder + "notes.txt", "before");
+			frmBackup form = new frmBackup();
+			string moved = Path.Combine(Application.StartupPath, "moved");
+			Answer(delegate { form.ShowDialog(host); }, delegate(Form f)
+			{
+				Click("cmdBackup")(f);
+				File.WriteAllText(PrinevikData.the.DataFolder + "notes.txt", "after");
+				Click("cmdSettings")(f);
+				Field<ListView>(f, "lstBackups").Items[0].Selected = true;
+				Click("cmdRestore")(f);
+			}, Message("This will create a backup", DialogResult.Yes), Message("Backup Complete", DialogResult.OK),
+				Fill("cmdOK", "txtBackupPath", moved), Message("Backups copied to " + moved, DialogResult.OK),
+				Message("restore the data files", DialogResult.OK));
+			// Restore registered frmBackup.DoRestore on ApplicationExit, which frmMain's Application.Run
+			// raises as the program ends; without that loop here, the handler is called as it would be.
+			typeof(frmBackup).GetMethod("DoRestore", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { null, EventArgs.Empty });
+		}
+
 		/// <summary>The file's text once it holds the given text (the preview is written by a worker).</summary>
 		internal static string WaitFor(string file, string text)
 		{
