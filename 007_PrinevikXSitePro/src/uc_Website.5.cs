@@ -400,6 +400,7 @@ namespace Prinevik.XSitePro
                 ctxIncOnPageFooter.Checked = cnb.ShowOnPageFooter;
                 ctxIncOnSitemap.Checked = cnb.ShowOnSiteMap;
                 ctxPublish.Checked = cnb.Finished;
+                ctxIgnorePageLayout.Checked = cnb is PrinevikDBWebPage && !((PrinevikDBWebPage)cnb).UseTemplate;
                 if (cnb is PrinevikDBWebPage) {
                     ctxAddSubPage.Enabled = true;
                     ctxMultiPageCreator.Enabled = true;
@@ -494,7 +495,7 @@ namespace Prinevik.XSitePro
         private void ctxIgnorePageLayout_Click(object sender, EventArgs e)  {
             try {
                 PrinevikDBWebPage p = (PrinevikDBWebPage)getSelectedPage();
-                p.ShowOnSiteMap = !p.ShowOnSiteMap;
+                p.UseTemplate = !p.UseTemplate;
                 uc_WebPage1.ReloadData();
                 updateWebPageListX(p, false);
             } catch (Exception) { }
@@ -630,7 +631,7 @@ namespace Prinevik.XSitePro
         }
 
         private void ctxAddExtLink_Click(object sender, EventArgs e) {
-            uc_PageAdding1_AddExternalLink_Clicked(sender, e);
+            uc_PageAdding1_AddExternalLink_Clicked(sender, e, false);
         }
 
         private void uc_PageAdding1_MPCW_Clicked(object sender, EventArgs e) {

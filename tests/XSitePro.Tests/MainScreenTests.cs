@@ -700,6 +700,70 @@ namespace XSitePro.Tests
 			typeof(frmBackup).GetMethod("DoRestore", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { null, EventArgs.Empty });
 		}
 
+		[Fact]
+		public void PageTreeMenusAndDialogsKeepTheirRules()
+		{
+			ProgramRunner.RunInStartupFolder(Folder("rules"), RulesInside);
+		}
+
+		static void RulesInside()
+		{
+			Host host = new Host();
+			uc_Website site = WidgetSite(host);
+			PrinevikDBWebSite ws = site.WebSite;
+			PrinevikDBWebPage home = (PrinevikDBWebPage)Item(ws, "Home"), guide = (PrinevikDBWebPage)Item(ws, "Widget Guide");
+			// Add Sub-Page > External Link makes a child, Ignore Page Layout toggles the layout only
+			site.updateWebPageListX(home, true);
+			Answer(delegate { Call(site, "ctxAddExtLink_Click", null, EventArgs.Empty); }, Type("textBox1", "Partner", "cmdOk"));
+			Assert.Same(home, Item(ws, "Partner").WebPage_Parent);
+			site.updateWebPageListX(guide, true);
+			bool onSiteMap = guide.ShowOnSiteMap;
+			Call(site, "ctxIgnorePageLayout_Click", null, EventArgs.Empty);
+			Assert.False(guide.UseTemplate);
+			Assert.Equal(onSiteMap, guide.ShowOnSiteMap);
+
+			// Delete All Subpages asks, then removes the sub-pages and theirs; a redirect to one goes to the page
+			site.updateWebPageListX(home, true);
+			Answer(delegate { Call(site, "ctxAddBlank_Click", null, EventArgs.Empty); }, Type("textBox1", "Child", "cmdOk"));
+			PrinevikDBWebPage child = (PrinevikDBWebPage)Item(ws, "Child");
+			site.updateWebPageListX(child, true);
+			Answer(delegate { Call(site, "ctxAddBlank_Click", null, EventArgs.Empty); }, Type("textBox1", "Grandchild", "cmdOk"));
+			PrinevikDBRedirectPage rp = new PrinevikDBRedirectPage();
+			rp.WebSite = ws;
+			rp.PageName = "old";
+			rp.WebPage_Target = (PrinevikDBWebPage)Item(ws, "Grandchild");
+			ws.addRedirectpage(rp);
+			site.updateWebPageListX(home, true);
+			Answer(delegate { Call(site, "ctxDeleteAllSubpages_Click", null, EventArgs.Empty); }, Message("Delete all the sub-pages of 'Home'", DialogResult.No));
+			Assert.NotNull(Item(ws, "Grandchild"));
+			Answer(delegate { Call(site, "ctxDeleteAllSubpages_Click", null, EventArgs.Empty); }, Message("Delete all the sub-pages", DialogResult.Yes));
+			Assert.Null(Item(ws, "Child"));
+			Assert.Null(Item(ws, "Grandchild"));
+			Assert.Null(Item(ws, "Partner"));
+			Assert.Same(home, rp.WebPage_Target);
+			Assert.NotNull(Item(ws, "Widget Guide"));
+
+			// File Naming refuses a character files cannot hold, and renames the links to renamed pages
+			Edit(site, home, "widget", "<a href=\"" + guide.getHtmlFileName() + "\">Guide</a>");
+			Assert.Equal("Widget_Guide.html", guide.getHtmlFileName());
+			Field<TabControl>(site, "tabControl1").SelectedIndex = 3;
+			Tile(site, "FileNaming", delegate(Form f)
+			{
+				Fill("cmdOk", "txtSpaceCharacter", "/")(f);
+				Fill("cmdOk", "txtSpaceCharacter", "-", "txtExtension", ".htm")(f);
+			}, Message("cannot be used in a file name", DialogResult.OK));
+			Assert.Equal("Widget-Guide.htm", guide.getHtmlFileName());
+			Assert.Equal("<a href=\"Widget-Guide.htm\">Guide</a>", home.BodyHtml);
+
+			// the multi-page wizard makes no second page of a title and says so when nothing is left
+			Field<TabControl>(site, "tabControl1").SelectedIndex = 2;
+			AddFromMenu(site, 7, Fill("cmdOk", "txtKeywords", "Widget Guide, Widget Care"));
+			Assert.Equal(3, ws.WebPages.Count);
+			AddFromMenu(site, 7, delegate(Form f) { Fill("cmdOk", "txtKeywords", "Widget Care")(f); Click("cmdCancel")(f); },
+				Message("not already page titles", DialogResult.OK));
+			Assert.Equal(3, ws.WebPages.Count);
+		}
+
 		/// <summary>The file's text once it holds the given text (the preview is written by a worker).</summary>
 		internal static string WaitFor(string file, string text)
 		{
