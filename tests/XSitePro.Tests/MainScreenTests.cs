@@ -435,6 +435,8 @@ namespace XSitePro.Tests
 			Tile(site, "FileNaming", Fill("cmdOk", "txtExtension", "htm", "chkLowerCase", true));
 			Tile(site, "PageNaming", delegate(Form f) { Field<RadioButton>(f, "rdoWebSiteTitleInPageTitleEnd").Checked = true; Fill("button1", "txtSeparator", " - ")(f); });
 			Tile(site, "BreadCrumbs", Fill("cmdOk", "chkTop", true, "txtTextBefore", "You are here:"));
+			// the dialog's preview (the site's preview page) shows the trail
+			WaitFor(PrinevikData.the.PreviewFolder + ws.KeyTable + "_style.html", "You are here:");
 			Tile(site, "Navigation", Fill("cmdOk", "chkNavBarBold", true));
 			Tile(site, "Scripts", Fill("cmdOk", "txtExtraHeaderData", "<meta name=\"x-test\" content=\"1\">"));
 			Tile(site, "Contact", Fill("cmdOk", "chkIncludeContactDetailsLeft", true, "txtContactDetailsFilename", "contact.htm"));
