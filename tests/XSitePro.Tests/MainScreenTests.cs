@@ -723,6 +723,17 @@ namespace XSitePro.Tests
 			Call(site, "ctxIgnorePageLayout_Click", null, EventArgs.Empty);
 			Assert.False(guide.UseTemplate);
 			Assert.Equal(onSiteMap, guide.ShowOnSiteMap);
+			// a setting ticked on the INFO tab reaches the page through the data-change worker
+			object editor = Field<object>(site, "uc_WebPage1");
+			Field<TabControl>(editor, "tabControl1").SelectedIndex = 0;
+			bool onMenu = guide.ShowOnMenu;
+			Field<CheckBox>(editor, "chkIncludeOnLeftMenu").Checked = !onMenu;
+			for (int i = 0; i < 60 && guide.ShowOnMenu == onMenu; i++)
+			{
+				System.Threading.Thread.Sleep(50);
+				Application.DoEvents();
+			}
+			Assert.Equal(!onMenu, guide.ShowOnMenu);
 
 			// Delete All Subpages asks, then removes the sub-pages and theirs; a redirect to one goes to the page
 			site.updateWebPageListX(home, true);
