@@ -457,7 +457,18 @@ namespace XSitePro.Tests
 				Click("cmdPagePriorities")(f);
 				Click("cmdOk")(f);
 			}, delegate(Form f) { Click("cmdSetAllDaily")(f); Click("cmdOk")(f); },
-				delegate(Form f) { Click("cmdResetToMedium")(f); Click("cmdOk")(f); });
+				delegate(Form f)
+				{
+					Click("cmdResetToMedium")(f);
+					// each page's row: About Us high, Home left out
+					foreach (Control row in Field<Panel>(f, "panel8").Controls)
+					{
+						if (row.GetType().Name != "PagePanel") continue;
+						string choice = Field<PrinevikDBWebPage>(row, "wp") == about ? "chkGoogleHigh" : "chkGoogleExclude";
+						Field<RadioButton>(row, choice).Checked = true;
+					}
+					Click("cmdOk")(f);
+				});
 			Tile(site, "RobotsTxt", delegate(Form f)
 			{
 				CheckedListBox pages = Field<CheckedListBox>(f, "lstDisallow");
@@ -483,7 +494,9 @@ namespace XSitePro.Tests
 			Assert.Contains("Disallow: about_us.htm", File.ReadAllText(dir + "robots.txt"));
 			string sitemap = File.ReadAllText(dir + ws.PublishingDetail.CreateGoogleSiteMapFileName);
 			Assert.Contains("<changefreq>daily</changefreq>", sitemap);
-			Assert.Contains("about_us.htm", sitemap);
+			Assert.Contains("about_us.htm</loc>", sitemap);
+			Assert.Contains("<priority>0.7</priority>", sitemap);
+			Assert.DoesNotContain("home.htm", sitemap);
 			Assert.True(File.Exists(dir + ws.SiteMapPageFileName));
 			Assert.True(File.Exists(dir + ws.PrivacyPageFileName));
 		}
