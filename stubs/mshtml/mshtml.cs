@@ -1,7 +1,9 @@
 // Stand-in for Internet Explorer's DOM interop library (Microsoft.mshtml), with only the members the
 // program calls. A document is parsed and kept by HtmlAgilityPack. Nothing is rendered and no script
-// is run: parentWindow.execScript only keeps the scripts it is handed (Scripts). A frame named
-// "pinEdit" in a page is reached late-bound as document.pinEdit.document, a blank document of its own.
+// engine runs: parentWindow.execScript keeps the scripts it is handed (Scripts), and carries out only
+// the editor page's content functions (editLoad, editWrite, editGet*: see editor/pinEdit.html) on the
+// frame they work on. A frame named "pinEdit" in a page is reached late-bound as
+// document.pinEdit.document, a document of its own.
 using System;
 using System.Collections;
 using System.Text;
@@ -97,6 +99,7 @@ namespace mshtml
 		private HTMLWindow2Class window;
 		private HTMLSelectionObjectClass sel;
 		private HTMLWindow2Class frame;
+		private bool isEditorFrame;
 
 		public HTMLDocumentClass()
 		{
@@ -117,11 +120,23 @@ namespace mshtml
 			string html = written.ToString();
 			written.Length = 0;
 			doc = new HtmlDocument();
+			// The editor's frame gives tag names back as they were written, as the editor expects
+			// of its marker SPANs; the program's <<TOKEN>> markers are elements the browser does not
+			// know, which it keeps empty.
+			doc.OptionOutputOriginalCase = isEditorFrame;
+			if (isEditorFrame)
+				KeepTokensEmpty(html);
 			doc.LoadHtml(html);
 			if (doc.DocumentNode.SelectSingleNode("//body") == null)
 				doc.LoadHtml("<html><head><title></title></head><body>" + html + "</body></html>");
 			sel.empty();
 			frame = null;
+		}
+
+		internal static void KeepTokensEmpty(string html)
+		{
+			foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(html, "<<([A-Z0-9_]+)>>"))
+				HtmlNode.ElementsFlags[m.Groups[1].Value.ToLower()] = HtmlElementFlag.Empty;
 		}
 
 		public IHTMLElement body
@@ -181,7 +196,12 @@ namespace mshtml
 			get
 			{
 				if (frame == null && doc.DocumentNode.SelectSingleNode("//*[@id='pinEdit' or @name='pinEdit']") != null)
-					frame = new HTMLDocumentClass().window;
+				{
+					HTMLDocumentClass ed = new HTMLDocumentClass();
+					ed.isEditorFrame = true;
+					ed.close();
+					frame = ed.window;
+				}
 				return frame;
 			}
 		}
@@ -206,6 +226,26 @@ namespace mshtml
 		public object execScript(string code, string language)
 		{
 			Scripts.Add(code);
+			HTMLWindow2Class frame = (HTMLWindow2Class)owner.pinEdit;
+			HTMLGenericElementClass data = (HTMLGenericElementClass)owner.getElementById("__editData");
+			if (frame == null || data == null)
+				return null;
+			HTMLDocumentClass ed = frame.owner;
+			const string load = "editLoad('file://";
+			const string get = "document.getElementById('__editData').value = ";
+			if (code.StartsWith(load) && code.EndsWith("')"))
+			{
+				ed.write(System.IO.File.ReadAllText(code.Substring(load.Length, code.Length - load.Length - 2).Replace("\\'", "'")));
+				ed.close();
+			}
+			else if (code == "editWrite(document.getElementById('__editData').value)")
+				ed.body.innerHTML = data.value;
+			else if (code == get + "editGetBodyHtml()")
+				data.value = ed.body.innerHTML;
+			else if (code == get + "editGetHtml()" || code == get + "editGetXHtml()")
+				data.value = ed.doc.DocumentNode.SelectSingleNode("//html").OuterHtml;
+			else if (code == get + "editGetText()")
+				data.value = System.Net.WebUtility.HtmlDecode(((HTMLGenericElementClass)ed.body).node.InnerText);
 			return null;
 		}
 	}
@@ -222,7 +262,17 @@ namespace mshtml
 		public string innerHTML
 		{
 			get { return node.InnerHtml; }
-			set { node.InnerHtml = value; }
+			set
+			{
+				// Parsed as the element's own document parses (tag case and tokens in the editor's frame).
+				HtmlDocument d = new HtmlDocument();
+				d.OptionOutputOriginalCase = node.OwnerDocument.OptionOutputOriginalCase;
+				if (d.OptionOutputOriginalCase)
+					HTMLDocumentClass.KeepTokensEmpty(value);
+				d.LoadHtml(value);
+				node.RemoveAllChildren();
+				node.AppendChildren(d.DocumentNode.ChildNodes);
+			}
 		}
 
 		public string outerHTML

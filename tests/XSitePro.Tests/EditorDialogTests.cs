@@ -373,9 +373,6 @@ namespace XSitePro.Tests
 			System.Windows.Forms.Timer t = Answer(delegate(Form f)
 			{
 				WaitForEditFile();
-				string file = File.ReadAllText(PrinevikData.the.PreviewFolder + "_edit.html");
-				int body = file.IndexOf('>', file.IndexOf("<body")) + 1;
-				((frmPinEdit)f).PinEdit.Text = file.Substring(body, file.IndexOf("</body>") - body);
 				Click(f, "cmdOK");
 			});
 			string result = frmPinEdit.editText(null, host, Body, "Body", "", "White", "Verdana", "Black", "12px", "5", "400", "600", "", PINEDIT_INCLUDE_MENU.NONE, true);
@@ -395,9 +392,7 @@ namespace XSitePro.Tests
 
 			// uc_PinEdit2: the body in the document with its markers as place marks; read back as markers.
 			uc_PinEdit2 editor = PageEditor(host, Body);
-			Assert.Contains("<p>Welcome</p><span id=xsp_pb", EditedBody(editor.PinEdit));
-			// The page gives the body back as Internet Explorer writes its place marks, in capitals.
-			editor.PinEdit.Text = EditedBody(editor.PinEdit).Replace("<span", "<SPAN").Replace("</span>", "</SPAN>");
+			Assert.Contains("<p>Welcome</p><SPAN id=xsp_pb", EditedBody(editor.PinEdit));
 			Assert.Equal(Body, editor.HtmlText);
 
 			// uc_pinEditWithTabs: the Source tab's edit is what it gives back.
@@ -493,8 +488,6 @@ namespace XSitePro.Tests
 		{
 			SiteHost host = NewSite();
 			uc_PinEdit2 editor = PageEditor(host, "<p>This is a tset of the shop.</p>");
-			// The page gives its text to the host through the editor's Text.
-			editor.PinEdit.Text = "This is a tset of the shop.";
 			Call(editor, "pinEdit_ButtonClick", "DO_SPELL_CHECK");
 			Form dialog = null;
 			WaitFor(delegate { dialog = Application.OpenForms["RapidSpellDialog"]; return dialog != null && dialog.Visible; });

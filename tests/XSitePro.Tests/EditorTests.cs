@@ -51,13 +51,17 @@ namespace XSitePro.Tests
 			WaitFor(delegate { return ready; });
 			Assert.True(ready);
 
+			// Each text mode gives back what the editor page gives for the body set into it.
 			string html = "<p>It's <b>bold</b> &amp; \"quoted\"</p>";
-			foreach (pinEditWinFormControl.enTextMode mode in Enum.GetValues(typeof(pinEditWinFormControl.enTextMode)))
-			{
-				pinEdit.TextMode = mode;
-				pinEdit.Text = html;
-				Assert.Equal(html, pinEdit.Text);
-			}
+			pinEdit.TextMode = pinEditWinFormControl.enTextMode.HTMLBody;
+			pinEdit.Text = html;
+			Assert.Equal(html, pinEdit.Text);
+			pinEdit.TextMode = pinEditWinFormControl.enTextMode.HTML;
+			Assert.Contains("<body>" + html + "</body>", pinEdit.Text);
+			pinEdit.TextMode = pinEditWinFormControl.enTextMode.XHTML;
+			Assert.Contains("<body>" + html + "</body>", pinEdit.Text);
+			pinEdit.TextMode = pinEditWinFormControl.enTextMode.Text;
+			Assert.Equal("It's bold & \"quoted\"", pinEdit.Text);
 
 			mshtml.HTMLWindow2Class page = (mshtml.HTMLWindow2Class)((mshtml.DispHTMLDocument)LoadedBrowser(pinEdit).Document).parentWindow;
 			pinEdit.InsertHtml("<a href='x.html'>It's\r\nhere</a>");

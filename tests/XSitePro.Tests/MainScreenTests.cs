@@ -716,6 +716,41 @@ namespace XSitePro.Tests
 		}
 
 		[Fact]
+		public void PageEditorKeepsTheBodyAcrossItsTabs()
+		{
+			ProgramRunner.RunInStartupFolder(Folder("tabs"), TabsInside);
+		}
+
+		static void TabsInside()
+		{
+			Host host = new Host();
+			uc_Website site = OpenSite(host, "Keep");
+			Field<TabControl>(site, "tabControl1").SelectedIndex = 2;
+			Application.DoEvents();
+			PrinevikDBWebPage wp = new PrinevikDBWebPage();
+			wp.assignKeyTable();
+			wp.setDefaults(site.WebSite);
+			wp.Title = "Home";
+			wp.BodyHtml = "<p>Keep me</p><<PAGE_BREAK>><p>and me</p>";
+			site.WebSite.addWebpage(wp);
+			wp.save();
+			site.updateWebPageListX(wp, true);
+			// DESIGN, then the window resized: the editor loads its page and the body.
+			TabControl tabs = Field<TabControl>(Field<object>(site, "uc_WebPage1"), "tabControl1");
+			tabs.SelectedIndex = 1;
+			Application.DoEvents();
+			host.Width += 10;
+			for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+			// SOURCE, SEO, DESIGN and INFO: each tab reads the body from the one before.
+			foreach (int tab in new int[] { 2, 3, 1, 0 })
+			{
+				tabs.SelectedIndex = tab;
+				Application.DoEvents();
+				Assert.Equal("<p>Keep me</p><<PAGE_BREAK>><p>and me</p>", wp.BodyHtml);
+			}
+		}
+
+		[Fact]
 		public void PageTreeMenusAndDialogsKeepTheirRules()
 		{
 			ProgramRunner.RunInStartupFolder(Folder("rules"), RulesInside);
