@@ -1054,8 +1054,8 @@ namespace Solberix.Components.Desktop.pinEdit
 			// print-preview and is kept out of view.
 			BrowserPreview.Top = checked(Height + 4);
 			
-			// Navigation happens in the first Resize after Load. m_bEditorFound then stops later
-			// resizes from reloading the page and discarding its content.
+			// Navigation happens at Load or in the first Resize after it. m_bEditorFound then stops
+			// later resizes from reloading the page and discarding its content.
 			if (m_bLoadDone & !m_bEditorFound)
 			{
 				if (Design == enStyle.Style1)
@@ -1143,6 +1143,8 @@ namespace Solberix.Components.Desktop.pinEdit
 			browser.Top = 0;
 
             m_bLoadDone = true;
+            // A control that already has its size (Mono raises no Resize after Load) navigates now.
+            pinEditControl_Resize(this, System.EventArgs.Empty);
         }
 		
 		/// <summary>

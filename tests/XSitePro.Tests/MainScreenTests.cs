@@ -735,11 +735,9 @@ namespace XSitePro.Tests
 			site.WebSite.addWebpage(wp);
 			wp.save();
 			site.updateWebPageListX(wp, true);
-			// DESIGN, then the window resized: the editor loads its page and the body.
+			// DESIGN: the editor loads its page and the body.
 			TabControl tabs = Field<TabControl>(Field<object>(site, "uc_WebPage1"), "tabControl1");
 			tabs.SelectedIndex = 1;
-			Application.DoEvents();
-			host.Width += 10;
 			for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
 			// SOURCE, SEO, DESIGN and INFO: each tab reads the body from the one before.
 			foreach (int tab in new int[] { 2, 3, 1, 0 })
