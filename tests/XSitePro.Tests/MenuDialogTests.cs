@@ -46,7 +46,7 @@ namespace XSitePro.Tests
 			Run("menu-adsense", AdSenseInside);
 		}
 
-		public static void AdSenseInside()
+		static void AdSenseInside()
 		{
 			ShowList(new frmAdSenseAccountList(), new Dialogs()
 				.On("frmAdSenseAccountList", f => Dialogs.Click(f, "cmdAdd"))
@@ -86,7 +86,7 @@ namespace XSitePro.Tests
 			Run("menu-snippets", SnippetsInside);
 		}
 
-		public static void SnippetsInside()
+		static void SnippetsInside()
 		{
 			ShowList(new frmCodeLibraryList(), new Dialogs()
 				.On("frmCodeLibraryList", f => Dialogs.Click(f, "cmdAdd"))
@@ -115,7 +115,7 @@ namespace XSitePro.Tests
 			Run("menu-spelling", SpellingInside);
 		}
 
-		public static void SpellingInside()
+		static void SpellingInside()
 		{
 			Assert.Equal(EnumSpellCheckerDictionary.Combined, PrinevikData.the.SpellCheckerDictionary);
 			new Dialogs()
@@ -132,7 +132,7 @@ namespace XSitePro.Tests
 			Run("menu-template", TemplateInside);
 		}
 
-		public static void TemplateInside()
+		static void TemplateInside()
 		{
 			PrinevikDBProject p = new PrinevikDBProject();
 			p.setDefaults();
@@ -187,7 +187,7 @@ namespace XSitePro.Tests
 			Run("menu-about", AboutInside);
 		}
 
-		public static void AboutInside()
+		static void AboutInside()
 		{
 			string shown = null;
 			new Dialogs()

@@ -197,7 +197,7 @@ namespace XSitePro.Tests
 			WithFtpServer("publish-site", PublishTheActiveWebsiteInside);
 		}
 
-		public static void PublishTheActiveWebsiteInside()
+		static void PublishTheActiveWebsiteInside()
 		{
 			string[] ftp = Ftp();
 			PrinevikDBWebSite ws = NewSite(NewProject("Shop"), "Roses", ftp[0], "pw", "www");
@@ -228,7 +228,7 @@ namespace XSitePro.Tests
 			WithFtpServer("publish-project", PublishAProjectInside);
 		}
 
-		public static void PublishAProjectInside()
+		static void PublishAProjectInside()
 		{
 			string[] ftp = Ftp();
 			PrinevikDBProject p = NewProject("Shops");
@@ -253,7 +253,7 @@ namespace XSitePro.Tests
 			WithFtpServer("publish-wrong", AWrongPasswordInside);
 		}
 
-		public static void AWrongPasswordInside()
+		static void AWrongPasswordInside()
 		{
 			string[] ftp = Ftp();
 			PrinevikDBWebSite ws = NewSite(NewProject("Shop"), "Roses", ftp[0], "wrong", "www");

@@ -41,13 +41,13 @@ namespace XSitePro.Tests
 		}
 
 		/// <summary>A database of version 29, before the spell checker's setting was added.</summary>
-		public static void MakeDatabaseOlder()
+		static void MakeDatabaseOlder()
 		{
 			PrinevikServerSql.the.executeNonQuery("ALTER TABLE Settings DROP COLUMN SpellCheckerLanguage");
 			PrinevikData.the.DatabaseVersion = 29;
 		}
 
-		public static void DatabaseIsCurrent()
+		static void DatabaseIsCurrent()
 		{
 			Assert.Equal(31, PrinevikData.the.DatabaseVersion);
 			Assert.Equal(3, PrinevikServerSql.the.selectLong("SELECT SpellCheckerLanguage FROM Settings"));

@@ -145,7 +145,7 @@ namespace XSitePro.Tests
 			Run("util-generate", GenerateWebsiteInside);
 		}
 
-		public static void GenerateWebsiteInside()
+		static void GenerateWebsiteInside()
 		{
 			PrinevikDBWebSite ws = MakeSite();
 			Directory.CreateDirectory(ws.DataDir);
@@ -189,7 +189,7 @@ namespace XSitePro.Tests
 			Run("util-seo", SeoAnalysisInside);
 		}
 
-		public static void SeoAnalysisInside()
+		static void SeoAnalysisInside()
 		{
 			PrinevikDBWebSite ws = MakeSite();
 			File.WriteAllText(PrinevikData.the.IgnoredWordsFilePath, "// common words\nneed\n");
@@ -224,7 +224,7 @@ namespace XSitePro.Tests
 			Run("util-reports", ReportsInside);
 		}
 
-		public static void ReportsInside()
+		static void ReportsInside()
 		{
 			PrinevikDBWebSite ws = MakeSite();
 			PreviewBuilder builder = new PreviewBuilder();
@@ -282,7 +282,7 @@ namespace XSitePro.Tests
 			Run("util-import", ImportInside);
 		}
 
-		public static void ImportInside()
+		static void ImportInside()
 		{
 			PrinevikDBWebSite ws = MakeSite();
 			string dir = Path.Combine(Application.StartupPath, "import");
@@ -324,7 +324,7 @@ namespace XSitePro.Tests
 			Run("util-dbupdate", DatabaseUpdateInside);
 		}
 
-		public static void DatabaseUpdateInside()
+		static void DatabaseUpdateInside()
 		{
 			PrinevikServerSql.the.executeNonQuery("ALTER TABLE WebSite DROP COLUMN BottomScript");
 			PrinevikServerSql.the.executeNonQuery("ALTER TABLE Settings DROP COLUMN SpellCheckerLanguage");
@@ -346,7 +346,7 @@ namespace XSitePro.Tests
 			Run("util-tokens", TokensInside);
 		}
 
-		public static void TokensInside()
+		static void TokensInside()
 		{
 			PrinevikDBWebSite ws = MakeSite();
 			PrinevikDBWebPage home = Page(ws, "Welcome");
@@ -438,7 +438,7 @@ namespace XSitePro.Tests
 			Run("util-ftp", PublishByFtpInside);
 		}
 
-		public static void PublishByFtpInside()
+		static void PublishByFtpInside()
 		{
 			string root = Path.Combine(Application.StartupPath, "ftproot");
 			Directory.CreateDirectory(root);
