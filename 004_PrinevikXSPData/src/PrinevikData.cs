@@ -287,7 +287,7 @@ namespace Prinevik.XSPData
 				try
 				{
 					RegistryKey rk = Registry.LocalMachine;
-					RegistryKey sk1 = rk.OpenSubKey("Software\\Selrelio Ltd\\" + AppName, true);
+					RegistryKey sk1 = rk.CreateSubKey("Software\\Selrelio Ltd\\" + AppName);
 					sk1.SetValue("BackupPath", value);
 				}
 				catch (Exception)

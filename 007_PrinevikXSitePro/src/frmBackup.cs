@@ -361,8 +361,16 @@ namespace Prinevik.XSitePro
 				// instance is left by then.
 				Application.ApplicationExit +=new EventHandler(frmBackup.DoRestore);
 				Close();
-				Application.Exit();
+				// Exit is called once the main window's loop is idle again: under Mono an Exit made
+				// inside this dialog's modal loop neither ends the application nor raises ApplicationExit.
+				Application.Idle += new EventHandler(frmBackup.ExitWhenIdle);
 			}
+		}
+
+		static void ExitWhenIdle(object sender, System.EventArgs e)
+		{
+			Application.Idle -= new EventHandler(frmBackup.ExitWhenIdle);
+			Application.Exit();
 		}
 		/// <summary>
 		/// Set by cmdRestore_Click and read by DoRestore. Shared by all instances, so the last

@@ -680,39 +680,61 @@ namespace XSitePro.Tests
 		{
 			string dir = Folder("backup");
 			ProgramRunner.CopyProgram("Prinevik.XSiteRestore.exe", dir);
-			// the default backup folder is under My Documents, that is $HOME: the test's folder
+			// the default backup folder is under My Documents, that is $HOME: the test's folder;
+			// the backup folder setting goes to a registry of the test's own
 			string home = Environment.GetEnvironmentVariable("HOME");
 			Environment.SetEnvironmentVariable("HOME", dir);
+			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(dir, "registry"));
 			try { ProgramRunner.RunInStartupFolder(dir, BackupInside); }
-			finally { Environment.SetEnvironmentVariable("HOME", home); }
-			string moved = Path.Combine(dir, "moved");
-			Assert.Single(Directory.GetDirectories(moved, "XSiteBackup_*"));
-			// the restore tool, started as the program closed, put the data aside and the backup in
+			finally
+			{
+				Environment.SetEnvironmentVariable("HOME", home);
+				Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", null);
+			}
+			// the backup made after the settings' OK landed in the folder chosen
+			string backup = Assert.Single(Directory.GetDirectories(Path.Combine(dir, "moved"), "XSiteBackup_*"));
+			Assert.Equal("before", File.ReadAllText(Path.Combine(backup, "notes.txt")));
+			// the restore tool, started as the program ended, put the data aside and the backup in
 			for (int i = 0; i < 100 && !File.Exists(Path.Combine(dir, "DataBeforeRestore", "notes.txt")); i++)
 				System.Threading.Thread.Sleep(200);
 			Assert.Equal("after", File.ReadAllText(Path.Combine(dir, "DataBeforeRestore", "notes.txt")));
 			Assert.Equal("before", File.ReadAllText(Path.Combine(dir, "Data", "notes.txt")));
 		}
 
+		/// <summary>A main window under Application.Run opens Backup as frmMain.mnuBackup_Click does.</summary>
 		static void BackupInside()
 		{
 			Host host = new Host();
 			File.WriteAllText(PrinevikData.the.DataFolder + "notes.txt", "before");
-			frmBackup form = new frmBackup();
 			string moved = Path.Combine(Application.StartupPath, "moved");
-			Answer(delegate { form.ShowDialog(host); }, delegate(Form f)
+			Exception failure = null;
+			host.BeginInvoke((MethodInvoker)delegate
 			{
-				Click("cmdBackup")(f);
-				File.WriteAllText(PrinevikData.the.DataFolder + "notes.txt", "after");
-				Click("cmdSettings")(f);
-				Field<ListView>(f, "lstBackups").Items[0].Selected = true;
-				Click("cmdRestore")(f);
-			}, Message("This will create a backup", DialogResult.Yes), Message("Backup Complete", DialogResult.OK),
-				Fill("cmdOK", "txtBackupPath", moved), Message("Backups copied to " + moved, DialogResult.OK),
-				Message("restore the data files", DialogResult.OK));
-			// Restore registered frmBackup.DoRestore on ApplicationExit, which frmMain's Application.Run
-			// raises as the program ends; without that loop here, the handler is called as it would be.
-			typeof(frmBackup).GetMethod("DoRestore", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { null, EventArgs.Empty });
+				try
+				{
+					Answer(delegate { frmBackup form = new frmBackup(); form.ShowDialog(); form.Dispose(); }, delegate(Form f)
+					{
+						Click("cmdBackup")(f);
+						Click("cmdSettings")(f);
+						Assert.Equal(moved, PrinevikData.the.BackupPath);
+						// the backup copied there is deleted, so the next one (the same minute) can take its name
+						Field<ListView>(f, "lstBackups").Items[0].Selected = true;
+						Click("cmdDelete")(f);
+						Click("cmdBackup")(f);
+						File.WriteAllText(PrinevikData.the.DataFolder + "notes.txt", "after");
+						Field<ListView>(f, "lstBackups").Items[0].Selected = true;
+						Click("cmdRestore")(f);
+					}, Message("This will create a backup", DialogResult.Yes), Message("Backup Complete", DialogResult.OK),
+						Fill("cmdOK", "txtBackupPath", moved), Message("Backups copied to " + moved, DialogResult.OK),
+						Message("Are you sure you want to delete the backup", DialogResult.Yes),
+						Message("This will create a backup in " + moved, DialogResult.Yes), Message("Backup Complete", DialogResult.OK),
+						Message("restore the data files", DialogResult.OK));
+				}
+				catch (Exception ex) { failure = ex; host.Close(); }
+			});
+			// Do Full Restore ends this run; its ApplicationExit hands the backup to the restore tool.
+			Application.Run(host);
+			if (failure != null) throw failure;
 		}
 
 		[Fact]
