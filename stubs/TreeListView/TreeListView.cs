@@ -1,7 +1,8 @@
 // Stand-in for the outside control System.Windows.Forms.TreeListView (a ListView showing its items
 // as an expandable tree), with only the members the program calls. Compiled into XSitePro.
 // The tree is kept in TreeListViewItem.Items; the ListView shows the items whose parents are all
-// expanded, indented by their depth. A double-click on an item with children expands or collapses it.
+// expanded as rows under its columns, indented by their depth. A double-click on an item with
+// children expands or collapses it.
 using System.Collections;
 
 namespace System.Windows.Forms
@@ -13,6 +14,7 @@ namespace System.Windows.Forms
 		public TreeListView()
 		{
 			items = new TreeListViewItemCollection(this, null);
+			View = View.Details;
 		}
 
 		public new TreeListViewItemCollection Items

@@ -275,6 +275,14 @@ namespace XSitePro.Tests
 			Answer(delegate { menu.MenuItems[entry].PerformClick(); }, steps);
 		}
 
+		/// <summary>The row the page list shows for a page.</summary>
+		static ListViewItem Row(ListView list, PrinevikINavBarItem page)
+		{
+			foreach (ListViewItem row in list.Items)
+				if (row.Tag == page) return row;
+			return null;
+		}
+
 		[Fact]
 		public void WebsiteDesignerEditsPagesAndSavesTheSite()
 		{
@@ -306,6 +314,12 @@ namespace XSitePro.Tests
 			site.updateWebPageListX(home, true);
 			Answer(delegate { Call(site, "ctxAddBlank_Click", null, EventArgs.Empty); }, Type("textBox1", "Sub", "cmdOk"));
 			Assert.Same(home, Item(ws, "Sub").WebPage_Parent);
+			// the page list shows a row under its columns for each page, a sub-page's row indented under its page
+			ListView list = Field<ListView>(site, "lstWebPages");
+			ListViewItem homeRow = Row(list, home), subRow = Row(list, Item(ws, "Sub"));
+			Assert.Equal(homeRow.Bounds.Bottom, subRow.Bounds.Top);
+			Assert.Equal(list.Columns[0].Width, homeRow.SubItems[1].Bounds.Left);
+			Assert.True(subRow.GetBounds(ItemBoundsPortion.Label).Left > homeRow.GetBounds(ItemBoundsPortion.Label).Left);
 
 			// up, make and unmake a sub-page, settings from the context menu
 			site.updateWebPageListX(guide, true);
