@@ -487,6 +487,8 @@ namespace Prinevik.XSitePro {
 			if( disposing ) {
 				if (this.components != null)
 					this.components.Dispose();
+				if (this.frm != null)
+					this.frm.Dispose();
 			}
 			base.Dispose(disposing);
 			// don't dispose this control it is a shared object

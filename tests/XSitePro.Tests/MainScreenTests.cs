@@ -382,6 +382,62 @@ namespace XSitePro.Tests
 		}
 
 		[Fact]
+		public void PageAndPopupLinkWizardsStayOpenForAMissingField()
+		{
+			ProgramRunner.RunInStartupFolder(Folder("missing"), MissingFieldInside);
+		}
+
+		static void MissingFieldInside()
+		{
+			Host host = new Host();
+			uc_Website site = OpenSite(host, "Shop");
+			PrinevikDBWebSite ws = site.WebSite;
+			Field<TabControl>(site, "tabControl1").SelectedIndex = 2;
+			Application.DoEvents();
+			AddFromMenu(site, 1, OkWithout("Please enter a name for the page", "txtPageName", "Widget", "txtProductName", "Blue Widget"));
+			AddFromMenu(site, 2, OkWithout("Please enter a name for the page", "txtPageName", "Guide", "txtTitle", "Choosing"));
+			PrinevikDBWebPage widget = Assert.IsType<PrinevikDBWebPage>(Item(ws, "Widget"));
+			Assert.Contains("Blue Widget", widget.BodyHtml);
+			Assert.Contains("Choosing", Assert.IsType<PrinevikDBWebPage>(Item(ws, "Guide")).BodyHtml);
+			// the page editor's Script Wizard > popup link, as its context menu offers it
+			site.updateWebPageListX(widget, true);
+			object editor = Field<object>(Field<object>(site, "uc_WebPage1"), "uc_PinEdit1");
+			Call(editor, "setContextMenus", "BODY:");
+			MenuItem popup = Field<MenuItem>(editor, "ctxScriptTemplates").MenuItems[2];
+			Answer(delegate { popup.PerformClick(); }, OkWithout("Please enter the link url", "txtTitle", "http://shop.example/offer.html",
+				"txtLinkText", "See offer", "numHeight", "300", "numWidth", "400"));
+			PrinevikDBScript script = (PrinevikDBScript)Assert.Single(ws.Scripts);
+			Assert.Contains("See offer", script.ScriptText);
+			Assert.Contains("http://shop.example/offer.html", script.ScriptText);
+		}
+
+		/// <summary>
+		/// Fills the pairs and clicks OK without the field; answers the message that asks for it, then
+		/// types the field into the dialog kept open and clicks OK again.
+		/// </summary>
+		static Action<Form>[] OkWithout(string message, string field, string value, params string[] pairs)
+		{
+			Form dialog = null;
+			return new Action<Form>[] {
+				delegate(Form f)
+				{
+					dialog = f;
+					for (int i = 0; i < pairs.Length; i += 2)
+						Field<Control>(f, pairs[i]).Text = pairs[i + 1];
+					Click("cmdOk")(f);
+				},
+				delegate(Form box)
+				{
+					Message(message, DialogResult.OK)(box);
+					// typed once the message is gone and the dialog has handled its OK
+					Timer again = new Timer();
+					again.Interval = 200;
+					again.Tick += delegate { again.Dispose(); Type(field, value, "cmdOk")(dialog); };
+					again.Start();
+				} };
+		}
+
+		[Fact]
 		public void PageLayoutChangesAreInTheRewrittenPreview()
 		{
 			ProgramRunner.RunInStartupFolder(Folder("layout"), PageLayoutInside);
@@ -782,6 +838,14 @@ namespace XSitePro.Tests
 				Application.DoEvents();
 				Assert.Equal("<p>Keep me</p><<PAGE_BREAK>><p>and me</p>", wp.BodyHtml);
 			}
+			// Find (Ctrl+F) in SOURCE: the page editor's Dispose disposes its Find window
+			Control page = Field<Control>(site, "uc_WebPage1");
+			tabs.SelectedIndex = 2;
+			Call(page, "txtHtml_KeyDown", null, new KeyEventArgs(Keys.Control | Keys.F));
+			Form find = Field<Form>(page, "frm");
+			Assert.True(find.Visible);
+			page.Dispose();
+			Assert.True(find.IsDisposed);
 		}
 
 		[Fact]

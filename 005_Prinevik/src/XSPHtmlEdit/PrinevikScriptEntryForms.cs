@@ -62,9 +62,11 @@ namespace Prinevik.XSPHtmlEdit
 			script.WebSite = uc_ws.WebSite;
 			// The wizards build element ids from the key, so it is given before they are shown.
 			script.assignKeyTable();
+			// The site's scripts are read before the wizard saves the new one, so it is listed once.
+			System.Collections.ArrayList scripts = uc_ws.WebSite.Scripts;
 			if (!showScriptForm(script, uc_ws))
 				return null;
-			uc_ws.WebSite.Scripts.Add(script);
+			scripts.Add(script);
 			string t = uc_PinEdit2.SCRIPT_SPAN.Replace("<<SCRIPT_ID>>", script.KeyTable.ToString("D10"));
 			pinEdit.InsertHtml(t.Replace("<<SCRIPT_NAME>>", script.ScriptName));
 			return script;

@@ -625,7 +625,6 @@ namespace Prinevik.XSPHtmlEdit.Templates
 		private void cmdOk_Click(object sender, System.EventArgs e)
 		{
 			this.DialogResult = DialogResult.OK;				
-			this.Close();
 		}
 
 		private void cmdCancel_Click(object sender, System.EventArgs e)

@@ -458,7 +458,6 @@ namespace Prinevik.XSPHtmlEdit.Templates
         private void cmdOk_Click(object sender, System.EventArgs e)
         {
             this.DialogResult = DialogResult.OK;
-            this.Close();
         }
 
         private void cmdCancel_Click(object sender, System.EventArgs e)
@@ -479,8 +478,8 @@ namespace Prinevik.XSPHtmlEdit.Templates
             {
                 MessageBox.Show(this, "Please enter the link url", "Missing Data", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 txtTitle.Focus();
-                // Cancelling the close keeps the dialog open with DialogResult still OK, so the
-                // user can correct the field and press OK again.
+                // Cancelling the close keeps the dialog open, so the user can correct the field
+                // and press OK again.
                 e.Cancel = true;
             }
             else if (txtLinkText.Text.Length == 0)
