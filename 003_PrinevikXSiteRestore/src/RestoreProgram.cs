@@ -36,9 +36,18 @@ namespace Prinevik.XSiteRestore
 				Directory.Move(outputDir, outputDirBeforeRestore);
 				Directory.CreateDirectory(outputDir);
 
-				// The backup is copied into the emptied Data folder, so an exception partway
-				// through leaves Data partial while the old contents stay in DataBeforeRestore.
-				FileCopy(backupDir, outputDir, true);
+				// The backup is copied into the emptied Data folder; an exception partway
+				// through removes the partial Data and moves the old contents back from DataBeforeRestore.
+				try
+				{
+					FileCopy(backupDir, outputDir, true);
+				}
+				catch
+				{
+					Directory.Delete(outputDir, true);
+					Directory.Move(outputDirBeforeRestore, outputDir);
+					throw;
+				}
 				Console.WriteLine();
 				Console.WriteLine();
 				Console.WriteLine("Restore Successful");

@@ -52,12 +52,15 @@ namespace XSitePro.Tests
 			string dir = ProgramRunner.NewStartupFolder("restore-missing");
 			string exe = ProgramRunner.CopyProgram("Prinevik.XSiteRestore.exe", dir);
 			Directory.CreateDirectory(Path.Combine(dir, "Data"));
+			File.WriteAllText(Path.Combine(dir, "Data", "keep.txt"), "keep");
 
 			int code;
 			string output = ProgramRunner.Run(exe, "\"" + Path.Combine(dir, "nothing") + "\"", dir, "\n", out code);
 
 			Assert.Contains("Restore Failed", output);
 			Assert.Contains("source dir doesn't exist", output);
+			// the data is put back, so a second try cannot replace the saved copy with an empty folder
+			Assert.Equal("keep", File.ReadAllText(Path.Combine(dir, "Data", "keep.txt")));
 		}
 	}
 
