@@ -39,7 +39,7 @@ namespace Prinevik.XSPData.Entity {
                     o1 = previous[x];
                 else
                 {
-                    for (int i = 0; i < length; i++)
+                    for (int i = 0; i < length && o1 != null; i++)
                     {
                         string fieldName = (string)fieldsToCompare[i];
                         PropertyInfo prop1 = o1.GetType().GetProperty(fieldName);
@@ -52,7 +52,7 @@ namespace Prinevik.XSPData.Entity {
                     o2 = previous[y];
                 else
                 {
-                    for (int i = 0; i < length; i++)
+                    for (int i = 0; i < length && o2 != null; i++)
                     {
                         string fieldName = (string)fieldsToCompare[i];
                         PropertyInfo prop2 = o2.GetType().GetProperty(fieldName);
@@ -61,11 +61,13 @@ namespace Prinevik.XSPData.Entity {
                     previous[y] = o2;
                 }
 
+                if (o1 == null || o2 == null)
+                    return o1 == null ? (o2 == null ? 0 : -1) : 1;
                 return ((IComparable)o1).CompareTo(o2);
             }
             catch (Exception)
             {
-                return 0;
+                throw;
             }
         }
     } //end of PrinevikComparer
