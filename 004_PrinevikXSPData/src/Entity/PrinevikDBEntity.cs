@@ -283,6 +283,7 @@ namespace Prinevik.XSPData.Entity
 			else if( o.GetType() == typeof(DateTime)  )
 					return ((DateTime)o).ToString( "#dd MMM yyyy HH:mm:ss#", DateTimeFormatter );
 			else if( o.GetType().IsEnum) return ((int)o).ToString();
+			else if( o is IFormattable ) return ((IFormattable)o).ToString( null, CultureInfo.InvariantCulture );
 			else return o.ToString();
 		}
 
