@@ -2028,13 +2028,16 @@ namespace Prinevik.XSPData.Entity
 			// instance per key. Unsaved edits to a cached instance are therefore not overwritten
 			// by a re-query, and the new copy is discarded.
 			var result = baseRetrieve(where, "WebSiteDesign");
-			for (var i=0; i < result.Count; i++)
+			lock (cache)
 			{
-				var item = (PrinevikDBWebSiteDesign) result[i];
-				if (cache.ContainsKey(item.KeyTable))
-					result[i] = cache[item.KeyTable];
-				else
-					cache[item.KeyTable] = result[i];
+				for (var i=0; i < result.Count; i++)
+				{
+					var item = (PrinevikDBWebSiteDesign) result[i];
+					if (cache.ContainsKey(item.KeyTable))
+						result[i] = cache[item.KeyTable];
+					else
+						cache[item.KeyTable] = result[i];
+				}
 			}
 			return result;
 		}
@@ -2096,10 +2099,13 @@ namespace Prinevik.XSPData.Entity
 	        var item = (PrinevikDBWebSiteDesign) baseRetrieveA(where, "WebSiteDesign");
 	        // No matching row gives null, and nothing is cached.
 	        if (item == null) return null;
-	        if (cache.ContainsKey(item.KeyTable))
-		        item = (PrinevikDBWebSiteDesign) cache[item.KeyTable];
-	        else
-		        cache[item.KeyTable] = item;
+	        lock (cache)
+	        {
+		        if (cache.ContainsKey(item.KeyTable))
+			        item = (PrinevikDBWebSiteDesign) cache[item.KeyTable];
+		        else
+			        cache[item.KeyTable] = item;
+	        }
 	        return item;
 	    }
 
@@ -2140,8 +2146,8 @@ namespace Prinevik.XSPData.Entity
 		private static PrinevikDataAdapter dbAdapter = PrinevikDataAdapter.Get("WebSiteDesign");
 		/// <summary>
 		/// There is one shared table per process for this entity type, keyed by KeyTable. Hashtable
-		/// allows only one writer at a time, and the retrieve methods check and then insert without
-		/// locking.
+		/// allows only one writer at a time; retrieve(String) and retrieveA lock it while they check
+		/// and insert, and the other retrieve methods check and then insert without locking.
 		/// </summary>
 		private static Hashtable cache = new Hashtable();
 
