@@ -13,7 +13,8 @@ namespace Prinevik.XSitePro
 			Type jro = Type.GetTypeFromProgID("JRO.JetEngine");
 
 			/* Create an array with the source and destination connection strings*/
-			object[] oPara = { connectionString, "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\tempdb.mdb;Jet OLEDB:Engine Type=5" };
+			string tempFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + ".mdb");
+			object[] oPara = { connectionString, "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + tempFile + ";Jet OLEDB:Engine Type=5" };
 
 			/* Creates an instance of the JRO.JetEngine Type*/
 			object oJet = Activator.CreateInstance(jro);
@@ -21,9 +22,9 @@ namespace Prinevik.XSitePro
 			/* InvokeMember CompactDatabase, passing it the Array containing the source and destination connection strings*/
 			oJet.GetType().InvokeMember("CompactDatabase", BindingFlags.InvokeMethod, null, oJet, oPara);
 
-			/* Deletes the old database file and moves the compacted one in its place!*/
-			File.Delete(mdwfilename);
-			File.Move("C:\\tempdb.mdb", mdwfilename);
+			/* Copies the compacted database over the old file and removes the temporary one*/
+			File.Copy(tempFile, mdwfilename, true);
+			File.Delete(tempFile);
 
 			/* Releases the COM object*/
 			System.Runtime.InteropServices.Marshal.ReleaseComObject(oJet);
