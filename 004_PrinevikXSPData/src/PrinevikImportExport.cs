@@ -713,6 +713,10 @@ namespace Prinevik.XSPData
 					prinevikDBBreadcrumb.readExternal(binaryReader);
 					prinevikDBBreadcrumb.assignKeyTable();
 					prinevikDBBreadcrumb.WebSite = prinevikDBWebSite;
+					// The site's save above stored a default breadcrumb; the imported one takes its place.
+					prinevikDBWebSite.Breadcrumb.delete();
+					prinevikDBWebSite.Breadcrumb = prinevikDBBreadcrumb;
+					prinevikDBBreadcrumb.save();
 				}
 				prinevikDBWebSite.save();
 				frmLoading.UpdateMessage("Reading Files...");

@@ -239,6 +239,7 @@ namespace XSitePro.Tests
 			PrinevikDBWebSite ws = NewSite(NewProject("From"), "Original");
 			ws.SiteDesign.BgColor = "#123456";
 			ws.PublishingDetail.DomainName = "example.com";
+			ws.Breadcrumb.Separator = "::";
 			Assert.True(ws.save());
 			NewPage(ws, "Sub", NewPage(ws, "Home", null));
 			PrinevikDBProject to = NewProject("To");
@@ -283,6 +284,7 @@ namespace XSitePro.Tests
 			Assert.NotEqual(original.KeyTable, site.KeyTable);
 			Assert.Equal("#123456", PrinevikDBWebSiteDesign.retrieveA("KeyWebSite = " + site.KeyTable).BgColor);
 			Assert.Equal("example.com", PrinevikDBPublishingDetail.retrieveA("KeyWebSite = " + site.KeyTable).DomainName);
+			Assert.Equal("::", ((PrinevikDBBreadcrumb)Assert.Single(PrinevikDBBreadcrumb.retrieve("KeyWebSite = " + site.KeyTable))).Separator);
 			ArrayList pages = PrinevikDBWebPage.retrieve("KeyWebSite = " + site.KeyTable);
 			Assert.Equal(2, pages.Count);
 			foreach (PrinevikDBWebPage page in original.WebPages)
