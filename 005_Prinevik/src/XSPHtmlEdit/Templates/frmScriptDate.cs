@@ -198,11 +198,11 @@ namespace Prinevik.XSPHtmlEdit.Templates
                     @"day = Stamp.getDate();" + System.Environment.NewLine;
                 if (SelectedFormat.ShortYear)
                 {
-                    // Turns the year from getYear into two digits. Values of 2000 and above have
-                    // 2000 taken off, and a single digit gets a leading '0'. Example: 2007 gives
+                    // Turns the year from getYear into two digits. Values of 100 and above keep
+                    // only their last two digits, and a single digit gets a leading '0'. Example: 2007 gives
                     // 7, which becomes '07'.
-                    text += @"if (year > 1999) year = year - 2000;" + System.Environment.NewLine +
-                        @"if (year < 100) year = '0' + year;" + System.Environment.NewLine;
+                    text += @"if (year > 99) year = year % 100;" + System.Environment.NewLine +
+                        @"if (year < 10) year = '0' + year;" + System.Environment.NewLine;
                 }
                 else
                     text += @"if (year < 2000) year = 1900 + year;" + System.Environment.NewLine;
@@ -245,13 +245,13 @@ namespace Prinevik.XSPHtmlEdit.Templates
                     case EnumDateScriptFormat.dd_MMMM_yy:
                         text += @"document.getElementById(""spnDate" + script.KeyTable + @""").innerHTML = day + ' ' + monthName[month] + ' ' + year;" + System.Environment.NewLine;
                         break;
-                    // MM_yy and MM_yyyy also use monthName. Neither ShortMonthName nor
-                    // LongMonthName covers them, so for those two formats the array is never
-                    // declared in the output.
+                    // MM_yy and MM_yyyy show the month as a number.
                     case EnumDateScriptFormat.MM_yy:
+                    case EnumDateScriptFormat.MM_yyyy:
+                        text += @"document.getElementById(""spnDate" + script.KeyTable + @""").innerHTML = (month + 1) + ' ' + year;" + System.Environment.NewLine;
+                        break;
                     case EnumDateScriptFormat.MMM_yy:
                     case EnumDateScriptFormat.MMMM_yy:
-                    case EnumDateScriptFormat.MM_yyyy:
                     case EnumDateScriptFormat.MMM_yyyy:
                     case EnumDateScriptFormat.MMMM_yyyy:
                         text += @"document.getElementById(""spnDate" + script.KeyTable + @""").innerHTML = monthName[month] + ' ' + year;" + System.Environment.NewLine;
