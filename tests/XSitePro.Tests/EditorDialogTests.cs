@@ -280,7 +280,7 @@ namespace XSitePro.Tests
 			Assert.Equal(3, menu.MenuItems.Count);
 			string[][] choices = new string[][] {
 				new string[] { "colFontColor=Red", "cboFormat=#2" },
-				new string[] { "colFontColor=Blue", "numDaysToAdd=7" },
+				new string[] { "colFontColor=Blue", "numDaysToAdd=7", "cboFormat=#19" },
 				new string[] { "txtTitle=http://shop.example/offer.html", "txtLinkText=See offer", "txtStatusMessage=Offer", "numHeight=300", "numWidth=400" }
 			};
 			string[] inText = new string[] { "color: Red", "color: Blue", "See offer" };
@@ -294,6 +294,8 @@ namespace XSitePro.Tests
 				Assert.Equal(before + 1, host.WebSite.Scripts.Count);
 				PrinevikDBScript script = (PrinevikDBScript)host.WebSite.Scripts[before];
 				Assert.True(script.ScriptText.Contains(inText[i]), script.ScriptText);
+				// the future date in the month-number format (MM yyyy) writes the month's number
+				if (i == 1) Assert.Contains("innerHTML = (month + 1) + ' ' + year;", script.ScriptText);
 				Assert.True(PrinevikDBScript.retrieveAForKey(script.KeyTable) != null);
 				Assert.Contains("editInsertHtml('<SPAN id=script" + script.KeyTable.ToString("D10"), Handed(editor.PinEdit));
 

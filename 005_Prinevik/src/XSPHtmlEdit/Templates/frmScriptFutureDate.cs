@@ -148,14 +148,14 @@ namespace Prinevik.XSPHtmlEdit.Templates
 
 
 				//format the result
-				s+=@"year = Stamp.getYear();"+Environment.NewLine;
+				s+=@"year = Stamp.getFullYear();"+Environment.NewLine;
 				s+=@"month = Stamp.getMonth();"+Environment.NewLine;
 				s+=@"day = Stamp.getDate();"+Environment.NewLine;
 				//<- fix var years
 				if(SelectedFormat.ShortYear)
 				{
 					s+=@"if (year > 1999) year = year - 2000;"+Environment.NewLine;
-					s+=@"if (year < 100) year = '0' + year;"+Environment.NewLine;
+					s+=@"if (year < 10) year = '0' + year;"+Environment.NewLine;
 				}
 				else
 					s+=@"if (year < 2000) year = 1900 + year;"+Environment.NewLine;
@@ -199,9 +199,11 @@ namespace Prinevik.XSPHtmlEdit.Templates
 						s+=@"document.getElementById(""spnFDate"+script.KeyTable+@""").innerHTML = day + ' ' + monthName[month] + ' ' + year;"+Environment.NewLine;
 						break;
 					case EnumDateScriptFormat.MM_yy:
+					case EnumDateScriptFormat.MM_yyyy:
+						s+=@"document.getElementById(""spnFDate"+script.KeyTable+@""").innerHTML = (month + 1) + ' ' + year;"+Environment.NewLine;
+						break;
 					case EnumDateScriptFormat.MMM_yy:
 					case EnumDateScriptFormat.MMMM_yy:
-					case EnumDateScriptFormat.MM_yyyy:
 					case EnumDateScriptFormat.MMM_yyyy:
 					case EnumDateScriptFormat.MMMM_yyyy:
 						s+=@"document.getElementById(""spnFDate"+script.KeyTable+@""").innerHTML = monthName[month] + ' ' + year;"+Environment.NewLine;
