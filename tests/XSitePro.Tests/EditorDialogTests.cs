@@ -359,7 +359,8 @@ namespace XSitePro.Tests
 
 		// ---------------------------------------------------------------- page editors
 
-		const string Body = "<p>Welcome</p><<PAGE_BREAK>><p>More <b>news</b></p><<SUBPAGE_BULLET_LINKS>>";
+		// The writer's own span holds a word of a place mark's id in its text: it stays as it is.
+		const string Body = "<p>Welcome</p><<PAGE_BREAK>><p>More <b>news</b> <SPAN class=note>a script for the week</SPAN></p><<SUBPAGE_BULLET_LINKS>>";
 
 		[Fact]
 		public void PageBodyComesBackWithItsTokensAndSourceEditsAreKept()

@@ -902,7 +902,7 @@ namespace Prinevik.XSPHtmlEdit {
 								break;
 						}
 
-						if (allowAdSense) {
+						if (allowAdSense && uc_ws != null && uc_ws.WebSite != null) {
 							foreach (PrinevikDBAdSense adSense in uc_ws.WebSite.AdSenses) {
 								string ph = adSense.Tag;
 								string ss = adSense.Script(true);
@@ -941,7 +941,7 @@ namespace Prinevik.XSPHtmlEdit {
 			// first '>', so it must sit in the tag's attributes, not in its inner text.
 			for(int i = text.IndexOf("<SPAN "); i > -1; i = text.IndexOf("<SPAN ", i+1)) {
 				int ee = text.IndexOf("</SPAN>", i);
-				int jj = text.IndexOf(">", i);
+				int jj = text.IndexOf(">", i) - i;
 				// If a span has no closing tag, the rest of the text is returned unscanned.
 				if (ee == -1)
 					return text.Trim();
