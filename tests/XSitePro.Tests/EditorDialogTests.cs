@@ -669,10 +669,13 @@ namespace XSitePro.Tests
 			uc_PinEdit2 editor = PageEditor(host, body);
 			editor.PinEdit.Text = body;
 			Call(editor, "setContextMenus", "BODY:");
+			// the spell check reads the plain text first; the breaks still go into the page's markup
+			Assert.StartsWith("Paragraph 0", editor.PlainText);
 			System.Windows.Forms.Timer t = Answer(delegate(Form f) { Fill(f, "numCount=3"); Click(f, "cmdOk"); });
 			((MenuItem)Field(editor, "ctxPageBreakInsertAuto")).PerformClick();
 			Done(t);
 			Assert.Equal(3, EditedBody(editor.PinEdit).Split(new string[] { "id=xsp_pb" }, StringSplitOptions.None).Length);
+			Assert.Contains("<p>Paragraph 11 of the long article on widgets.</p>", EditedBody(editor.PinEdit));
 		}
 
 		// ---------------------------------------------------------------- rules and cancelled dialogs

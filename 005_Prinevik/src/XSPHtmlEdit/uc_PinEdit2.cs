@@ -252,7 +252,7 @@ namespace Prinevik.XSPHtmlEdit
                 int e = text.IndexOf(LINKS_MENU_END, i);
                 // f marks the end of the opening tag. An id only counts if it appears before f, so
                 // text inside the span body cannot trigger a match.
-                int f = text.IndexOf(">", i);
+                int f = text.IndexOf(">", i) - i;
                 // An unclosed SPAN stops all further conversion, and the text is returned as it
                 // stands.
                 if (e == -1) return text;
@@ -1309,6 +1309,7 @@ namespace Prinevik.XSPHtmlEdit
             else if (sender == this.ctxPageBreakRemoveAll)
             {
                 // Round trip to tokens, removes every page break, then reloads.
+                pinEdit.TextMode = pinEditWinFormControl.enTextMode.HTMLBody;
                 updateEditFile(convertHtmlText(pinEdit.Text).Replace("<<PAGE_BREAK>>",""));
                 this.CallNumberOfPagesChanged();
             }
@@ -1319,6 +1320,7 @@ namespace Prinevik.XSPHtmlEdit
                 {
                     // Existing breaks are cleared before the automatic breaks are inserted, but
                     // only if the user agrees. Answering No aborts without changes.
+                    pinEdit.TextMode = pinEditWinFormControl.enTextMode.HTMLBody;
                     string html = convertHtmlText(pinEdit.Text);
                     if(html.IndexOf("<<PAGE_BREAK>>") > -1)
                     if(MessageBox.Show(this, "This will remove all of the page breaks currently on the page" + Environment.NewLine + "Do you wish to continue","Page Breaks",  MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
