@@ -29,7 +29,7 @@ namespace Prinevik.XSPHtmlEdit {
 		/// </summary>
 		private bool doEvents = false;
 		/// <summary>
-		/// Set only when the user edits the source box. While set, the source text is treated as
+		/// Set when the source box text changes outside a sync. While set, the source text is treated as
 		/// newer than the design view.
 		/// </summary>
 		private bool srcChanged = false;
@@ -200,9 +200,9 @@ namespace Prinevik.XSPHtmlEdit {
 		/// the source text is used when the HTML is read or the Design tab is shown again.
 		/// </summary>
         private void txtHtml_TextChanged(object sender, System.EventArgs e) {
-            // The Focused check means text written by code while the box lacks focus is never
-            // counted as a user edit.
-            if (doEvents && txtHtml.Focused)
+            // Any change outside a sync counts as an edit, including text inserted or pasted by
+            // the parent while the box lacks focus.
+            if (doEvents)
                 srcChanged = true;
 		}
         /// <summary>
