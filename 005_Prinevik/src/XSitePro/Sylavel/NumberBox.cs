@@ -37,7 +37,7 @@ namespace Prinevik.XSitePro.Sylavel {
             get
             {
                 try {
-                    return float.Parse(this.Text);
+                    return float.Parse(this.Text, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch(System.Exception) {}
                 return -1;
@@ -45,7 +45,7 @@ namespace Prinevik.XSitePro.Sylavel {
             set
             {
                 if(value > -1)
-                    this.Text = value.ToString();
+                    this.Text = value.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 else
                     this.Text = "";
             }
