@@ -76,11 +76,12 @@ namespace Prinevik.XSitePro.Sylavel
 		{
 			get
 			{
-				if ( images != null ) return images;
-				images = new ArrayList(this.Items.Count);
+				if ( images != null && images.Count == this.Items.Count ) return images;
+				if ( images == null ) images = new ArrayList(this.Items.Count);
 				Image img;
-				foreach(string s in this.Items) 
+				for (int i = images.Count; i < this.Items.Count; i++) 
 				{
+					string s = (string) this.Items[i];
 					try 
 					{
 						img = new Bitmap(s);  
