@@ -396,24 +396,14 @@ namespace Prinevik.XSPUtil
 				else
 				{
 					// The new checksum list is written only when something is uploaded and goes
-					// last, after the pages. A failed upload still gets the new checksum, so the
-					// next run can take that file as current.
+					// last, after the pages. It is written again just before it is sent, without
+					// the files that failed, so the next run replaces those files.
+					FileInfo crcInfo = null;
 					try
 					{
-						File.Delete (cloudCloudCrc);
-						using (FileStream fs = new FileStream (cloudCloudCrc, FileMode.CreateNew))
-						{
-							using (BinaryWriter bw = new BinaryWriter (fs))
-							{
-								foreach (string fname in cloudHashtable.Keys)
-								{
-									bw.Write (fname);
-									bw.Write ((long) cloudHashtable[fname]);
-								}
-							}
-						}
-
-						uploadList.Add (new FileInfo (cloudCloudCrc));
+						WriteCrcFile (cloudCloudCrc, cloudHashtable);
+						crcInfo = new FileInfo (cloudCloudCrc);
+						uploadList.Add (crcInfo);
 					}
 					catch (Exception)
 					{
@@ -444,6 +434,8 @@ namespace Prinevik.XSPUtil
 
 						try
 						{
+							if (uploadInfo == crcInfo)
+								WriteCrcFile (cloudCloudCrc, cloudHashtable);
 							ftpClient.SetTransferType (FtpTransferType.Binary);
 							// One failed file is logged and marks the run failed, but the
 							// remaining files are still sent.
@@ -455,11 +447,13 @@ namespace Prinevik.XSPUtil
 						{
 							SendStatusUpdate (fx.Message);
 							SendErrorMessage (ws.Name + ", " + uploadInfo.Name + " - " + fx.Message, pubResult);
+							cloudHashtable.Remove (uploadInfo.Name);
 						}
 						catch (Exception ex)
 						{
 							SendStatusUpdate (ex.Message);
 							SendErrorMessage (ws.Name + ", " + uploadInfo.Name + " - " + ex.Message, pubResult);
+							cloudHashtable.Remove (uploadInfo.Name);
 						}
 					}
 
@@ -567,6 +561,19 @@ namespace Prinevik.XSPUtil
 
 			SendProjectUpdate ("", count);
 			SendFinished (true);
+		}
+
+		private static void WriteCrcFile (string path, Hashtable table)
+		{
+			File.Delete (path);
+			using (BinaryWriter bw = new BinaryWriter (new FileStream (path, FileMode.CreateNew)))
+			{
+				foreach (string fname in table.Keys)
+				{
+					bw.Write (fname);
+					bw.Write ((long) table[fname]);
+				}
+			}
 		}
 
 		private static PrinevikDBPublishingResult pubResult = null;
