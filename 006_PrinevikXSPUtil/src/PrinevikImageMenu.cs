@@ -196,7 +196,6 @@ namespace Prinevik.XSPUtil
 			if ( e.BackColor != SystemColors.Highlight )	// Are we Activated?
 				{
 				g.FillRectangle( SystemBrushes.Menu , e.Bounds );
-				LI.TextColor =  SystemColors.MenuText ;
 				}
 			else
 			{
@@ -255,6 +254,12 @@ namespace Prinevik.XSPUtil
 				e.ItemHeight = NORMALITEMHEIGHT ;
 			LI.Height = e.ItemHeight;
 			LI.Width = e.ItemWidth;
+			for (int i = 0; i < _MenuItems.Count; i++)
+				if (((LocalMenuItem)_MenuItems[i]).MenuItem == LI.MenuItem)
+				{
+					_MenuItems[i] = LI;
+					break;
+				}
 		}
 		/// <summary>
 		/// The actual event the function that is handled for the MenuItem drawing
