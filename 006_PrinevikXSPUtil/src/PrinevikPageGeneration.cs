@@ -324,7 +324,7 @@ namespace Prinevik.XSPUtil
 				// build a fresh one.
 				if (HasAnyoneCancelled())
 				{
-					SendFinished(false);
+					cancelled = true;
 					trCached = null;
 					return;
 				}
