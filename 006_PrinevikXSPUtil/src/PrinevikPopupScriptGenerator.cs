@@ -47,8 +47,8 @@ namespace Prinevik.XSPUtil
 			// and line breaks flattened. A raw quote or newline would end the JS string literal.
 			popupBodyHtml = popupBodyHtml.Replace("'", @"\'");
 			popupBodyHtml = popupBodyHtml.Replace(Environment.NewLine, " ");
-			popupBodyHtml = popupBodyHtml.Replace('\x10', ' ');
-			popupBodyHtml = popupBodyHtml.Replace('\x13', ' ');
+			popupBodyHtml = popupBodyHtml.Replace('\n', ' ');
+			popupBodyHtml = popupBodyHtml.Replace('\r', ' ');
 
 			// Tokens replaced after this line (border, heading size and font, background, slide,
 			// timeout) are also replaced inside the body html. Tokens replaced before it are left

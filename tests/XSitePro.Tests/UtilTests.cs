@@ -364,6 +364,15 @@ namespace XSitePro.Tests
 			Assert.Contains("[Welcome] [WELCOME] [The Care of a Rose] [big-red-car] [{%TITLE%}]", html);
 			Assert.Contains("d.setTime(new Date(d.getTime() + 24*60*60*1000));", html);
 			Assert.Contains("popin" + ((PrinevikDBPopup)ws.Popups[0]).KeyTable + "_CookieCheck", html);
+
+			// a pop-in's body goes into its script's one-line string, whatever its line ends
+			PrinevikDBPopup popup = (PrinevikDBPopup)ws.Popups[0];
+			popup.PopupType = EnumPopupType.Pop_In;
+			popup.Html = "<p>Half price</p>\r\n<p>bulbs</p>";
+			PrinevikPageGeneration.generatePage(home, path, false, true, false, false);
+			string popIn = Read(PrinevikData.the.PreviewFolder + "PopIn_" + popup.KeyTable + ".js");
+			Assert.Contains("<p>bulbs</p>", popIn);
+			Assert.DoesNotContain("\r", popIn);
 		}
 
 		/// <summary>
