@@ -79,10 +79,10 @@ namespace Prinevik.XSPUtil
             catch ( Exception ex)
             {
                 Console.WriteLine(filePath);
-                return;
             }
 
             // add image words
+            if (find != null)
             foreach (HtmlImageSpec image in find.Images)
             {
                 if (image.ALT != null && image.ALT.Length > 0)
