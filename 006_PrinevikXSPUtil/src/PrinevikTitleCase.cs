@@ -48,7 +48,7 @@ namespace Prinevik.XSPUtil
 
         public static String ToTitleCase(String input)
         {
-            Regex rgx = new Regex("[\\.\\?\\:\\;\\!]|(\\b(\\w)(\\w+)?\\b)",
+            Regex rgx = new Regex("[\\.\\?\\:\\;\\!]|(\\b(\\w)((?:\\w|'\\w)+)?\\b)",
                 RegexOptions.IgnoreCase | RegexOptions.Multiline);
 
             MatchEvaluator evlMatch = new MatchEvaluator(ReplaceM);
