@@ -162,7 +162,7 @@ namespace Prinevik.XSPUtil
 
 						// No further closing marker was found, so the token stays at its current
 						// span.
-						if (match_10 == match2)
+						if (match_10 == -1)
 							break;
 						
 						match2 = match_10;
