@@ -29,7 +29,7 @@ namespace Prinevik.XSPUtil
             }
             else
             {
-                this.WordCount = searchArea.Split(" ".ToCharArray()).Length;
+                this.WordCount = searchArea.Split(" ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries).Length;
                 searchArea = " " + searchArea + " ";
                 string targetPattern = "[ '\\.;:,\\s]+" + Regex.Escape(searchTerm) + "[ '\\.;:,\\s]+";
                 Regex target = new Regex(targetPattern);
