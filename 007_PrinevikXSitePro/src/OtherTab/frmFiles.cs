@@ -537,6 +537,7 @@ namespace Prinevik.XSitePro.OtherTab {
 					// no work. Both cases return before any file is moved or any reference is
 					// rewritten.
 					if(newFName == null || origFName == newFName) {
+						uc_Website1.SelectedNavBarItem = navItem;
 						e.CancelEdit = true;
 						return;
 					}
@@ -545,6 +546,7 @@ namespace Prinevik.XSitePro.OtherTab {
 					File.Move(curPath, newPath);
 				} catch(Exception ex) {
 					MessageBox.Show(this, ex.Message, "Error Renaming File", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					uc_Website1.SelectedNavBarItem = navItem;
 					e.CancelEdit = true;
 					return;
 
@@ -592,9 +594,9 @@ namespace Prinevik.XSitePro.OtherTab {
 				// updateFileList has already rebuilt the items. Letting the edit commit would
 				// write the label onto an item that is no longer in the list.
 				e.CancelEdit = true;
-				editting = false;
 
 			} finally {
+				editting = false;
 				frmLoading.HideMessage();
 			}
 		}
