@@ -111,13 +111,13 @@ namespace Prinevik.XSitePro.OtherTab
 				p.TabIndex = i++;		
 				
 				panel8.Controls.Add(p);
-				// With DockStyle.Top, the control brought to front last is placed highest. Each
-				// new panel pushes the earlier ones down, so the rows end up in reverse of the
+				// With DockStyle.Top, the control brought to front is docked last, below the
+				// others. Each new panel goes under the earlier ones, so the rows keep the
 				// FileName sort.
 				p.BringToFront();
 			}
 			// Put the reset bar above all the page rows.
-			pnlReset.BringToFront();
+			pnlReset.SendToBack();
 			PrinevikTabOrder x = new Prinevik.XSPUtil.PrinevikTabOrder(this);
 			x.SetTabOrder(PrinevikTabOrder.TabScheme.WebDesigner);
 		}
