@@ -547,7 +547,10 @@ namespace Prinevik.XSitePro.OtherTab
 		tempXl.WebSite = ws;
 		// The new link goes to the end of the order. It is added only if its dialog is not
 		// cancelled.
-		tempXl.SortOrder = ws.ExternalLinks.Count;
+		int maxOrder = ws.ExternalLinks.Count - 1;
+		foreach (PrinevikDBExternalLink exl in ws.ExternalLinks)
+			if (exl.SortOrder > maxOrder) maxOrder = exl.SortOrder;
+		tempXl.SortOrder = maxOrder + 1;
         if (frmExternalLink.Show(this, tempXl) == DialogResult.Cancel) return;
 		ws.addExternalLink(tempXl);
 		updateExternalLinkList(tempXl);
@@ -590,10 +593,10 @@ namespace Prinevik.XSitePro.OtherTab
 		PrinevikDBExternalLink tempXl2 = getSelectedExternalLink(-1);
 		if (tempXl2==null) return;
 		// Swapping SortOrder with the neighbour puts the pair in new places on the next sort. For
-		// example, orders 3 and 4 become 4 and 3. This assumes adjacent links differ by exactly
-		// one.
-		tempXl.SortOrder--;			// set the current one back one
-		tempXl2.SortOrder++;		// set the previous one forward one
+		// example, orders 3 and 4 become 4 and 3. Gaps between the orders do not matter.
+		int tempOrder = tempXl.SortOrder;
+		tempXl.SortOrder = tempXl2.SortOrder;	// the current one takes the previous one's order
+		tempXl2.SortOrder = tempOrder;		// the previous one takes the current one's order
 		
 		updateExternalLinkList(tempXl);
 	}
@@ -608,8 +611,9 @@ namespace Prinevik.XSitePro.OtherTab
 		if (curEXS2 == null) return;
 		// This mirrors the Up case: the selected link takes the next link's order and the next one
 		// takes the selected link's old order.
-		curEXS.SortOrder ++;		// set the current one forward one
-		curEXS2.SortOrder --;	// set the next one back one
+		int tempOrder = curEXS.SortOrder;
+		curEXS.SortOrder = curEXS2.SortOrder;	// the current one takes the next one's order
+		curEXS2.SortOrder = tempOrder;	// the next one takes the current one's order
 		
 		updateExternalLinkList(curEXS);
 	}
