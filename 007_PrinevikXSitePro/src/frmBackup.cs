@@ -257,13 +257,16 @@ namespace Prinevik.XSitePro
                     frmLoading.HideMessage();
                     MessageBox.Show(this, "Backup Complete", "Backup", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    this.Cursor = Cursors.Default;
+                    frmLoading.HideMessage();
+                    MessageBox.Show(this, "Backup failed: " + ex.Message, "Backup", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 finally
                 {
-                    // This runs again on the failure path, where the earlier HideMessage was
-                    // skipped.
+                    // Both paths above have hidden the message already; a second HideMessage
+                    // does nothing.
                     frmLoading.HideMessage();
                 }
 			}

@@ -777,6 +777,8 @@ namespace XSitePro.Tests
 			Host host = new Host();
 			File.WriteAllText(PrinevikData.the.DataFolder + "notes.txt", "before");
 			string moved = Path.Combine(Application.StartupPath, "moved");
+			// the backups below fall in one minute, as their folders' names need
+			while (DateTime.Now.Second > 40) System.Threading.Thread.Sleep(500);
 			Exception failure = null;
 			host.BeginInvoke((MethodInvoker)delegate
 			{
@@ -787,6 +789,8 @@ namespace XSitePro.Tests
 						Click("cmdBackup")(f);
 						Click("cmdSettings")(f);
 						Assert.Equal(moved, PrinevikData.the.BackupPath);
+						// a second backup in the same minute finds its folder taken, and says so
+						Click("cmdBackup")(f);
 						// the backup copied there is deleted, so the next one (the same minute) can take its name
 						Field<ListView>(f, "lstBackups").Items[0].Selected = true;
 						Click("cmdDelete")(f);
@@ -796,6 +800,7 @@ namespace XSitePro.Tests
 						Click("cmdRestore")(f);
 					}, Message("This will create a backup", DialogResult.Yes), Message("Backup Complete", DialogResult.OK),
 						Fill("cmdOK", "txtBackupPath", moved), Message("Backups copied to " + moved, DialogResult.OK),
+						Message("This will create a backup in " + moved, DialogResult.Yes), Message("Backup failed", DialogResult.OK),
 						Message("Are you sure you want to delete the backup", DialogResult.Yes),
 						Message("This will create a backup in " + moved, DialogResult.Yes), Message("Backup Complete", DialogResult.OK),
 						Message("restore the data files", DialogResult.OK));
