@@ -195,6 +195,12 @@ namespace Prinevik.XSitePro
                     frmLoading.HideMessage();
                     MessageBox.Show(this, "Backups copied to " + this.txtBackupPath.Text, "Backup Location", MessageBoxButtons.OK,MessageBoxIcon.Information);
                 }
+                catch (Exception ex)
+                {
+                    frmLoading.HideMessage();
+                    MessageBox.Show(this, "Backups could not be copied to " + this.txtBackupPath.Text + ".\n" + ex.Message, "Backup Location", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
                 finally
                 {
                     frmLoading.HideMessage();
