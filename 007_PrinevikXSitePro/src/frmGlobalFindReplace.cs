@@ -74,10 +74,10 @@ namespace Prinevik.XSitePro
             if (theTextBox == null) return;
 
             int start=theTextBox.SelectionStart;
-            // A caret at or past the end wraps to the start; with TextLength 10 and SelectionStart
-            // 10, the search restarts at 0.
+            // A caret past the end wraps to the start; with TextLength 10 and SelectionStart
+            // 10, the search starts at 10 and finds nothing in this box.
             if (start<0 ||
-                start>=theTextBox.TextLength)           start=0;
+                start>theTextBox.TextLength)           start=0;
 
             // Stepping one past a selection that already holds the match keeps Find from returning
             // the same match again. A match selected at index 4 restarts the search at 5.

@@ -663,6 +663,19 @@ namespace XSitePro.Tests
 				Assert.DoesNotContain("widget", wp.BodyHtml.ToLower());
 				Assert.False(wp.needsSaving());
 			}
+			// a replacement that holds what is found, at the very end of each page, is made once
+			find = new frmGlobalFindReplace(true);
+			find.Uc_WebSite = site;
+			find.DoSearchAllPages = true;
+			Answer(delegate { find.ShowDialog(site); }, delegate(Form f)
+			{
+				Field<TextBox>(f, "txtFind").Text = "\">";
+				Field<TextBox>(f, "txtReplace").Text = "\"><br>";
+				Click("cmdReplaceAll")(f);
+				Click("cmdClose")(f);
+			}, Message("Replaced 2 instances", DialogResult.OK));
+			foreach (PrinevikDBWebPage wp in ws.WebPages)
+				Assert.EndsWith("w.gif\"><br>", wp.BodyHtml);
 		}
 
 		/// <summary>Chooses a folder in Mono's folder browser and presses OK.</summary>
