@@ -1818,6 +1818,10 @@ namespace Prinevik.XSitePro
 			// appears.
 			System.Threading.Thread.Sleep(500);
 
+			this.Invoke(new MethodInvoker(showAfterSplash));
+		}
+		private void showAfterSplash()
+		{
 			this.Visible = true;
 			frmSplash.HideSplash();
 			// previousWindowState is Maximized only if the saved file said so; otherwise it stays
