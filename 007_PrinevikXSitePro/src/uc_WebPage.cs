@@ -2544,10 +2544,12 @@ namespace Prinevik.XSitePro {
 				System.IO.FileStream fs = System.IO.File.Create(PrinevikData.the.IgnoredWordsFilePath);
 				fs.Close();
 			}
-			// Blocks until the program that opened the word list exits, then re-analyses with the
-			// new exclusions.
-			Process p = Process.Start(PrinevikData.the.IgnoredWordsFilePath);
-			p.WaitForExit();
+			// Blocks until the program that opened the word list exits, when a new process was
+			// started, then re-analyses with the new exclusions.
+			using (Process p = Process.Start(PrinevikData.the.IgnoredWordsFilePath)) {
+				if (p != null)
+					p.WaitForExit();
+			}
 			this.updateSEOBasics();
 		}
 		#endregion
