@@ -280,21 +280,21 @@ namespace Prinevik.XSPUtil
 				FtpList remoteList = ftpClient.GetList ();
 
 				// get the server's list of file checksums
-				string cloudCloudCrcFileName = "XSitePro.crc";
+				string crcFileName = "XSitePro.crc";
 
 				// A local copy of the server's checksum file in the data folder; it is deleted
 				// first so that a failed download does not leave an old list behind.
-				string cloudCloudCrc = PrinevikData.the.DataFolder + cloudCloudCrcFileName;
+				string crcFilePath = PrinevikData.the.DataFolder + crcFileName;
 
-				Hashtable clouds = new Hashtable ();
+				Hashtable serverCrcs = new Hashtable ();
 
 				try
 				{
-					File.Delete (cloudCloudCrc);
+					File.Delete (crcFilePath);
 					ftpClient.SetTransferType (FtpTransferType.Binary);
-					ftpClient.GetFile (cloudCloudCrcFileName, cloudCloudCrc);
+					ftpClient.GetFile (crcFileName, crcFilePath);
 
-					using (FileStream fs = new FileStream (cloudCloudCrc, FileMode.Open))
+					using (FileStream fs = new FileStream (crcFilePath, FileMode.Open))
 					{
 						using (BinaryReader br = new BinaryReader (fs))
 						{
@@ -308,7 +308,7 @@ namespace Prinevik.XSPUtil
 							{
 								fname = br.ReadString ();
 								crcv = br.ReadInt64 ();
-								clouds[fname] = crcv;
+								serverCrcs[fname] = crcv;
 							}
 						}
 					}
@@ -331,17 +331,17 @@ namespace Prinevik.XSPUtil
     
 				ArrayList uploadList = new ArrayList ();
 
-				Hashtable cloudHashtable = new Hashtable ();
+				Hashtable localCrcs = new Hashtable ();
 
 				foreach (FileInfo fileInfo in localFiles)
 				{
 					string fileName = fileInfo.Name;
 
-					long cloudValue = PrinevikCrc.CRC (fileInfo);
+					long crcValue = PrinevikCrc.CRC (fileInfo);
 
 					// Records the checksum of every local file, changed or not, so the list
 					// written back covers the whole folder.
-					cloudHashtable[fileName] = cloudValue;
+					localCrcs[fileName] = crcValue;
 
 					bool fileExists = false;
 
@@ -363,16 +363,16 @@ namespace Prinevik.XSPUtil
 					}
 					else
 					{
-						if (clouds[fileName] == null)
+						if (serverCrcs[fileName] == null)
 						{
 							SendStatusUpdate ("Unknown version of " + fileName + " found on server - will be replaced.", pubResult);
 							uploadList.Add (fileInfo);
 						}
 						else
 						{
-							long cloudServerValue = (long) clouds[fileName];
+							long serverCrcValue = (long) serverCrcs[fileName];
 							
-							if (cloudServerValue != cloudValue)
+							if (serverCrcValue != crcValue)
 							{
 								SendStatusUpdate ("Older version of " + fileName + " found on server - will be replaced.", pubResult);
 								uploadList.Add (fileInfo);
@@ -401,8 +401,8 @@ namespace Prinevik.XSPUtil
 					FileInfo crcInfo = null;
 					try
 					{
-						WriteCrcFile (cloudCloudCrc, cloudHashtable);
-						crcInfo = new FileInfo (cloudCloudCrc);
+						WriteCrcFile (crcFilePath, localCrcs);
+						crcInfo = new FileInfo (crcFilePath);
 						uploadList.Add (crcInfo);
 					}
 					catch (Exception)
@@ -435,7 +435,7 @@ namespace Prinevik.XSPUtil
 						try
 						{
 							if (uploadInfo == crcInfo)
-								WriteCrcFile (cloudCloudCrc, cloudHashtable);
+								WriteCrcFile (crcFilePath, localCrcs);
 							ftpClient.SetTransferType (FtpTransferType.Binary);
 							// One failed file is logged and marks the run failed, but the
 							// remaining files are still sent.
@@ -447,13 +447,13 @@ namespace Prinevik.XSPUtil
 						{
 							SendStatusUpdate (fx.Message);
 							SendErrorMessage (ws.Name + ", " + uploadInfo.Name + " - " + fx.Message, pubResult);
-							cloudHashtable.Remove (uploadInfo.Name);
+							localCrcs.Remove (uploadInfo.Name);
 						}
 						catch (Exception ex)
 						{
 							SendStatusUpdate (ex.Message);
 							SendErrorMessage (ws.Name + ", " + uploadInfo.Name + " - " + ex.Message, pubResult);
-							cloudHashtable.Remove (uploadInfo.Name);
+							localCrcs.Remove (uploadInfo.Name);
 						}
 					}
 
@@ -469,7 +469,7 @@ namespace Prinevik.XSPUtil
 
 				// Left in place if an exception skips this line; the next run deletes it before
 				// using it.
-				File.Delete (cloudCloudCrc);
+				File.Delete (crcFilePath);
 			}
 			catch (FtpException fx)
 			{
