@@ -535,14 +535,14 @@ namespace Prinevik.XSPData.Entity
         }
         public static PrinevikDBPublishingDetail retrieveA(String where)
         {
-            PrinevikDBPublishingDetail project = (PrinevikDBPublishingDetail)PrinevikDBPublishingDetail.baseRetrieveA(where, "PublishingDetail");
-            if (project == null)
+            PrinevikDBPublishingDetail detail = (PrinevikDBPublishingDetail)PrinevikDBPublishingDetail.baseRetrieveA(where, "PublishingDetail");
+            if (detail == null)
                 return null;
-            if (cache.ContainsKey(project.KeyTable))
-                project = (PrinevikDBPublishingDetail)cache[project.KeyTable];
+            if (cache.ContainsKey(detail.KeyTable))
+                detail = (PrinevikDBPublishingDetail)cache[detail.KeyTable];
             else
-                cache[project.KeyTable] = project;
-            return project;
+                cache[detail.KeyTable] = detail;
+            return detail;
         }
         /// <summary>
         /// Keys below 1 return null without a query, and cached keys skip the database.
@@ -553,11 +553,11 @@ namespace Prinevik.XSPData.Entity
                 return null;
             if (cache.ContainsKey(keyTable))
                 return (PrinevikDBPublishingDetail)cache[keyTable];
-            PrinevikDBPublishingDetail project = (PrinevikDBPublishingDetail)PrinevikDBPublishingDetail.baseRetrieveA("KeyTable = " + keyTable, "PublishingDetail");
-            if (project == null)
+            PrinevikDBPublishingDetail detail = (PrinevikDBPublishingDetail)PrinevikDBPublishingDetail.baseRetrieveA("KeyTable = " + keyTable, "PublishingDetail");
+            if (detail == null)
                 return null;
-            cache[keyTable] = project;
-            return project;
+            cache[keyTable] = detail;
+            return detail;
         }
         #endregion
         #endregion

@@ -305,7 +305,7 @@ namespace Prinevik.XSPData.Entity {
         /// </summary>
         public string SettingType {
             get {return settingType;}
-            // Null is stored as an empty string, so the write at 328 never receives null.
+            // Null is stored as an empty string, so writeExternalForCrc never writes null.
             // BinaryWriter.Write(string) throws on null.
             set {if(value == null) settingType = ""; else settingType = value;}
         }

@@ -538,15 +538,15 @@ namespace Prinevik.XSPData.Entity
 		}
 		private PrinevikINavBarItem getPageAbove()
 		{
-			ArrayList javaBarItems = this.WebSite.NavBarItems;
-			int index = javaBarItems.IndexOf(this);
+			ArrayList navBarItems = this.WebSite.NavBarItems;
+			int index = navBarItems.IndexOf(this);
 			// Walks back through the site's nav-bar list to the nearest item with the same parent,
 			// skipping items at other levels. It returns null if this page is first among its
 			// siblings or is not in the list.
 			while (index > 0)
 			{
 				index--;
-				PrinevikINavBarItem entity = (PrinevikINavBarItem)javaBarItems[index];
+				PrinevikINavBarItem entity = (PrinevikINavBarItem)navBarItems[index];
 				if (entity.KeyWebPage_Parent == this.keyWebPage_Parent)
 					return entity;
 			}
@@ -554,12 +554,12 @@ namespace Prinevik.XSPData.Entity
 		}
 		private PrinevikINavBarItem getPageBelow()
 		{
-			ArrayList javaBarItems = this.WebSite.NavBarItems;
-			int index = javaBarItems.IndexOf(this);
-			while (index + 1 < javaBarItems.Count)
+			ArrayList navBarItems = this.WebSite.NavBarItems;
+			int index = navBarItems.IndexOf(this);
+			while (index + 1 < navBarItems.Count)
 			{
 				index++;
-				PrinevikINavBarItem entity = (PrinevikINavBarItem)javaBarItems[index];
+				PrinevikINavBarItem entity = (PrinevikINavBarItem)navBarItems[index];
 				if (entity.KeyWebPage_Parent == this.keyWebPage_Parent)
 					return entity;
 			}

@@ -966,7 +966,7 @@ namespace Prinevik.XSPData.Entity
 
 		public string getRootUrl()
 		{
-			string localDir = this.PublishingDetail.HomeDirectory.Trim(new char[] {'/', '\\'}).Replace("\\", "/");//just to make sure the the caller doesnt put in the trailing zains!
+			string localDir = this.PublishingDetail.HomeDirectory.Trim(new char[] {'/', '\\'}).Replace("\\", "/");//just to make sure the the caller doesnt put in the trailing slashes!
 			if (localDir.Length == 0)
 				if (this.PublishingDetail.DomainName.IndexOf(":") > 0)
 					return this.PublishingDetail.DomainName;
@@ -1111,13 +1111,13 @@ namespace Prinevik.XSPData.Entity
 		}
 
 		/// <summary>
-		/// shouldResize is taken before the counts change. The record is saved only when it was
+		/// shouldSave is taken before the counts change. The record is saved only when it was
 		/// already stored and had no pending edits, so a plain count refresh persists itself
 		/// without also committing the user's unsaved changes.
 		/// </summary>
 		public void setCachedData()
 		{
-			bool shouldResize = !this.IsNewRecord && !this.needsSaving(true);
+			bool shouldSave = !this.IsNewRecord && !this.needsSaving(true);
 			NumberOfWebPagesFinishedDB = 0;
 			NumberOfWebPagesUnFinishedDB = 0;
 			// Counts add up NumberOfPages per page record, not the number of records. Two finished
@@ -1127,7 +1127,7 @@ namespace Prinevik.XSPData.Entity
 					NumberOfWebPagesFinishedDB += wp.NumberOfPages;
 				else
 					NumberOfWebPagesUnFinishedDB += wp.NumberOfPages;
-			if (shouldResize)
+			if (shouldSave)
 				save();
 		}
 
