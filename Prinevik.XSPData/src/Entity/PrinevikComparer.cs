@@ -41,7 +41,7 @@ namespace Prinevik.XSPData.Entity {
                 {
                     for (int i = 0; i < length && o1 != null; i++)
                     {
-                        string fieldName = (string)fieldsToCompare[i];
+                        string fieldName = fieldsToCompare[i];
                         PropertyInfo prop1 = o1.GetType().GetProperty(fieldName);
                         o1 = prop1.GetValue(o1, null);
                     }
@@ -54,7 +54,7 @@ namespace Prinevik.XSPData.Entity {
                 {
                     for (int i = 0; i < length && o2 != null; i++)
                     {
-                        string fieldName = (string)fieldsToCompare[i];
+                        string fieldName = fieldsToCompare[i];
                         PropertyInfo prop2 = o2.GetType().GetProperty(fieldName);
                         o2 = prop2.GetValue(o2, null);
                     }

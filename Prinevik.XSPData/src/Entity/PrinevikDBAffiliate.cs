@@ -103,12 +103,10 @@ namespace Prinevik.XSPData.Entity {
         }
 
         public string getFullyQualifiedUrl() {
-            string tag = this.linkUrl;
-
             /*
              * Find the first : - if its missing - we prefix the url with http://
              */
-            if (tag.IndexOf(":") > 0) {
+            if (linkUrl.IndexOf(":") > 0) {
                 return linkUrl;
             } else {
                 return "http://" + linkUrl;

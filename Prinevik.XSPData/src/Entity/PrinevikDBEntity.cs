@@ -417,7 +417,7 @@ namespace Prinevik.XSPData.Entity
 		{
 			// The sentinel must come first so readExternal can tell this layout apart from one
 			// that starts directly with the key.
-			writer.Write( (int)NEW_WRITE_EXTERNAL );
+			writer.Write( NEW_WRITE_EXTERNAL );
 			writer.Write( PrinevikData.the.DatabaseVersion );
 			writer.Write( keyTable );
 		}

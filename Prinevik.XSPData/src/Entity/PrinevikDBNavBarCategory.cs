@@ -284,7 +284,7 @@ namespace Prinevik.XSPData.Entity {
 
             // Type 2 gives six columns: text, finished, menu, page footer, body footer and an
             // empty sixth column. Items shown on the menu are highlighted in powder blue.
-            case 2:
+            case PrinevikDBWebPage.LISTVIEWTYPE_NAME_STATUS_REDFORHOME:
                if ( this.ShowOnMenu ) {
                   ListViewItem item = new ListViewItem(
                      new String[] {this.MenuText, 

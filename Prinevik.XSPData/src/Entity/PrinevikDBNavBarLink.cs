@@ -23,7 +23,7 @@ namespace Prinevik.XSPData.Entity
                 case LISTVIEWTYPE_DEFAULT:
                     return new System.Windows.Forms.ListViewItem(this.MenuText);
 
-                case 2:
+                case PrinevikDBWebPage.LISTVIEWTYPE_NAME_STATUS_REDFORHOME:
                     if (this.ShowOnMenu)
                     {
                         System.Windows.Forms.ListViewItem item = new System.Windows.Forms.ListViewItem(new string[] {  
@@ -474,19 +474,19 @@ namespace Prinevik.XSPData.Entity
 	    //--------------------------------------------------------------------------	
 	    protected override void writeExternalForCrc(System.IO.BinaryWriter writer)
 	    {
-		    writer.Write((int)this.keyWebSite);
-		    writer.Write((int)this.keyWebPage_Parent);
-		    writer.Write((string)this.menuText);
-		    writer.Write((string)this.uRL);
-		    writer.Write((int)this.keyWebPage_Target);
-		    writer.Write((int)this.keyAffiliate_Target);
-		    writer.Write((int)this.keyRedirectPage_Target);
-		    writer.Write((int)this.menuPosition);
-		    writer.Write((bool)this.showOnMenu);
-		    writer.Write((bool)this.showOnSiteMap);
-		    writer.Write((bool)this.showOnBodyFooter);
-		    writer.Write((bool)this.showOnPageFooter);
-		    writer.Write((string)this.siteMapDesc);
+		    writer.Write(this.keyWebSite);
+		    writer.Write(this.keyWebPage_Parent);
+		    writer.Write(this.menuText);
+		    writer.Write(this.uRL);
+		    writer.Write(this.keyWebPage_Target);
+		    writer.Write(this.keyAffiliate_Target);
+		    writer.Write(this.keyRedirectPage_Target);
+		    writer.Write(this.menuPosition);
+		    writer.Write(this.showOnMenu);
+		    writer.Write(this.showOnSiteMap);
+		    writer.Write(this.showOnBodyFooter);
+		    writer.Write(this.showOnPageFooter);
+		    writer.Write(this.siteMapDesc);
 	    }
 
 	    //--------------------------------------------------------------------------	

@@ -464,25 +464,25 @@ namespace Prinevik.XSPData.Entity
 	    //--------------------------------------------------------------------------	
 	    protected override void writeExternalForCrc(System.IO.BinaryWriter writer)
 	    {
-		    writer.Write((int)this.keyWebSite);
-		    writer.Write((string)this.name);
-		    writer.Write((string)this.title);
-		    writer.Write((string)this.html);
-		    writer.Write((string)this.bgColor);
+		    writer.Write(this.keyWebSite);
+		    writer.Write(this.name);
+		    writer.Write(this.title);
+		    writer.Write(this.html);
+		    writer.Write(this.bgColor);
 		    writer.Write((int)this.popupType);
-		    writer.Write((int)this.height);
-		    writer.Write((int)this.width);
-		    writer.Write((int)this.delay);
-		    writer.Write((string)this.borderColor);
+		    writer.Write(this.height);
+		    writer.Write(this.width);
+		    writer.Write(this.delay);
+		    writer.Write(this.borderColor);
 		    writer.Write((int)this.popupPosition);
-		    writer.Write((bool)this.titleVisible);
-		    writer.Write((string)this.headingFont);
-		    writer.Write((string)this.headingTextColor);
-		    writer.Write((string)this.headingTextSize);
-		    writer.Write((string)this.webPageKeys);
-		    writer.Write((bool)this.slideOn);
+		    writer.Write(this.titleVisible);
+		    writer.Write(this.headingFont);
+		    writer.Write(this.headingTextColor);
+		    writer.Write(this.headingTextSize);
+		    writer.Write(this.webPageKeys);
+		    writer.Write(this.slideOn);
 		    writer.Write((int)this.showOnce);
-		    writer.Write((string)this.stopPageKeys);
+		    writer.Write(this.stopPageKeys);
 	    }
 
 	    //--------------------------------------------------------------------------	
