@@ -210,8 +210,8 @@ namespace Prinevik.XSPUtil{
 				tasks.Remove(o);
 				outStanding.Add(o);
 			}
-			int outNonStanding=tasks.Count;
-			int outString=outStanding.Count;
+			int notOutstandingCount=tasks.Count;
+			int outstandingCount=outStanding.Count;
 			sb.Append("<a name=\"Summary\"></a>");
 			sb.Append(Environment.NewLine);
 			sb.Append("<hr>");
@@ -233,7 +233,7 @@ namespace Prinevik.XSPUtil{
 			sb.Append("        <td width=\"329\"><font size=\"2\" face=\"Arial\">Tasks with no outstanding pages</font><font size=\"2\"></font></td>");
 			sb.Append("        <td width=\"82\">");
 			sb.Append("            <p align=\"center\"><font size=\"2\" face=\"Arial\">");
-			sb.Append(outNonStanding);
+			sb.Append(notOutstandingCount);
 			sb.Append("</font><font size=\"2\"></font></p>");
 			sb.Append("        </td>");
 			sb.Append("    </tr>");
@@ -241,7 +241,7 @@ namespace Prinevik.XSPUtil{
 			sb.Append("        <td width=\"329\"><font size=\"2\" face=\"Arial\">Tasks with outstanding pages</font><font size=\"2\"></font></td>");
 			sb.Append("        <td width=\"82\">");
 			sb.Append("            <p align=\"center\"><font size=\"2\" face=\"Arial\">");
-			sb.Append(outString);
+			sb.Append(outstandingCount);
 			sb.Append("</font><font size=\"2\"></font></p>");
 			sb.Append("        </td>");
 			sb.Append("    </tr>");

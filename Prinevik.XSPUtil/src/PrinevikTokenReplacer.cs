@@ -158,14 +158,14 @@ namespace Prinevik.XSPUtil
 					while (found > -1)
 					{
 						nested = true;
-						int match_10 = html.IndexOf(REPLACE_DURING_IMPORT_END, match2 + REPLACE_LEN);
+						int nextEnd = html.IndexOf(REPLACE_DURING_IMPORT_END, match2 + REPLACE_LEN);
 
 						// No further closing marker was found, so the token stays at its current
 						// span.
-						if (match_10 == -1)
+						if (nextEnd == -1)
 							break;
 						
-						match2 = match_10;
+						match2 = nextEnd;
 
 						try
 						{
