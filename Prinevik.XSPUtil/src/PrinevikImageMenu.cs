@@ -122,9 +122,9 @@ namespace Prinevik.XSPUtil
 				}
 			Rectangle ir;
 			if (IsSeperator)
-				ir = new Rectangle(2, LastTopPosition,16,16);	
+				ir = new Rectangle(2, LastTopPosition, ICONWIDTH, ICONHEIGHT);	
 			else
-				ir = new Rectangle(2, LastTopPosition + 2,16,16);
+				ir = new Rectangle(2, LastTopPosition + 2, ICONWIDTH, ICONHEIGHT);
 			MenuItem.OwnerDraw = true;							// Want this to be called
 			localMenuItem.MenuItemNumber = MenuItemNumber;		// save so we can match up in measure/draw
 			localMenuItem.Font = Font;							// save so we can match up in measure/draw

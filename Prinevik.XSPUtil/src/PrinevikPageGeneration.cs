@@ -222,8 +222,7 @@ namespace Prinevik.XSPUtil
 		/// </summary>
 		public static void generateWebsitePages(PrinevikDBWebSite s, ArrayList projects, bool includeUnfinishedPages, bool includeNonLiveSites, int totalPercent, int projectPercent, bool isPreview, out bool cancelled, string msgPre)
 		{
-			string pathToOutputFolder = s.OutputDir;
-			generateWebsitePages(s, projects, includeUnfinishedPages, includeNonLiveSites, totalPercent, projectPercent, isPreview, out cancelled, pathToOutputFolder, true, msgPre);
+			generateWebsitePages(s, projects, includeUnfinishedPages, includeNonLiveSites, totalPercent, projectPercent, isPreview, out cancelled, s.OutputDir, true, msgPre);
 		}
 		
 		/// <summary>
@@ -1318,13 +1317,12 @@ namespace Prinevik.XSPUtil
 				sb.Append(templateBottom(site, null, site.SiteMapTitle, site.SiteMapLinkText, Path.GetFileName(filePath), isDebug,   includeNonLiveSites, includeUnfinishedPages, Path.GetDirectoryName(filePath)));
 				
 				//write the file
-				string bbb = sb.ToString();
 				// Token, affiliate, script and AdSense replacement happens after the whole page is
 				// assembled. This way tokens in the template and in the body are both handled.
 				// Debug output is treated as preview.
 				using (StreamWriter sw = new StreamWriter(filePath, false, Encoding.UTF8)) {sw.Write(doFinalReplacementsX(
 										new PrinevikTokenReplacer.WebPageDefinition(site, site.SiteMapTitle, Path.GetFileName(filePath), site.SiteMapLinkText),
-				                          bbb, site, (isDebug ? true : isPreview))); sw.Close();}
+				                          sb.ToString(), site, (isDebug ? true : isPreview))); sw.Close();}
 
 				//ensure created date is correct
 				File.SetCreationTime(filePath, DateTime.Now);
@@ -1426,10 +1424,9 @@ namespace Prinevik.XSPUtil
 				sb.Append(templateBottom(site, null, "Alphabetical Site Map", "Alphabetical Site Map", Path.GetFileName(filePath), isDebug, includeNonLiveSites, includeUnfinishedPages, Path.GetDirectoryName(filePath)));
 				
 				//write the file
-				string bbb = sb.ToString();
 				using (StreamWriter sw = new StreamWriter(filePath, false, Encoding.UTF8)) {sw.Write(doFinalReplacementsX(
 										new PrinevikTokenReplacer.WebPageDefinition(site, "Alphabetical Site Map", Path.GetFileName(filePath), "Alphabetical Site Map"),
-				    bbb, site, (isDebug ? true : isPreview))); sw.Close();}
+				    sb.ToString(), site, (isDebug ? true : isPreview))); sw.Close();}
 				
 				//ensure created date is correct
 				File.SetCreationTime(filePath, DateTime.Now);
@@ -1482,10 +1479,9 @@ namespace Prinevik.XSPUtil
 				sb.Append(templateBottom(site, null, site.PrivacyPageTitle, site.PrivacyLinkText, Path.GetFileName(filePath), isDebug, includeNonLiveSites, includeUnfinishedPages, Path.GetDirectoryName(filePath)));
 				
 				//write the file
-				string bbb = sb.ToString();
 				using (StreamWriter sw = new StreamWriter(filePath, false)) {sw.Write( doFinalReplacementsX(
 										new PrinevikTokenReplacer.WebPageDefinition(site, site.PrivacyPageTitle, Path.GetFileName(filePath), site.PrivacyLinkText),
-				                                                                                               bbb, site, (isDebug ? true : isPreview))); sw.Close();}
+				                                                                                               sb.ToString(), site, (isDebug ? true : isPreview))); sw.Close();}
 				
 				//ensure created date is correct
 				File.SetCreationTime(filePath, DateTime.Now);
@@ -1539,10 +1535,9 @@ namespace Prinevik.XSPUtil
 				sb.Append(templateBottom(site, null, site.ContactDetailsPageTitle, site.ContactLinkText, Path.GetFileName(filePath), isDebug, includeNonLiveSites, includeUnfinishedPages, Path.GetDirectoryName(filePath)));
 				
 				//write the file
-				string bbb = sb.ToString();
 				using (StreamWriter sw = new StreamWriter(filePath, false, Encoding.UTF8)) {sw.Write(doFinalReplacementsX(
 										new PrinevikTokenReplacer.WebPageDefinition(site, site.ContactDetailsPageTitle, Path.GetFileName(filePath), site.ContactLinkText),
-				                          bbb, site, (isDebug ? true : isPreview))); sw.Close();}
+				                          sb.ToString(), site, (isDebug ? true : isPreview))); sw.Close();}
 				
 				//ensure created date is correct
 				File.SetCreationTime(filePath, DateTime.Now);
@@ -1669,9 +1664,8 @@ namespace Prinevik.XSPUtil
 				}
 				
 				//write the file
-				string bbb = sb.ToString();
 				using (StreamWriter sw = new StreamWriter(path, false)) {sw.Write(doFinalReplacementsX(new PrinevikTokenReplacer.WebPageDefinition(site, "Preview-Page", Path.GetFileName(path), "Preview-Page"),
-				                                                                                               bbb, site, true)); sw.Close();}
+				                                                                                               sb.ToString(), site, true)); sw.Close();}
 				
 				//ensure created date is correct
 				File.SetCreationTime(path, DateTime.Now);
@@ -1872,10 +1866,9 @@ namespace Prinevik.XSPUtil
 				sb.Append(templateBottom(site, null, site.LinksPageTitle, site.LinksPageLinkText, Path.GetFileName(filePath), isDebug, includeNonLiveSites, includeUnfinishedPages, Path.GetDirectoryName(filePath)));
 				
 				//write the file
-				string bbb = sb.ToString();
 				using (StreamWriter sw = new StreamWriter(filePath, false, Encoding.UTF8)) {sw.Write(doFinalReplacementsX(
 										new PrinevikTokenReplacer.WebPageDefinition(site, site.LinksPageTitle, Path.GetFileName(filePath), site.LinksPageLinkText),
-				                                                                                               bbb, site, (isDebug ? true : isPreview))); sw.Close();}
+				                                                                                               sb.ToString(), site, (isDebug ? true : isPreview))); sw.Close();}
 				
 				//ensure created date is correct
 				File.SetCreationTime(filePath, DateTime.Now);
@@ -1940,9 +1933,8 @@ namespace Prinevik.XSPUtil
 	
 					// write it all out
 					using (StreamWriter sw = new StreamWriter(path, false, Encoding.UTF8)) {
-					string sssbb = sb.ToString();
 						sw.Write(doFinalReplacementsX(new PrinevikTokenReplacer.WebPageDefinition(page), 
-						                              sssbb, site, (isDebug ? true : isPreview))); sw.Close();}
+						                              sb.ToString(), site, (isDebug ? true : isPreview))); sw.Close();}
 					File.SetCreationTime(path, DateTime.Now);
 					// A page without breaks always counts as 1 part, so stale part counts from
 					// earlier runs are replaced.
@@ -2000,9 +1992,8 @@ namespace Prinevik.XSPUtil
 						
 						// write to file
 						using (StreamWriter sw = new StreamWriter(filePath, false, Encoding.UTF8)) {
-						string sssbb = sb.ToString();
 							sw.Write(doFinalReplacementsX(new PrinevikTokenReplacer.WebPageDefinition(page, i, Path.GetFileName(filePath)), 
-							                              sssbb, site, (isDebug ? true : isPreview))); 
+							                              sb.ToString(), site, (isDebug ? true : isPreview))); 
 							sw.Close();}
 						File.SetCreationTime(filePath, DateTime.Now);
 					}
@@ -2212,7 +2203,7 @@ namespace Prinevik.XSPUtil
 		}
 		
 		/// <summary>
-		/// Writes an HTML file for each popup, except popups of the instructed type. Those are
+		/// Writes an HTML file for each popup, except pop-ins. Those are
 		/// written as script files by templateBottom. The file name must match the one templateTop
 		/// opens.
 		/// </summary>
@@ -2390,9 +2381,7 @@ namespace Prinevik.XSPUtil
 				//do replacements
 				string tag = "<<SCRIPT_<<SCRIPT_ID>>>>".Replace("<<SCRIPT_ID>>", script.KeyTable.ToString("D10"));
 				
-				string sText = script.ScriptText;
-				
-				html = html.Replace(tag, sText);
+				html = html.Replace(tag, script.ScriptText);
 			}
 			
 			//do default AdSense Links
@@ -2994,7 +2983,7 @@ namespace Prinevik.XSPUtil
 						{
 							if (popup.WebPages.Contains(currentPage))
 							{
-								// Instructed popups are loaded from their own script file, which
+								// Pop-ins are loaded from their own script file, which
 								// is written here next to the page on every call.
 								string fn = "PopIn_" + popup.KeyTable + ".js";
 								sb.Append("<script language=\"JavaScript\" type=\"text/javascript\" src=\"" + fn + "\"></script>");
