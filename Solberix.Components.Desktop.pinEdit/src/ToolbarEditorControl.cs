@@ -74,8 +74,7 @@ namespace Solberix.Components.Desktop.pinEdit
 			// The item's Id is the collection key; a duplicate or null Id makes the VisualBasic
 			// Collection throw.
 			objToolbar.Add(objToolbarItem, objToolbarItem.Id);
-			object tempAdd1 = null;
-			return tempAdd1;
+			return null;
 		}
 
 		public Microsoft.VisualBasic.Collection Items()
