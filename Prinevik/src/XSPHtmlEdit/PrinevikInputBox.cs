@@ -42,8 +42,7 @@ namespace Prinevik.XSPHtmlEdit
 		public PrinevikInputBox(string text, string caption, string defaultText)
 		{
 			InitializeComponent();
-			PrinevikTabOrder prinevikTabOr = new PrinevikTabOrder(this);
-			prinevikTabOr.SetTabOrder(PrinevikTabOrder.TabScheme.AcrossFirst);
+			new PrinevikTabOrder(this).SetTabOrder(PrinevikTabOrder.TabScheme.AcrossFirst);
 			Graphics g = Graphics.FromHwnd(label1.Handle);
 			// Measures the prompt wrapped at the label width and grows the label and the form from
 			// the 13-pixel single-line layout. For example, a 39-pixel label gives a 146-pixel

@@ -121,7 +121,7 @@ namespace Prinevik.XSPHtmlEdit {
 			frm.setDefaults(bgColor, font, fontColor, fontSize, padding, height, width, bgImage);
 			// The owner parameter is not used here; the dialog is always parented to the main
 			// form.
-			frm.ShowDialog((IWin32Window)PrinevikData.the.TheMainForm);
+			frm.ShowDialog(PrinevikData.the.TheMainForm);
 			string result = frm.Html;
 			frm.Dispose();
 			return  result;
@@ -277,7 +277,7 @@ namespace Prinevik.XSPHtmlEdit {
 		/// The editor has finished loading; the initial HTML is pushed into it through the edit
 		/// file.
 		/// </summary>
-		private void axpinEdit1_Ready() {
+		private void pinEdit_Ready() {
 			txtHtml.Text = Html.Trim();
 			updateEditFile(txtHtml.Text);
 		}
@@ -349,8 +349,8 @@ namespace Prinevik.XSPHtmlEdit {
 			this.pinEdit.TabIndex = 0;
 			this.pinEdit.TextMode = Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.enTextMode.HTMLBody;
 			this.visualStyleProvider1.SetVisualStyleSupport(this.pinEdit, false);
-			this.pinEdit.ButtonClick += new Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.ButtonClickEventHandler(this.axpinEdit1_ButtonClick);
-			this.pinEdit.Ready += new Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.ReadyEventHandler(this.axpinEdit1_Ready);
+			this.pinEdit.ButtonClick += new Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.ButtonClickEventHandler(this.pinEdit_ButtonClick);
+			this.pinEdit.Ready += new Solberix.Components.Desktop.pinEdit.pinEditWinFormControl.ReadyEventHandler(this.pinEdit_Ready);
 			// 
 			// cmdOK
 			// 
@@ -756,7 +756,7 @@ namespace Prinevik.XSPHtmlEdit {
 			}
 		}
 
-		private void axpinEdit1_ButtonClick(string key) {
+		private void pinEdit_ButtonClick(string key) {
 			if (key == "HTML_CHANGED")
 				return;
 

@@ -32,8 +32,8 @@ namespace Prinevik.XSPHtmlEdit
 		/// convertHtmlText scans for this exact upper-case opening. Every placeholder constant
 		/// below must start with "&lt;SPAN " or it will never be turned back into a token.
 		/// </summary>
-		internal const string LINKS_MENU_START = "<SPAN ";
-		internal const string LINKS_MENU_END = "</SPAN>";
+		internal const string SPAN_START = "<SPAN ";
+		internal const string SPAN_END = "</SPAN>";
 
 		/// <summary>
 		/// The ids in these placeholders (sitemap, spl_b, spl_bd, spl_n, spl_nd, xsp_pb) are the
@@ -247,91 +247,91 @@ namespace Prinevik.XSPHtmlEdit
             text = text.Replace(Path.GetFileName(editFilePath), "");
             // After a replacement the search resumes at i+1. The inserted token contains no "<SPAN
             // ", so it is never rescanned.
-            for (int i = text.IndexOf(LINKS_MENU_START); i > -1; i = text.IndexOf(LINKS_MENU_START, i+1))
+            for (int i = text.IndexOf(SPAN_START); i > -1; i = text.IndexOf(SPAN_START, i+1))
             {
-                int e = text.IndexOf(LINKS_MENU_END, i);
+                int e = text.IndexOf(SPAN_END, i);
                 // f marks the end of the opening tag. An id only counts if it appears before f, so
                 // text inside the span body cannot trigger a match.
                 int f = text.IndexOf(">", i) - i;
                 // An unclosed SPAN stops all further conversion, and the text is returned as it
                 // stands.
                 if (e == -1) return text;
-                string linksmenu_start = text.Substring(i, e - i + LINKS_MENU_END.Length);
-                string linksList = null;
+                string span = text.Substring(i, e - i + SPAN_END.Length);
+                string replace = null;
                 // The ordering of these tests matters. "spl_bd" and "spl_nd" must be tested before
                 // "spl_b" and "spl_n", which are their prefixes. The case-sensitive
                 // "SCRIPT_PLACEMARK" test comes before the lower-case "script" test.
-                if (linksmenu_start.IndexOf("SCRIPT_PLACEMARK") > -1 && linksmenu_start.IndexOf("SCRIPT_PLACEMARK") < f)
+                if (span.IndexOf("SCRIPT_PLACEMARK") > -1 && span.IndexOf("SCRIPT_PLACEMARK") < f)
                 {
-                    int k = linksmenu_start.IndexOf("SCRIPT_PLACEMARK");
+                    int k = span.IndexOf("SCRIPT_PLACEMARK");
                     if (k > -1)
                     {
                         // 16 is the length of "SCRIPT_PLACEMARK", and 12 is the hash width. For
                         // example, id=SCRIPT_PLACEMARK+00000000042 yields "+00000000042".
-                        string scriptCode = linksmenu_start.Substring(k + 16, 12);
+                        string scriptCode = span.Substring(k + 16, 12);
                         // An unknown hash yields "", which deletes the placeholder.
-                        linksList = getScriptForPlaceMark(scriptCode);
+                        replace = getScriptForPlaceMark(scriptCode);
                     }
                 }
-                else if (linksmenu_start.IndexOf("spl_bd") > -1 && linksmenu_start.IndexOf("spl_bd") < f)
+                else if (span.IndexOf("spl_bd") > -1 && span.IndexOf("spl_bd") < f)
                 {
-                    linksList = "<<SUBPAGE_BULLET_LINKS_WITH_DESCRIPTIONS>>";  
+                    replace = "<<SUBPAGE_BULLET_LINKS_WITH_DESCRIPTIONS>>";  
                 }
-                else if (linksmenu_start.IndexOf("spl_b") > -1 && linksmenu_start.IndexOf("spl_b") < f)
+                else if (span.IndexOf("spl_b") > -1 && span.IndexOf("spl_b") < f)
                 {
-                    linksList = "<<SUBPAGE_BULLET_LINKS>>";  
+                    replace = "<<SUBPAGE_BULLET_LINKS>>";  
 
                 }
-                else if (linksmenu_start.IndexOf("spl_nd") > -1 && linksmenu_start.IndexOf("spl_nd") < f)
+                else if (span.IndexOf("spl_nd") > -1 && span.IndexOf("spl_nd") < f)
                 {
-                    linksList = "<<SUBPAGE_NUMBERED_LINKS_WITH_DESCRIPTIONS>>";  
+                    replace = "<<SUBPAGE_NUMBERED_LINKS_WITH_DESCRIPTIONS>>";  
 
                 }
-                else if (linksmenu_start.IndexOf("spl_n") > -1 && linksmenu_start.IndexOf("spl_n") < f)
+                else if (span.IndexOf("spl_n") > -1 && span.IndexOf("spl_n") < f)
                 {
-                    linksList = "<<SUBPAGE_NUMBERED_LINKS>>";  
+                    replace = "<<SUBPAGE_NUMBERED_LINKS>>";  
 
                 }
-                else if (linksmenu_start.IndexOf("sitemap") > -1 && linksmenu_start.IndexOf("sitemap") < f)
+                else if (span.IndexOf("sitemap") > -1 && span.IndexOf("sitemap") < f)
                 {
-                    linksList = "<<SITE_MAP_BODY>>";
+                    replace = "<<SITE_MAP_BODY>>";
 
                 }
-                else if (linksmenu_start.IndexOf("xsp_pb") > -1 && linksmenu_start.IndexOf("xsp_pb") < f)
+                else if (span.IndexOf("xsp_pb") > -1 && span.IndexOf("xsp_pb") < f)
                 {
-                    linksList = "<<PAGE_BREAK>>";
+                    replace = "<<PAGE_BREAK>>";
 
                 }
-                else if (linksmenu_start.IndexOf("script") > -1 && linksmenu_start.IndexOf("script") < f)
+                else if (span.IndexOf("script") > -1 && span.IndexOf("script") < f)
                 {
-                    int k = linksmenu_start.IndexOf("script");
+                    int k = span.IndexOf("script");
                     if (k > -1)
                     {
                         // 6 is the length of "script". The 10 digits become, for example,
                         // <<SCRIPT_0000000042>>.
-                        string scriptCode = linksmenu_start.Substring(k + 6, 10);
-                        linksList = "<<SCRIPT_<<SCRIPT_ID>>>>".Replace("<<SCRIPT_ID>>", scriptCode);
+                        string scriptCode = span.Substring(k + 6, 10);
+                        replace = "<<SCRIPT_<<SCRIPT_ID>>>>".Replace("<<SCRIPT_ID>>", scriptCode);
 
                     }
 
                 }
-                else if (linksmenu_start.IndexOf("adsense") > -1 && linksmenu_start.IndexOf("adsense") < f)
+                else if (span.IndexOf("adsense") > -1 && span.IndexOf("adsense") < f)
                 {
 
-                    int k = linksmenu_start.IndexOf("adsense");
+                    int k = span.IndexOf("adsense");
                     if (k > -1)
                     {
                         // 7 is the length of "adsense", followed by the 10-digit key.
-                        string scriptCode = linksmenu_start.Substring(k + 7, 10);
-                        linksList = "<<ADSENSE_<<ADSENSE_ID>>>>".Replace("<<ADSENSE_ID>>", scriptCode);
+                        string scriptCode = span.Substring(k + 7, 10);
+                        replace = "<<ADSENSE_<<ADSENSE_ID>>>>".Replace("<<ADSENSE_ID>>", scriptCode);
                     }
                 }
 
                 // Spans that match no known id are left in place unchanged.
-                if (linksList != null)
+                if (replace != null)
                 {
-                    text = text.Remove(i, e - i + LINKS_MENU_END.Length);
-                    text = text.Insert(i, linksList);
+                    text = text.Remove(i, e - i + SPAN_END.Length);
+                    text = text.Insert(i, replace);
                 }
 
             }
@@ -399,7 +399,7 @@ namespace Prinevik.XSPHtmlEdit
                     }
 
                 }
-                catch (Exception emm) { Console.WriteLine(emm.Message); }
+                catch (Exception ex) { Console.WriteLine(ex.Message); }
                 // The editor can report missing attributes as the literal "undefined", so they are
                 // cleared first. Then whichever of alt and title is empty takes the other's value.
                 try
@@ -412,7 +412,7 @@ namespace Prinevik.XSPHtmlEdit
                     if (t2 == null || t2.Length == 0) if (t1 != null) ele.title = t1;
                     if (t1 == null || t1.Length == 0) if (t2 != null) ele.alt = t2;
                 }
-                catch (Exception eneg) { Console.WriteLine(eneg.Message); }
+                catch (Exception ex) { Console.WriteLine(ex.Message); }
             }
             // The site's graphic and file lists are refreshed only if at least one local image was
             // handled.
@@ -1270,40 +1270,29 @@ namespace Prinevik.XSPHtmlEdit
             // markup is read through convertHtmlText.
             if (sender == this.ctxInsertSiteMap)
             {
-                string t1 = SITE_MAP_BODY
-                    ;
-                pinEdit.InsertHtml(t1);
+                pinEdit.InsertHtml(SITE_MAP_BODY);
                 return;
             }
             else if (sender == this.ctxInsertLinksBL)
             {
-                string t1 = SUBPAGE_BULLET_LINKS
-                    ;
-                pinEdit.InsertHtml(t1);
+                pinEdit.InsertHtml(SUBPAGE_BULLET_LINKS);
             }
             else if (sender == this.ctxInsertLinksBLD)
             {
-                string t1 = SUBPAGE_BULLET_LINKS_DESC
-                    ;
-                pinEdit.InsertHtml(t1);
+                pinEdit.InsertHtml(SUBPAGE_BULLET_LINKS_DESC);
             }
             else if (sender == this.ctxInsertLinksNL)
             {
-                string t1 = SUBPAGE_NUMBERED_LINKS
-                    ;
-                pinEdit.InsertHtml(t1);
+                pinEdit.InsertHtml(SUBPAGE_NUMBERED_LINKS);
 
             }
             else if (sender == this.ctxInsertLinksNLD)
             {
-                string t1 = SUBPAGE_NUMBERED_LINKS_DESC
-                    ;
-                pinEdit.InsertHtml(t1);
+                pinEdit.InsertHtml(SUBPAGE_NUMBERED_LINKS_DESC);
             }
             else if (sender == this.ctxPageBreakInsert)
             {
-                string t1 = PAGE_BREAK;
-                pinEdit.InsertHtml(t1);
+                pinEdit.InsertHtml(PAGE_BREAK);
                 this.CallNumberOfPagesChanged();
             }
             else if (sender == this.ctxPageBreakRemoveAll)

@@ -408,7 +408,7 @@ namespace Prinevik.XSPHtmlEdit.Elements
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "frmScriptDate";
-			this.Closing += new System.ComponentModel.CancelEventHandler(this.frmScriptDate_Closing);
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.frmHtmlElementBOX_TESTIMONIAL_Closing);
 			this.panel1.ResumeLayout(false);
 			this.ResumeLayout(false);
 
@@ -426,7 +426,7 @@ namespace Prinevik.XSPHtmlEdit.Elements
 			this.Close();
 		}
 
-		private void frmScriptDate_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+		private void frmHtmlElementBOX_TESTIMONIAL_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			// Closing the window by any route other than OK reports Cancel to the caller.
 			if(this.DialogResult != DialogResult.OK)

@@ -161,7 +161,7 @@ namespace Prinevik.XSPHtmlEdit.Elements
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "frmScriptDate";
-			this.Closing += new System.ComponentModel.CancelEventHandler(this.frmScriptDate_Closing);
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.frmHtmlElementARROW_Closing);
 			this.ResumeLayout(false);
 
 		}
@@ -178,7 +178,7 @@ namespace Prinevik.XSPHtmlEdit.Elements
 			Close(); 
 		}
 
-		private void frmScriptDate_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+		private void frmHtmlElementARROW_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			// Any close other than OK, such as the title-bar close button, reports Cancel.
 			if(this.DialogResult != DialogResult.OK)

@@ -297,7 +297,7 @@ namespace Prinevik.XSPHtmlEdit.Elements
 			 this.ShowInTaskbar = false;
 			 this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			 this.Text = "frmScriptDate";
-			 this.Closing += new System.ComponentModel.CancelEventHandler(this.frmScriptDate_Closing);
+			 this.Closing += new System.ComponentModel.CancelEventHandler(this.frmHtmlElementBOX_BASIC_Closing);
 			 this.ResumeLayout(false);
 
 		}
@@ -313,7 +313,7 @@ namespace Prinevik.XSPHtmlEdit.Elements
 			base.DialogResult = DialogResult.Cancel;
 			base.Close();
 		}
-		private void frmScriptDate_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+		private void frmHtmlElementBOX_BASIC_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			// A close by any route other than OK, such as the title bar, reports Cancel.
 			if (base.DialogResult != DialogResult.OK)

@@ -527,7 +527,7 @@ namespace Prinevik.XSPHtmlEdit.Elements
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "frmScriptDate";
-			this.Closing += new System.ComponentModel.CancelEventHandler(this.frmScriptDate_Closing);
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.frmHtmlElementBOX_TESTIMONIAL_AUDIO_Closing);
 			this.panel1.ResumeLayout(false);
 			this.ResumeLayout(false);
 
@@ -546,7 +546,7 @@ namespace Prinevik.XSPHtmlEdit.Elements
 			this.Close();
 		}
 
-		private void frmScriptDate_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+		private void frmHtmlElementBOX_TESTIMONIAL_AUDIO_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			// Closing by any route other than OK, such as the title bar close button, counts as
 			// Cancel.

@@ -282,7 +282,7 @@ namespace Prinevik.XSPHtmlEdit.Elements
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "frmScriptDate";
-			this.Closing += new System.ComponentModel.CancelEventHandler(this.frmScriptDate_Closing);
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.frmHtmlElementBUTTON_Closing);
 			this.panel1.ResumeLayout(false);
 			this.ResumeLayout(false);
 
@@ -301,7 +301,7 @@ namespace Prinevik.XSPHtmlEdit.Elements
 			Close();
 		}
 
-		private void frmScriptDate_Closing(object sender, CancelEventArgs e)
+		private void frmHtmlElementBUTTON_Closing(object sender, CancelEventArgs e)
 		{
 			// Closing by the window's close box leaves a result other than OK, which is normalised
 			// to Cancel.

@@ -300,7 +300,7 @@ namespace Prinevik.XSPHtmlEdit.Elements {
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "frmScriptDate";
-			this.Closing += new System.ComponentModel.CancelEventHandler(this.frmScriptDate_Closing);
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.frmHtmlElementCREDIT_CARD_LOGOS_Closing);
 			this.panel1.ResumeLayout(false);
 			this.ResumeLayout(false);
 
@@ -319,7 +319,7 @@ namespace Prinevik.XSPHtmlEdit.Elements {
 		/// <summary>
 		/// Any close other than OK, including the window's close box, is reported as Cancel.
 		/// </summary>
-		private void frmScriptDate_Closing(object sender, System.ComponentModel.CancelEventArgs e) {
+		private void frmHtmlElementCREDIT_CARD_LOGOS_Closing(object sender, System.ComponentModel.CancelEventArgs e) {
 			if(this.DialogResult != DialogResult.OK)
 				this.DialogResult = DialogResult.Cancel;
 			formIsClosed=true;

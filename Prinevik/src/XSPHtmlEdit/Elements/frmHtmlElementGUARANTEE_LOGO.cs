@@ -231,7 +231,7 @@ namespace Prinevik.XSPHtmlEdit.Elements {
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "frmScriptDate";
-			this.Closing += new System.ComponentModel.CancelEventHandler(this.frmScriptDate_Closing);
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.frmHtmlElementGUARANTEE_LOGO_Closing);
 			this.panel1.ResumeLayout(false);
 			this.ResumeLayout(false);
 
@@ -251,7 +251,7 @@ namespace Prinevik.XSPHtmlEdit.Elements {
 		/// <summary>
 		/// Any close other than OK is reported as Cancel, so the caller inserts markup only on OK.
 		/// </summary>
-		private void frmScriptDate_Closing(object sender, System.ComponentModel.CancelEventArgs e) {
+		private void frmHtmlElementGUARANTEE_LOGO_Closing(object sender, System.ComponentModel.CancelEventArgs e) {
 			if(this.DialogResult != DialogResult.OK)
 				this.DialogResult = DialogResult.Cancel;
 		}

@@ -317,7 +317,7 @@ namespace Prinevik.XSPHtmlEdit.Elements {
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "frmScriptDate";
-			this.Closing += new System.ComponentModel.CancelEventHandler(this.frmScriptDate_Closing);
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.frmHtmlElementHEADLINE_ADVANCED_Closing);
 			this.ResumeLayout(false);
 
 		}
@@ -337,7 +337,7 @@ namespace Prinevik.XSPHtmlEdit.Elements {
 		/// Closing by any route other than OK, such as the title bar close box, is reported as
 		/// Cancel.
 		/// </summary>
-		private void frmScriptDate_Closing(object sender, System.ComponentModel.CancelEventArgs e) {
+		private void frmHtmlElementHEADLINE_ADVANCED_Closing(object sender, System.ComponentModel.CancelEventArgs e) {
 			if (this.DialogResult != DialogResult.OK)
 				this.DialogResult = DialogResult.Cancel;
 		}
@@ -406,8 +406,8 @@ namespace Prinevik.XSPHtmlEdit.Elements {
 		/// </summary>
 		public string ElementText {
 			get {
-				string textBox = txtText.Text;
-				if (textBox.Length == 0)
+				string text = txtText.Text;
+				if (text.Length == 0)
 					return "";
 				else {
 					// The align value is written without quotes, which relies on the single-word
@@ -424,7 +424,7 @@ namespace Prinevik.XSPHtmlEdit.Elements {
 						returnVal += "; text-decoration: underline";
 					// Line breaks typed in the multiline box become <br> tags, so "Big\r\nNews"
 					// renders as "Big<br>News" inside one heading.
-					returnVal = returnVal + "'>" + textBox.Replace(Environment.NewLine, "<br>") + "</h" + (fntSize.SelectedIndex + 1) + ">";
+					returnVal = returnVal + "'>" + text.Replace(Environment.NewLine, "<br>") + "</h" + (fntSize.SelectedIndex + 1) + ">";
 					return returnVal;
 				}
 			}

@@ -57,7 +57,7 @@ namespace Prinevik.XSPHtmlEdit.Elements
             base.Dispose(disposing);
         }
 
-        private void frmScriptDate_Closing(object sender, CancelEventArgs e)
+        private void frmHtmlElementHEADLINE_BASIC_Closing(object sender, CancelEventArgs e)
         {
             // Any close other than a confirmed OK, such as the title-bar close button, is reported
             // as Cancel.
@@ -153,7 +153,7 @@ namespace Prinevik.XSPHtmlEdit.Elements
             base.ShowInTaskbar = false;
             base.StartPosition = FormStartPosition.CenterParent;
             this.Text = "frmScriptDate";
-            base.Closing += new CancelEventHandler(this.frmScriptDate_Closing);
+            base.Closing += new CancelEventHandler(this.frmHtmlElementHEADLINE_BASIC_Closing);
             base.ResumeLayout(false);
         }
 

@@ -68,11 +68,10 @@ namespace Prinevik.XSPHtmlEdit.Elements
 			// list runs from largest to smallest.
 			foreach (float s in sizes)
 			{
-				float fs = (float) s;
 				foreach (Color c in colors)
 				{
 					foreach (FontStyle t in styles)
-						lstStyles.Items.Add(new PrinevikRichTextListBox.FontItem(fontName, fs, c, t));
+						lstStyles.Items.Add(new PrinevikRichTextListBox.FontItem(fontName, s, c, t));
 				}
 			}
 			// Starts with no style chosen; together with the disabled OK button this forces the
@@ -301,7 +300,7 @@ namespace Prinevik.XSPHtmlEdit.Elements
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "frmScriptDate";
-			this.Closing += new System.ComponentModel.CancelEventHandler(this.frmScriptDate_Closing);
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.frmHtmlElementSUBHEADING_BASIC_Closing);
 			this.ResumeLayout(false);
 
 		}
@@ -328,7 +327,7 @@ namespace Prinevik.XSPHtmlEdit.Elements
 		/// Closing by the title bar or Escape leaves any non-OK result as Cancel, so the caller
 		/// inserts nothing.
 		/// </summary>
-		private void frmScriptDate_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+		private void frmHtmlElementSUBHEADING_BASIC_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			// When closing, make sure DialogResult is set to accept or cancel
 			if(this.DialogResult!=DialogResult.OK) this.DialogResult=DialogResult.Cancel;

@@ -420,7 +420,7 @@ namespace Prinevik.XSPHtmlEdit.Elements
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "frmScriptDate";
-            this.Closing += new System.ComponentModel.CancelEventHandler(this.frmScriptDate_Closing);
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.frmHtmlElementHIGHLIGHTED_TEXT_Closing);
             this.ResumeLayout(false);
 
         }
@@ -440,7 +440,7 @@ namespace Prinevik.XSPHtmlEdit.Elements
 		/// Any close other than OK, including the title-bar close box, reports Cancel to the
 		/// caller.
 		/// </summary>
-		private void frmScriptDate_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+		private void frmHtmlElementHIGHLIGHTED_TEXT_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			if(this.DialogResult!=DialogResult.OK)
 				this.DialogResult = DialogResult.Cancel;
@@ -625,7 +625,7 @@ namespace Prinevik.XSPHtmlEdit.Elements
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "frmScriptDate";
-            this.Closing += new System.ComponentModel.CancelEventHandler(this.frmScriptDate_Closing);
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.frmHtmlElementLINE_BREAK_Closing);
             this.ResumeLayout(false);
 
         }
@@ -640,7 +640,7 @@ namespace Prinevik.XSPHtmlEdit.Elements
 			this.DialogResult= DialogResult.Cancel;
 			this.Close();
 		}
-		private void frmScriptDate_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+		private void frmHtmlElementLINE_BREAK_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			if(this.DialogResult!=DialogResult.OK)
 				this.DialogResult = DialogResult.Cancel;

@@ -122,14 +122,14 @@ namespace Prinevik.XSPHtmlEdit.Templates
             foreach (string name in names)
             {
                 EnumDateScriptFormat format = (EnumDateScriptFormat)System.Enum.Parse(type, name);
-                string visDate = System.Enum.GetName(type, format);
+                string strFormat = System.Enum.GetName(type, format);
                 // The enum name becomes a .NET date pattern. A double underscore turns into '/',
                 // which DateTime.ToString reads as the culture's date separator. A single
                 // underscore turns into a space. Example: MM__dd__yy becomes "MM/dd/yy". This
                 // replacement must run before the single-underscore one.
-                visDate = visDate.Replace("__", "/");
-                visDate = visDate.Replace("_", " ");
-                DateScriptFormat scriptFormat = new DateScriptFormat(stamp.ToString(visDate), format);
+                strFormat = strFormat.Replace("__", "/");
+                strFormat = strFormat.Replace("_", " ");
+                DateScriptFormat scriptFormat = new DateScriptFormat(stamp.ToString(strFormat), format);
                 cboFormat.Items.Add(scriptFormat);
             }
 

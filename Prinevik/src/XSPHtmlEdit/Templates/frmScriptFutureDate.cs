@@ -440,7 +440,7 @@ namespace Prinevik.XSPHtmlEdit.Templates
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "frmScriptDate";
-			this.Closing += new System.ComponentModel.CancelEventHandler(this.frmScriptDate_Closing);
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.frmScriptFutureDate_Closing);
 			this.ResumeLayout(false);
 
 		}
@@ -459,7 +459,7 @@ namespace Prinevik.XSPHtmlEdit.Templates
 			this.Close();
 		}
 
-		private void frmScriptDate_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+		private void frmScriptFutureDate_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			if(this.DialogResult!=DialogResult.OK)this.DialogResult=DialogResult.Cancel;
 		}

@@ -450,7 +450,7 @@ namespace Prinevik.XSPHtmlEdit.Templates
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "frmScriptStatusLink";
-            this.Closing += new System.ComponentModel.CancelEventHandler(this.frmScriptStatusLink_Closing);
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.frmScriptPopupLink_Closing);
             this.ResumeLayout(false);
         }
         #endregion
@@ -466,7 +466,7 @@ namespace Prinevik.XSPHtmlEdit.Templates
             this.Close();
         }
 
-        private void frmScriptStatusLink_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        private void frmScriptPopupLink_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // Any close other than OK, including the window's close box, is normalised to Cancel.
             // Only an OK close is validated.
@@ -521,11 +521,11 @@ namespace Prinevik.XSPHtmlEdit.Templates
         }
         private class AffMenuItem : MenuItem
         {
-            public PrinevikDBAffiliate wp = null;
-            public AffMenuItem(PrinevikDBAffiliate wp, EventHandler onClick)
+            public PrinevikDBAffiliate aff = null;
+            public AffMenuItem(PrinevikDBAffiliate aff, EventHandler onClick)
             {
-                this.wp = wp;
-                this.Text = wp.Name;
+                this.aff = aff;
+                this.Text = aff.Name;
                 this.Click += onClick;
             }
         }
@@ -615,12 +615,12 @@ namespace Prinevik.XSPHtmlEdit.Templates
             if (sender is AffMenuItem)
             {
                 AffMenuItem pmt = (AffMenuItem)sender;
-                PrinevikDBAffiliate wp = pmt.wp;
-                txtTitle.Text = wp.getFullyQualifiedUrl();
+                PrinevikDBAffiliate aff = pmt.aff;
+                txtTitle.Text = aff.getFullyQualifiedUrl();
                 if (txtLinkText.Text.Length == 0)
-                    txtLinkText.Text = wp.Name;
+                    txtLinkText.Text = aff.Name;
                 if (txtStatusMessage.Text.Length == 0)
-                    txtStatusMessage.Text = wp.Name;
+                    txtStatusMessage.Text = aff.Name;
             }
         }
 

@@ -37,8 +37,8 @@ namespace Prinevik.XSitePro.Sylavel
 					{
 						if(value.StartsWith("#")) //hex color
 						{
-							WebColorConverter colorConve = new WebColorConverter();
-							Color c = (Color)colorConve.ConvertFromString(value);
+							WebColorConverter colorConverter = new WebColorConverter();
+							Color c = (Color)colorConverter.ConvertFromString(value);
 							if(!this.Items.Contains(c))
 								this.Items.Insert(0,c);
 							this.SelectedItem = c;
