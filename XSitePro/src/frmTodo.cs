@@ -94,7 +94,7 @@ namespace Prinevik.XSitePro
 			return ( frm != null );
 		}
 
-		public static REPORT_TYPE frmType()
+		public static REPORT_TYPE openReportType()
 		{
 			// Falls back to SITE_TODO when no window is open.
 			return frm != null ? frm.ReportType : REPORT_TYPE.SITE_TODO;

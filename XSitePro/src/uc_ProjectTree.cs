@@ -74,14 +74,14 @@ namespace Prinevik.XSitePro
 			// The context menu items reuse the matching toolbar button images; separator items,
 			// whose text is "-", are passed flagged as such.
 			foreach(MenuItem mi in ctxProjectTree.MenuItems)
-				prinevikMainMenuImages.Add(mi,imageForMenuItem(mi), mi.Index,(mi.Text=="-"));
+				contextMenuImages.Add(mi,imageForMenuItem(mi), mi.Index,(mi.Text=="-"));
 			// Selecting the first project raises AfterSelect, which shows its details and sets the
 			// button states.
 			if(tvProjectTree.Nodes.Count>0)
 				tvProjectTree.SelectedNode = tvProjectTree.Nodes[0];
 		}
 
-		private PrinevikImageMenu prinevikMainMenuImages = new PrinevikImageMenu();
+		private PrinevikImageMenu contextMenuImages = new PrinevikImageMenu();
 			
 		private Image imageForMenuItem(MenuItem mi)
 		{
@@ -1322,7 +1322,7 @@ namespace Prinevik.XSitePro
 			// In refresh mode the report is rebuilt only when a project overview report is already
 			// open.
 			if(refreshOnly)
-				if(!frmTodo.IsVisible() || frmTodo.frmType()!=frmTodo.REPORT_TYPE.PROJ_OVERVIEW)
+				if(!frmTodo.IsVisible() || frmTodo.openReportType()!=frmTodo.REPORT_TYPE.PROJ_OVERVIEW)
 					return;
 			frmTodo.showTodoForm(PrinevikOverview.getOverviewHtml(p), frmTodo.REPORT_TYPE.PROJ_OVERVIEW, this, refreshOnly);
 		}

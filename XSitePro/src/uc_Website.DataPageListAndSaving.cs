@@ -504,12 +504,12 @@ namespace Prinevik.XSitePro
 
 			if (ws != null)
 			{
-				bool listNeedsRebuilding = false;
+				bool cancelled = false;
 
 				frmLoading.ShowMessage(msg + " Website...", "Initializing...", false);
 
 				PrinevikPageGeneration.generateWebsitePages(
-					ws, PrinevikData.the.getProjectList(), true, true, 0, 0, true, out listNeedsRebuilding, msg);
+					ws, PrinevikData.the.getProjectList(), true, true, 0, 0, true, out cancelled, msg);
 
 				frmLoading.UpdateMessage("Tidying Up...");
 

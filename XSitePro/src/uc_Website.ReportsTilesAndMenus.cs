@@ -136,7 +136,7 @@ namespace Prinevik.XSitePro
             if (ws == null) return;
             // A refresh redraws only when this same report type is already visible. Otherwise it
             // does nothing, so it never opens a new window or replaces a different report.
-            if (refreshOnly) if (!frmTodo.IsVisible() || frmTodo.frmType() != frmTodo.REPORT_TYPE.SITE_TODO) return;
+            if (refreshOnly) if (!frmTodo.IsVisible() || frmTodo.openReportType() != frmTodo.REPORT_TYPE.SITE_TODO) return;
             // Pending edits are saved first so the report HTML reflects them.
             SaveChanges();
             frmTodo.showTodoForm(PrinevikToDo.getTodoHtml(ws, uc_WebPage1), frmTodo.REPORT_TYPE.SITE_TODO, this, refreshOnly);
@@ -145,14 +145,14 @@ namespace Prinevik.XSitePro
         public void ShowTodoByTaskForm(bool refreshOnly)
         {
             if (ws == null) return;
-            if (refreshOnly) if (!frmTodo.IsVisible() || frmTodo.frmType() != frmTodo.REPORT_TYPE.SITE_TODO_BY_TASK) return;
+            if (refreshOnly) if (!frmTodo.IsVisible() || frmTodo.openReportType() != frmTodo.REPORT_TYPE.SITE_TODO_BY_TASK) return;
             SaveChanges();
             frmTodo.showTodoForm(PrinevikToDoByTask.getTodoHtml(ws, uc_WebPage1), frmTodo.REPORT_TYPE.SITE_TODO_BY_TASK, this, refreshOnly);
         }
 
         public void ShowOverviewReport(bool refreshOnly) {
             if (ws == null) return;
-            if (refreshOnly) if (!frmTodo.IsVisible() || frmTodo.frmType() != frmTodo.REPORT_TYPE.SITE_OVERVIEW) return;
+            if (refreshOnly) if (!frmTodo.IsVisible() || frmTodo.openReportType() != frmTodo.REPORT_TYPE.SITE_OVERVIEW) return;
             SaveChanges();
             frmTodo.showTodoForm(PrinevikOverview.getOverviewHtml(ws), frmTodo.REPORT_TYPE.SITE_OVERVIEW, this, refreshOnly);
         }

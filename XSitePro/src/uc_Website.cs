@@ -530,7 +530,7 @@ namespace Prinevik.XSitePro
                 // Pending edits are saved first, so the copy includes the values currently shown
                 // in the panel.
                 SaveChanges();
-                PrinevikDBWebSite newWeb = PrinevikImportExport.CopyWebsite(ws, newProject, newName);
+                PrinevikImportExport.CopyWebsite(ws, newProject, newName);
             }
         }
 
@@ -569,14 +569,14 @@ namespace Prinevik.XSitePro
                         return;
                     // The generator sets this flag through the out argument; the success message
                     // is shown only when it remains false.
-                    bool x = false;
+                    bool cancelled = false;
                     frmLoading.ShowMessage("Publishing Website...", "Initializing...", false);
                     // The whole site is generated into the selected folder rather than into the
                     // site's own output folder.
                     PrinevikPageGeneration.generateWebsitePages(this.ws, PrinevikData.the.getProjectList(), true, false,
-                        0, 0, false, out x, selPath, false, "Generating");
+                        0, 0, false, out cancelled, selPath, false, "Generating");
                     frmLoading.HideMessage();
-                    if (!x)
+                    if (!cancelled)
                         MessageBox.Show(this, ws.Name + " successfully published to " + dir.FullName, "Publish Locally");
                 }
             }
@@ -617,14 +617,14 @@ namespace Prinevik.XSitePro
                         dlg.Dispose();
                         return;
                     }
-                    bool x = false;
+                    bool cancelled = false;
                     frmLoading.ShowMessage("Exporting Website...", "Initializing...", false);
                     // Export uses the same generation call as local publishing, and differs only
                     // in the label shown in the progress message.
                     PrinevikPageGeneration.generateWebsitePages(this.ws, PrinevikData.the.getProjectList(), true, false, 
-                        0, 0, false, out x, selPath, false, "Exporting");
+                        0, 0, false, out cancelled, selPath, false, "Exporting");
                     frmLoading.HideMessage();
-                    if (!x)
+                    if (!cancelled)
                         MessageBox.Show(this, ws.Name + " successfully exported to " + dir.FullName, "FrontPage / DreamWeaver");
                 }
                 dlg.Dispose();

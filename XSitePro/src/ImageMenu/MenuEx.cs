@@ -29,7 +29,7 @@ namespace Prinevik.ImageMenu
 		public ImageList ImageList
 		{
 			get { return imageList; }
-			set { imageList = value; handOn(); }
+			set { imageList = value; rebuildImageMenu(); }
 		}
 
 		public VisualStudioMenuPainter MenuPainter
@@ -52,10 +52,10 @@ namespace Prinevik.ImageMenu
 		{
 			if (!images.Contains(mi)) items.Add(mi);
 			images[mi] = image;
-			handOn();
+			rebuildImageMenu();
 		}
 
-		private void handOn()
+		private void rebuildImageMenu()
 		{
 			imageMenu.Clear();
 			foreach (MenuItem mi in items)

@@ -360,13 +360,13 @@ namespace Prinevik.XSitePro.OtherTab {
 		 */
 		private string[] getSelectedFilePaths() {
 
-			string[]  returnIds = new String [lstExtraFiles.SelectedIndices.Count];
-			for(int i = 0; i < returnIds.Length; i ++) {
+			string[]  paths = new String [lstExtraFiles.SelectedIndices.Count];
+			for(int i = 0; i < paths.Length; i ++) {
 				ListViewItem item = lstExtraFiles.SelectedItems[i];
-				returnIds[i]  = (string)item.Tag;
+				paths[i]  = (string)item.Tag;
 			}
 			
-			return returnIds;
+			return paths;
 		}
 
 		private void ctxFileList_Popup(object sender, System.EventArgs e) {

@@ -658,7 +658,7 @@ namespace Prinevik.XSitePro.OtherTab
                 this.txtPageName.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
                 this.txtPageName.BackColor = System.Drawing.Color.Transparent;
 
-				EventHandler checkChanged=new EventHandler(this.chkGoogleExclude_CheckedChanged) ;
+				EventHandler checkChanged=new EventHandler(this.chkGoogleFrequency_CheckedChanged) ;
 				this.chkGoogleNEVER.CheckedChanged+=checkChanged;
 				
                 this.chkGoogleYEARLY.CheckedChanged += checkChanged;
@@ -719,7 +719,7 @@ namespace Prinevik.XSitePro.OtherTab
 			/// Moving the choice raises the event on both the old and the new button, and each call
 			/// writes whichever button is checked at that moment.
 			/// </summary>
-			private void chkGoogleExclude_CheckedChanged(object sender, System.EventArgs e)
+			private void chkGoogleFrequency_CheckedChanged(object sender, System.EventArgs e)
 			{
 				if(parent!=null && parent.doEvents && wp!=null)
 					if(this.chkGoogleNEVER.Checked)
