@@ -287,7 +287,7 @@ namespace Prinevik.XSitePro
 			System.Windows.Forms.ListViewItem i;
 			foreach (PrinevikDBAdSenseChannel g in this.AdSenseAccount.AdSenseChannels)
 			{
-				this.lstAdSenseChannels.Items.Add (i = g.getListViewItem(1));
+				this.lstAdSenseChannels.Items.Add (i = g.getListViewItem(PrinevikDBAdSenseChannel.LISTVIEWTYPE_NAME_CODE_DEFAULT));
 				if (g == selectedAdSenseChannel) i.Selected = true;
 			}
 			// Called directly so Edit and Delete are enabled exactly when the rebuilt list has a

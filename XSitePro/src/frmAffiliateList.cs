@@ -46,7 +46,7 @@ namespace Prinevik.XSitePro
             // Add affiliates to the list view box.
             foreach (PrinevikDBAffiliate Affiliate in PrinevikDBAffiliate.Affiliates)
             {
-                ListViewItem item = Affiliate.getListViewItem(1);
+                ListViewItem item = Affiliate.getListViewItem(PrinevikDBAffiliate.LISTVIEWTYPE_NAME_URL);
                 
 				// Add to list view.
 				lstAffiliates.Items.Add(item);

@@ -1462,7 +1462,7 @@ namespace Prinevik.XSitePro
 						else
 							sw.WriteLine(-1);
 						sw.WriteLine(-1);
-						sw.WriteLine((int) 1);	
+						sw.WriteLine(1);	
 					}
 					else if (SubForm == ucx_Website1)
 					{
@@ -1476,7 +1476,7 @@ namespace Prinevik.XSitePro
 							sw.WriteLine(-1);
 							sw.WriteLine(-1);
 						}
-						sw.WriteLine((int) 3);
+						sw.WriteLine(3);
 					}
 					else
 					{

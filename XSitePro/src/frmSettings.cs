@@ -542,9 +542,7 @@ namespace Prinevik.XSitePro
 				
 				// Each setting adds its spacer plus panel height, e.g. 8 + 48 = 56 pixels, so ten
 				// settings give 560.
-				int toAdd = pnlSpacer.Height + pnlSEOOuter.Height;
-
-				h += toAdd;
+				h += pnlSpacer.Height + pnlSEOOuter.Height;
 			
 			} //  Next table row
 
@@ -561,9 +559,8 @@ namespace Prinevik.XSitePro
 
 			//~~~~~~~~~~~~~~~~~~~~~~~
 
-			Prinevik.XSPUtil.PrinevikTabOrder tie = new PrinevikTabOrder(this);
 			// Tab order is rebuilt after the rows exist so the generated controls are included.
-			tie.SetTabOrder(PrinevikTabOrder.TabScheme.RightDown);
+			new PrinevikTabOrder(this).SetTabOrder(PrinevikTabOrder.TabScheme.RightDown);
 
 
 			//~~~~~~~~~~~~~~~~~~~~~~~

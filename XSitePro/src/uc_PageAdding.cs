@@ -33,7 +33,7 @@ internal sealed class uc_PageAdding : Panel
     {
         this.InitializeComponent();
         // Tab order is set once, after InitializeComponent has added all child controls.
-        new PrinevikTabOrder((Control) this).SetTabOrder(PrinevikTabOrder.TabScheme.AcrossFirst);
+        new PrinevikTabOrder(this).SetTabOrder(PrinevikTabOrder.TabScheme.AcrossFirst);
 
         // Keep the enabled images before anything changes them. DeleteEnabled swaps between
         // delImage and delImageDisabled, and the disabled image is built from this original.
@@ -262,9 +262,8 @@ internal sealed class uc_PageAdding : Panel
             var frmPage = new Prinevik.XSPHtmlEdit.Templates.frmProductPageEntry();
             // Whatever setWebsite stored is passed on, so setWebsite should be called before the
             // menu is used. Without it the form gets null.
-            frmPage.Uc_Ws = (Prinevik.XSPHtmlEdit.PrinevikPinEditContainer) this.uc_ws;
-            var r = frmPage.ShowDialog((IWin32Window) this);
-            if (r == DialogResult.OK)
+            frmPage.Uc_Ws = this.uc_ws;
+            if (frmPage.ShowDialog(this) == DialogResult.OK)
                 this.AddTemplateWebPage_Clicked(item,
                     new AddTemplateWebPageEventArgs(frmPage.PageName, frmPage.Html), true);
             // Disposed whether the dialog was accepted or cancelled. PageName and Html are read
@@ -274,9 +273,8 @@ internal sealed class uc_PageAdding : Panel
         else if (item.Text == ARTICLE_PAGE)
         {
             var frmPage = new Prinevik.XSPHtmlEdit.Templates.frmArticlePageEntry();
-            frmPage.Uc_Ws = (Prinevik.XSPHtmlEdit.PrinevikPinEditContainer) this.uc_ws;
-            var r = frmPage.ShowDialog((IWin32Window) this);
-            if (r == DialogResult.OK)
+            frmPage.Uc_Ws = this.uc_ws;
+            if (frmPage.ShowDialog(this) == DialogResult.OK)
                 this.AddTemplateWebPage_Clicked(item,
                     new AddTemplateWebPageEventArgs(frmPage.PageName, frmPage.Html), true);
             frmPage.Dispose();

@@ -51,7 +51,7 @@ namespace Prinevik.XSitePro
 		private static string listText(PrinevikDBWebPage wp)
 		{
 			string text = "";
-			foreach (ListViewItem.ListViewSubItem si in wp.getListViewItem(2).SubItems)
+			foreach (ListViewItem.ListViewSubItem si in wp.getListViewItem(PrinevikDBWebPage.LISTVIEWTYPE_NAME_STATUS_REDFORHOME).SubItems)
 				text += si.Text + "|";
 			return text;
 		}

@@ -508,7 +508,7 @@ namespace Prinevik.XSitePro.OtherTab
 		foreach (PrinevikDBExternalLink exl in ws.ExternalLinks)
 		{
 			// Each link supplies its own row, and the selection is restored by object identity.
-			lwi = exl.getListViewItem(1);
+			lwi = exl.getListViewItem(PrinevikDBExternalLink.LISTVIEWTYPE_TITLE_URL_DESC);
 			lstExternalSites.Items.Add(lwi);
 			if (exl == selectedXl) lwi.Selected = true;;
 		}

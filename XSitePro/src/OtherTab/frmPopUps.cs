@@ -1009,7 +1009,7 @@ namespace Prinevik.XSitePro.OtherTab
 		{
 			if (doEvents && popup!=null)
 			{
-				popup.Html = frmPinEdit.editText(this, (PrinevikPinEditContainer)uc_Website1, popup.Html, 
+				popup.Html = frmPinEdit.editText(this, uc_Website1, popup.Html, 
 					"Html For The Popup", 
 					null, // ScrollText
 					popup.BgColor, // BgColor 
@@ -1121,7 +1121,7 @@ namespace Prinevik.XSitePro.OtherTab
 			ListViewItem item;
 			foreach (PrinevikDBPopup pu in ws.Popups)
 			{
-				item = pu.getListViewItem(1);
+				item = pu.getListViewItem(PrinevikDBPopup.LISTVIEWTYPE_NAME_TYPE);
 				lstPopups.Items.Add(item);
 				if (pu == selectedPopup) item.Selected = true;
 			}

@@ -256,8 +256,7 @@ namespace Prinevik.XSitePro.OtherTab
 		private void lstRedirects_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			PrinevikDBRedirectPage rp = getSelectedRedirect();
-			bool doEnable = (rp != null);
-			cmdDeleteRedirect.Enabled = cmdEditRedirect.Enabled = doEnable;
+			cmdDeleteRedirect.Enabled = cmdEditRedirect.Enabled = (rp != null);
 		}
 
 		private void setRedirectPageList(PrinevikDBRedirectPage selectedRedirect)
@@ -272,7 +271,7 @@ namespace Prinevik.XSitePro.OtherTab
 			lstRedirects.SuspendLayout();
 			foreach (PrinevikDBRedirectPage rp in ws.RedirectPages)
 			{
-				ListViewItem item = rp.getListViewItem(2);
+				ListViewItem item = rp.getListViewItem(PrinevikDBRedirectPage.LISTVIEWTYPE_NAME_DELAY_URL_TYPE);
 				lstRedirects.Items.Add(item);
 				if (rp == selectedRedirect)
 					item.Selected = true;
@@ -284,8 +283,7 @@ namespace Prinevik.XSitePro.OtherTab
 		{
 			PrinevikDBRedirectPage newRedirect = new PrinevikDBRedirectPage();
 			newRedirect.WebSite = ws;
-			bool editOk = frmRedirectPage.editRedirect(uc_Website1, newRedirect);
-			if (editOk)
+			if (frmRedirectPage.editRedirect(uc_Website1, newRedirect))
 			{
 				// Keys are assigned and the record is stored only after the edit dialog returns
 				// true; a cancelled add leaves the site untouched.
@@ -314,8 +312,7 @@ namespace Prinevik.XSitePro.OtherTab
 			PrinevikDBRedirectPage rp = getSelectedRedirect();
 			if (rp != null)
 			{
-				bool editOk = frmRedirectPage.editRedirect(uc_Website1, rp);
-				if (editOk)
+				if (frmRedirectPage.editRedirect(uc_Website1, rp))
 				{
 					rp.save();
 					// An edit can change the sort position, so the collection is re-sorted before
