@@ -27,48 +27,41 @@ namespace Prinevik.XSPData.Entity {
 
         public int Compare(object x, object y)
         {
-            try
+            // Reference equality short-cuts the comparison.
+            if (x == y)
+                return 0;
+
+            object o1 = x;
+            object o2 = y;
+            if (previous.ContainsKey(x))
+                o1 = previous[x];
+            else
             {
-                // Reference equality short-cuts the comparison.
-                if (x == y)
-                    return 0;
-
-                object o1 = x;
-                object o2 = y;
-                if (previous.ContainsKey(x))
-                    o1 = previous[x];
-                else
+                for (int i = 0; i < length && o1 != null; i++)
                 {
-                    for (int i = 0; i < length && o1 != null; i++)
-                    {
-                        string fieldName = fieldsToCompare[i];
-                        PropertyInfo prop1 = o1.GetType().GetProperty(fieldName);
-                        o1 = prop1.GetValue(o1, null);
-                    }
-                    previous[x] = o1;
+                    string fieldName = fieldsToCompare[i];
+                    PropertyInfo prop1 = o1.GetType().GetProperty(fieldName);
+                    o1 = prop1.GetValue(o1, null);
                 }
-
-                if (previous.ContainsKey(y))
-                    o2 = previous[y];
-                else
-                {
-                    for (int i = 0; i < length && o2 != null; i++)
-                    {
-                        string fieldName = fieldsToCompare[i];
-                        PropertyInfo prop2 = o2.GetType().GetProperty(fieldName);
-                        o2 = prop2.GetValue(o2, null);
-                    }
-                    previous[y] = o2;
-                }
-
-                if (o1 == null || o2 == null)
-                    return o1 == null ? (o2 == null ? 0 : -1) : 1;
-                return ((IComparable)o1).CompareTo(o2);
+                previous[x] = o1;
             }
-            catch (Exception)
+
+            if (previous.ContainsKey(y))
+                o2 = previous[y];
+            else
             {
-                throw;
+                for (int i = 0; i < length && o2 != null; i++)
+                {
+                    string fieldName = fieldsToCompare[i];
+                    PropertyInfo prop2 = o2.GetType().GetProperty(fieldName);
+                    o2 = prop2.GetValue(o2, null);
+                }
+                previous[y] = o2;
             }
+
+            if (o1 == null || o2 == null)
+                return o1 == null ? (o2 == null ? 0 : -1) : 1;
+            return ((IComparable)o1).CompareTo(o2);
         }
     } //end of PrinevikComparer
 }
