@@ -716,7 +716,6 @@ namespace Prinevik.XSPData
 					// The site's save above stored a default breadcrumb; the imported one takes its place.
 					prinevikDBWebSite.Breadcrumb.delete();
 					prinevikDBWebSite.Breadcrumb = prinevikDBBreadcrumb;
-					prinevikDBBreadcrumb.save();
 				}
 				prinevikDBWebSite.save();
 				frmLoading.UpdateMessage("Reading Files...");
