@@ -115,9 +115,9 @@ namespace Prinevik.XSPUtil
 
 		/// <summary>
 		/// Scans for "{%" ... "%}" pairs and substitutes each token. A token whose getReplacement
-		/// result is null keeps its opening marker out of the output and the scan resumes at that
-		/// token's closing marker. Any "{$" and "$}" left after the scan become "{%" and "%}", so
-		/// an escaped token survives this pass and is filled on a later one.
+		/// result is null is kept as written and the scan resumes just after its opening marker.
+		/// Any "{$" and "$}" left after the scan become "{%" and "%}", so an escaped token survives
+		/// this pass and is filled on a later one.
 		/// </summary>
 		public string replaceTokens(WebPageDefinition wp, string html)
 		{
@@ -188,8 +188,10 @@ namespace Prinevik.XSPUtil
 
 					if (replacement == null)
 					{
-						// This was just a token legend.. try looking again.
-						match = match2;
+						// This was just a token legend: it stays as written, markers included,
+						// and the scan looks again just after its opening marker.
+						last = match;
+						match = html.IndexOf(REPLACE_DURING_IMPORT, match + REPLACE_LEN);
 						continue;
 					}
 					else

@@ -350,7 +350,7 @@ namespace XSitePro.Tests
 		{
 			PrinevikDBWebSite ws = MakeSite();
 			PrinevikDBWebPage home = Page(ws, "Welcome");
-			home.BodyHtml = "[{%TITLE%}] [{%UCASE{%TITLE%}%}] [{%TCASEthe care of a rose you can't kill%}] [{%RS-big red car%}] [{$TITLE$}] [{%UCASE{%TITLE%}]";
+			home.BodyHtml = "[{%NOSUCH%}] [{%TITLE%}] [{%UCASE{%TITLE%}%}] [{%TCASEthe care of a rose you can't kill%}] [{%RS-big red car%}] [{$TITLE$}] [{%UCASE{%TITLE%}]";
 			string path = PrinevikData.the.PreviewFolder + "index.html";
 
 			PrinevikPageGeneration.generatePage(home, path, false, true, false, false);
@@ -361,7 +361,7 @@ namespace XSitePro.Tests
 			PrinevikData.the.PowerPackEnabled = true;
 			PrinevikPageGeneration.generatePage(home, path, false, true, false, false);
 			string html = Read(path);
-			Assert.Contains("[Welcome] [WELCOME] [The Care of a Rose You Can't Kill] [big-red-car] [{%TITLE%}] [TITLE]", html);
+			Assert.Contains("[{%NOSUCH%}] [Welcome] [WELCOME] [The Care of a Rose You Can't Kill] [big-red-car] [{%TITLE%}] [TITLE]", html);
 			Assert.Contains("d.setTime(new Date(d.getTime() + 24*60*60*1000));", html);
 			Assert.Contains("popin" + ((PrinevikDBPopup)ws.Popups[0]).KeyTable + "_CookieCheck", html);
 
