@@ -176,9 +176,9 @@ namespace Prinevik.XSitePro
 
         private void cmdOK_Click(object sender, System.EventArgs e)
         {
-            // This is an exact string comparison, so a change only in case or a trailing separator
-            // still triggers a full copy.
-            if ( PrinevikData.the.BackupPath != this.txtBackupPath.Text )
+            // A trailing separator, or on Windows a change only in case, names the same folder:
+            // nothing is copied (a file copied onto itself is lost).
+            if ( String.Compare(PrinevikData.the.BackupPath.TrimEnd('\\', '/'), this.txtBackupPath.Text.TrimEnd('\\', '/'), Path.DirectorySeparatorChar == '\\') != 0 )
             {
                 frmLoading.ShowMessage("Moving Backup Files...", "Please Wait...",false);
                 try

@@ -808,6 +808,8 @@ namespace XSitePro.Tests
 						Field<ListView>(f, "lstBackups").Items[0].Selected = true;
 						Click("cmdDelete")(f);
 						Click("cmdBackup")(f);
+						// the same folder with a trailing separator copies nothing onto itself
+						Click("cmdSettings")(f);
 						File.WriteAllText(PrinevikData.the.DataFolder + "notes.txt", "after");
 						Field<ListView>(f, "lstBackups").Items[0].Selected = true;
 						Click("cmdRestore")(f);
@@ -816,7 +818,7 @@ namespace XSitePro.Tests
 						Message("This will create a backup in " + moved, DialogResult.Yes), Message("Backup failed", DialogResult.OK),
 						Message("Are you sure you want to delete the backup", DialogResult.Yes),
 						Message("This will create a backup in " + moved, DialogResult.Yes), Message("Backup Complete", DialogResult.OK),
-						Message("restore the data files", DialogResult.OK));
+						Fill("cmdOK", "txtBackupPath", moved + "/"), Message("restore the data files", DialogResult.OK));
 				}
 				catch (Exception ex) { failure = ex; host.Close(); }
 			});
