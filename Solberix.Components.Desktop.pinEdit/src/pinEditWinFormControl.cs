@@ -1387,10 +1387,11 @@ namespace Solberix.Components.Desktop.pinEdit
 		private void EditorLoaded()
 		{
 			// Called when the page reports LOADED; from then on every script call against the
-			// editor document is allowed.
+			// editor document is allowed, and the mode set before it is applied.
 			try
 			{
 				m_isLoaded = true;
+				SetMode(m_enStartMode);
 				
 				if (ReadyEvent != null) ReadyEvent();
 			}
@@ -1455,8 +1456,8 @@ namespace Solberix.Components.Desktop.pinEdit
 							else if ((s == "LOADED"))
 							{
 								// Commands sent through Execute and the setters are ignored until
-								// this flag is set, so properties assigned earlier are stored but
-								// not pushed to the page.
+								// this flag is set, so properties assigned earlier are stored and,
+								// the mode aside, not pushed to the page.
 								EditorLoaded();
 							}
 							else if ((s == "CHANGED"))
