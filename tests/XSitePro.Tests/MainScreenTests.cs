@@ -499,7 +499,7 @@ namespace XSitePro.Tests
 			AddFromMenu(site, 0, Type("textBox1", "About Us", "cmdOk"));
 			PrinevikDBWebPage about = (PrinevikDBWebPage)Item(ws, "About Us");
 			Field<TabControl>(site, "tabControl1").SelectedIndex = 3;
-			string upload = Path.Combine(Application.StartupPath, "logo.gif");
+			string upload = Path.Combine(Directory.CreateDirectory(Path.Combine(Application.StartupPath, "upload")).FullName, "logo.gif");
 			File.WriteAllText(upload, "GIF89a");
 
 			Tile(site, "FileNaming", Fill("cmdOk", "txtExtension", "htm", "chkLowerCase", true));
@@ -517,7 +517,14 @@ namespace XSitePro.Tests
 			Tile(site, "Redirects", delegate(Form f) { Click("cmdAddRedirect")(f); Click("cmdOk")(f); },
 				delegate(Form f) { Field<RadioButton>(f, "rdoUrl").Checked = true; Fill("cmdOk", "txtPageName", "go", "txtUrl", "shop.example/buy")(f); });
 			Tile(site, "PopUps", delegate(Form f) { Click("cmdAddPopup")(f); Click("cmdOk")(f); }, Type("textBox1", "Offer", "cmdOk"));
-			Tile(site, "Files", delegate(Form f) { Click("cmdAddFile")(f); Click("cmdOk")(f); }, FileDialog(upload));
+			// the Open dialog starts where it shows no image: Mono's dialog can deadlock when Open is
+			// clicked while it still draws a thumbnail
+			Tile(site, "Files", delegate(Form f)
+			{
+				Field<OpenFileDialog>(f, "openFileDialog1").InitialDirectory = Application.StartupPath;
+				Click("cmdAddFile")(f);
+				Click("cmdOk")(f);
+			}, FileDialog(upload));
 			// the Power Pack tiles (disabled without it) open their dialogs all the same
 			Tile(site, "GoogleSitemap", delegate(Form f)
 			{
